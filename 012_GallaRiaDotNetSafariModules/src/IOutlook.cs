@@ -1,0 +1,11 @@
+namespace GallaRia.DotNet.Safari.Modules {
+	public interface IOutlook {
+		string NewFolderName	{get;set;}
+		ContactType GetData();
+		bool IsFolderExists(string strFolderName);
+		bool CreateFolder();
+		bool CanImport();
+		bool CanExport();
+		bool IsOutlookExists();
+	}
+}

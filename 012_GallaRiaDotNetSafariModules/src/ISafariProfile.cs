@@ -1,0 +1,5 @@
+namespace GallaRia.DotNet.Safari.Modules {
+	public interface ISafariProfile {
+		void validateProfile(SafariProfile objProfile);
+	}
+}

@@ -1,0 +1,10 @@
+namespace GallaRia.DotNet.Safari.Modules {
+	/// <summary>
+	/// Summary description for ProfileAction.
+	/// </summary>
+	public enum ProfileAction {
+		NewlyCreated = 0,
+		Edited,
+		Deleted
+	}
+}
