@@ -237,10 +237,10 @@ namespace GPRS
 
 			m_strStatNetwork = m_strCountry = "";
 			m_ulngMobCountryCode = m_ulngMobNetworkCode = m_ulngAreaCode = m_ulngCellID = 0;
-			m_enGPRSStatus = GSM_GPRS_Status.NONE;
+			m_enGPRSStatus = GSM_GPRS_Status.Unknown;
             // InitializeDevice runs the SIM check whenever this is not SIM_READY, so starting at
             // STATUS_NOT_CHECKED forces a check on the first initialization.
-            m_enSIMStatus = SIMStatus.STATUS_NOT_CHECKED;
+            m_enSIMStatus = SIMStatus.SIM_STATUS_UNKNOWN;
 			m_blnSimLockEnabled = false;
 			m_blnCanSwitchNetwork = false;
 			// Registers this instance with the static native wrapper; a later instance replaces it
@@ -532,12 +532,12 @@ namespace GPRS
 						if(uintNetSelMode == 0)
 						{
 							m_uintNetSelMode = 0;
-							enNetSelMode = NetworkSelMode.ManualAutomatic;
+							enNetSelMode = NetworkSelMode.Automatic;
 						}
 						else
 						{
 							m_uintNetSelMode = 1;
-							enNetSelMode = NetworkSelMode.ManualUserSelect;
+							enNetSelMode = NetworkSelMode.Manual;
 						}
 					}
 					else
@@ -984,11 +984,11 @@ namespace GPRS
 
 			uintNetworkMode = 0;
 			intSizePortDeviceInfo = 0;
-			DeviceInitStatus enStatus = DeviceInitStatus.SELECT_DEVICE;
+			DeviceInitStatus enStatus = DeviceInitStatus.NONE;
 
 			// Network and SMS state are reset before probing, so a failed run leaves GPRSStatus at
 			// NONE and SMSConfigured false.
-			m_enGPRSStatus = GSM_GPRS_Status.NONE;
+			m_enGPRSStatus = GSM_GPRS_Status.Unknown;
 			m_blnSMSConfigured = false;
 
 			// With no device selected yet, the first enumerated device whose bearer is GPRS
@@ -1146,7 +1146,7 @@ namespace GPRS
 								if(intRetVal != 0)
 								{
 									CheckSIMStatus(ref intRetVal, ref blnFlag, objHDev.Manufacturer, ref enStatus);
-									if(m_enSIMStatus == SIMStatus.SIM_READY)
+									if(m_enSIMStatus == SIMStatus.SIM_OK)
 									{
 										Thread.Sleep(2000);
 										intRetVal = GPRS_API.EnableModem(true);
@@ -1173,7 +1173,7 @@ namespace GPRS
 									m_objBugHandler.Log(new ApplicationException("GetRadioOn error return code: " + intRetVal + ". Description: " + strErrorMsg), false);
 									if(int.Parse(stripControlChars(strErrorMsg)) == 5 || int.Parse(stripControlChars(strErrorMsg)) == 11 || int.Parse(stripControlChars(strErrorMsg)) == 311)
 									{
-										if(m_enSIMStatus != SIMStatus.SIM_READY)
+										if(m_enSIMStatus != SIMStatus.SIM_OK)
 											CheckSIMStatus(ref intRetVal, ref blnFlag, objHDev.Manufacturer, ref enStatus);
 									}
 								}
@@ -1186,7 +1186,7 @@ namespace GPRS
 						if(m_blnDevEnabled == true)
 						{
 							m_blnDevInitialized = true;
-							if(m_enSIMStatus != SIMStatus.SIM_READY)
+							if(m_enSIMStatus != SIMStatus.SIM_OK)
 								CheckSIMStatus(ref intRetVal, ref blnFlag, objHDev.Manufacturer, ref enStatus);
 						}
 					}
@@ -1265,9 +1265,9 @@ namespace GPRS
 
 			uintNetworkMode = 0;
 			intSizePortDeviceInfo = 0;
-			DeviceInitStatus enStatus = DeviceInitStatus.SELECT_DEVICE;
+			DeviceInitStatus enStatus = DeviceInitStatus.NONE;
 
-			m_enGPRSStatus = GSM_GPRS_Status.NONE;
+			m_enGPRSStatus = GSM_GPRS_Status.Unknown;
 			m_blnSMSConfigured = false;
 
 			// Unlike InitializeDevice, any existing selection is replaced by the first device with
@@ -1399,8 +1399,8 @@ namespace GPRS
 					// a ready SIM and available GPRS without querying the modem, so SMS calls are
 					// allowed immediately.
 					ret = m_blnDevEnabled = m_blnDevInitialized = m_blnDeviceFullyInitialized = true;
-					m_enSIMStatus = SIMStatus.SIM_READY;
-					m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+					m_enSIMStatus = SIMStatus.SIM_OK;
+					m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 				}
 			}
 			else
@@ -1409,8 +1409,8 @@ namespace GPRS
 				// InitializeModem failure only makes the return value false and leaves the earlier
 				// flags as they were.
 				ret = m_blnDevEnabled = m_blnDevInitialized = m_blnDeviceFullyInitialized = false;
-				m_enSIMStatus = SIMStatus.STATUS_NOT_CHECKED;
-				m_enGPRSStatus = GSM_GPRS_Status.NONE;
+				m_enSIMStatus = SIMStatus.SIM_STATUS_UNKNOWN;
+				m_enGPRSStatus = GSM_GPRS_Status.Unknown;
 			}
 
 			return ret;
@@ -1425,7 +1425,7 @@ namespace GPRS
 		{
 			string strData = "";
 			int intSIMStatus = 0;
-			OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CHECK_SIM);
+			OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CheckingSIM);
 
 			intReturn = GPRS_API.GetSimStatus();
 			// For these two manufacturers a nonzero return code is itself the status. For all
@@ -1459,7 +1459,7 @@ namespace GPRS
 						// that a PIN is awaited.
 						if(DeviceInitializing != null)
 						{
-							enStatus = DeviceInitStatus.SIM_PIN_INPUT;
+							enStatus = DeviceInitStatus.GPRS_SIM_PIN_REQD;
 							m_blnSimLockEnabled = true;
 							blnCanContinue = false;
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "Prompting for SIM PIN...");
@@ -1467,16 +1467,16 @@ namespace GPRS
 							if(blnCanContinue)
 							{
 								intReturn = 0;
-								m_enSIMStatus = SIMStatus.SIM_READY;
+								m_enSIMStatus = SIMStatus.SIM_OK;
 							}
 							else
 							{
-								m_enSIMStatus = SIMStatus.WAITING_PIN_INPUT;
+								m_enSIMStatus = SIMStatus.SIM_PIN_REQD;
 							}
 						}
 						else
 						{
-							m_enSIMStatus = SIMStatus.WAITING_PIN_INPUT;
+							m_enSIMStatus = SIMStatus.SIM_PIN_REQD;
 						}
 						break;
 			
@@ -1487,7 +1487,7 @@ namespace GPRS
 					case 316:
 						if(DeviceInitializing != null)
 						{
-							enStatus = DeviceInitStatus.SIM_PUK_INPUT;
+							enStatus = DeviceInitStatus.GPRS_SIM_PUK_REQD;
 							m_blnSimLockEnabled = true;
 							blnCanContinue = false;
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "Prompting for SIM PUK...");
@@ -1495,16 +1495,16 @@ namespace GPRS
 							if(blnCanContinue)
 							{
 								intReturn = 0;
-								m_enSIMStatus = SIMStatus.SIM_READY;
+								m_enSIMStatus = SIMStatus.SIM_OK;
 							}
 							else
 							{
-								m_enSIMStatus = SIMStatus.WAITING_PUK_INPUT;
+								m_enSIMStatus = SIMStatus.SIM_PUK_REQD;
 							}
 						}
 						else
 						{
-							m_enSIMStatus = SIMStatus.WAITING_PUK_INPUT;
+							m_enSIMStatus = SIMStatus.SIM_PUK_REQD;
 						}
 						break;
 
@@ -1513,7 +1513,7 @@ namespace GPRS
 					case 10:
 						if(DeviceInitializing != null)
 						{
-							enStatus = DeviceInitStatus.SIM_INSERT;
+							enStatus = DeviceInitStatus.GPRS_SIM_NOT_PRESENT;
 							m_blnSimLockEnabled = true;
 							blnCanContinue = false;
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "SIM not present...");
@@ -1521,23 +1521,23 @@ namespace GPRS
 							if(blnCanContinue)
 							{
 								intReturn = 0;
-								m_enSIMStatus = SIMStatus.SIM_ABSENT;
+								m_enSIMStatus = SIMStatus.SIM_NOT_PRESENT;
 							}
 							else
 							{
-								m_enSIMStatus = SIMStatus.SIM_ABSENT;
+								m_enSIMStatus = SIMStatus.SIM_NOT_PRESENT;
 							}
 						}
 						else
 						{
-							m_enSIMStatus = SIMStatus.SIM_ABSENT;
+							m_enSIMStatus = SIMStatus.SIM_NOT_PRESENT;
 						}
 						break;
 
 					// Any other code leaves the status unchecked and lets the caller continue.
 					default:
 						blnCanContinue = true;
-						m_enSIMStatus = SIMStatus.STATUS_NOT_CHECKED;
+						m_enSIMStatus = SIMStatus.SIM_STATUS_UNKNOWN;
 						break;
 				}
 			}
@@ -1546,7 +1546,7 @@ namespace GPRS
 				// An empty status text is read as a ready SIM, and the lock flag is set on this
 				// path too.
 				blnCanContinue = true;
-				m_enSIMStatus = SIMStatus.SIM_READY;
+				m_enSIMStatus = SIMStatus.SIM_OK;
 				m_blnSimLockEnabled = true;
 			}
 		}
@@ -1573,18 +1573,18 @@ namespace GPRS
 
 			// All SMS and network work runs only with a ready SIM. Otherwise the native error is
 			// logged, and the method still ends by marking the device fully initialized.
-			if(blnRetVal && m_enSIMStatus == SIMStatus.SIM_READY)
+			if(blnRetVal && m_enSIMStatus == SIMStatus.SIM_OK)
 			{
 				// The host is told SMS setup is starting; its ref answer does not stop the
 				// sequence.
 				if(DeviceInitializing != null)
 				{
-					enStatus = DeviceInitStatus.INIT_SMS;
+					enStatus = DeviceInitStatus.GPRS_CONFIGURING_SMS;
 					blnRetVal = true;
 					DeviceInitializing(enStatus, ref blnRetVal);
 				}
 
-				OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONFIGURE_SMS);
+				OnDeviceActivityOccurred(GPRSDeviceActivityStatus.ConfiguringSIM);
 
 				if(intPhoneBookStatus == 0)
 				{
@@ -1620,11 +1620,11 @@ namespace GPRS
 				else
 					m_blnSMSConfigured = true;
 	
-				OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONFIGURE_SMS_COMPLETED);
+				OnDeviceActivityOccurred(GPRSDeviceActivityStatus.ConfiguringSIM);
 
 				if(DeviceInitializing != null)
 				{
-					enStatus = DeviceInitStatus.INIT_SMS_COMPLETED;
+					enStatus = DeviceInitStatus.GPRS_SEARCHING_GPRS;
 					blnRetVal = true;
 					DeviceInitializing(enStatus, ref blnRetVal);
 				}
@@ -1670,7 +1670,7 @@ namespace GPRS
 					blnRetVal = false;
 					if(m_uintServiceStatus == 2)
 					{
-						m_enGPRSStatus = GSM_GPRS_Status.GSM_NOT_AVAILABLE;
+						m_enGPRSStatus = GSM_GPRS_Status.GSM_Not_Available;
 						m_objBugHandler.Log("GPRSModem InitializeDevice", "GSM not available.");						
 
 						for (i = 0; i < INT_RETRY_MAX; i ++)
@@ -1689,14 +1689,14 @@ namespace GPRS
 						{
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "Trying to attach GPRS...");
 
-							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONNECT_GPRS);
+							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.AttachingToNetwork);
 							intReturn = GPRS_API.AttachGPRS();
 							if(intReturn == 0)
 							{
 								if(m_uintRoamingType == 0)
-									m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 								else if(m_uintRoamingType  == 1)
-									m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 
 								// After an attach the operator name is refreshed into
 								// m_strNetwork. A failure there is only logged, and intReturn is
@@ -1721,7 +1721,7 @@ namespace GPRS
 								// code itself qualifies.
 								if(DeviceInitializing != null)
 								{
-									enStatus = DeviceInitStatus.CONTINUE_UNSUCCESSFUL;
+									enStatus = DeviceInitStatus.GPRS_NOT_ALLOWED;
 									blnRetVal = false;
 									DeviceInitializing(enStatus, ref blnRetVal);
 								}
@@ -1734,7 +1734,7 @@ namespace GPRS
 					if(blnRetVal || m_uintServiceStatus == 11)
 					{
 						blnRetVal = false;
-						m_enGPRSStatus = GSM_GPRS_Status.GSM_SEARCHING;
+						m_enGPRSStatus = GSM_GPRS_Status.Searching_For_GSM;
 						m_objBugHandler.Log("GPRSModem InitializeDevice", "Searching for GSM/GPRS...");
 						for (i = 0; i < INT_RETRY_MAX; i ++)
 						{
@@ -1749,14 +1749,14 @@ namespace GPRS
 						{
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "Trying to attach GPRS...");
 
-							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONNECT_GPRS);
+							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.AttachingToNetwork);
 							intReturn = GPRS_API.AttachGPRS();
 							if(intReturn == 0)
 							{
 								if(m_uintRoamingType == 0)
-									m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 								else if(m_uintRoamingType == 1)
-									m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 
 								intReturn = GPRS_API.GetNetSelMode(ref uintAltDest, ref m_strNetwork);
 								if(intReturn != 0)
@@ -1776,7 +1776,7 @@ namespace GPRS
 
 								if(DeviceInitializing != null)
 								{
-									enStatus = DeviceInitStatus.CONTINUE_UNSUCCESSFUL;
+									enStatus = DeviceInitStatus.GPRS_NOT_ALLOWED;
 									blnRetVal = false;
 									DeviceInitializing(enStatus, ref blnRetVal);
 								}
@@ -1789,21 +1789,21 @@ namespace GPRS
 					// to a forced attach.
 					if(blnRetVal || m_uintServiceStatus == 0)
 					{
-						OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONNECT_GSM);
+						OnDeviceActivityOccurred(GPRSDeviceActivityStatus.ConfiguringGSM);
 						m_objBugHandler.Log("GPRSModem InitializeDevice", "GSM available.");
-						m_enGPRSStatus = GSM_GPRS_Status.GSM_AVAILABLE;
+						m_enGPRSStatus = GSM_GPRS_Status.GSM_Available;
 						if(m_uintServiceType == 2) //GSM + GPRS available
 						{
 							m_objBugHandler.Log("GPRSModem InitializeDevice", "Trying to attach GPRS...");
 
-							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONNECT_GPRS);
+							OnDeviceActivityOccurred(GPRSDeviceActivityStatus.AttachingToNetwork);
 							intReturn = GPRS_API.AttachGPRS();
 							if(intReturn == 0)
 							{
 								if(m_uintRoamingType == 0)
-									m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 								else if(m_uintRoamingType  == 1)
-									m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 
 								intReturn = GPRS_API.GetNetSelMode(ref uintAltDest, ref m_strNetwork);
 								if(intReturn != 0)
@@ -1822,7 +1822,7 @@ namespace GPRS
 								m_objBugHandler.Log(new ApplicationException("AttachGPRS error return code: " + intReturn + ". Description: " + strErrorMsg), false);
 								if(DeviceInitializing != null)
 								{
-									enStatus = DeviceInitStatus.CONTINUE_UNSUCCESSFUL;
+									enStatus = DeviceInitStatus.GPRS_NOT_ALLOWED;
 									blnRetVal = false;
 									DeviceInitializing(enStatus, ref blnRetVal);
 								}
@@ -1845,7 +1845,7 @@ namespace GPRS
 							{
 								m_objBugHandler.Log("GPRSModem InitializeDevice", "Trying to attach GPRS...");
 
-								OnDeviceActivityOccurred(GPRSDeviceActivityStatus.CONNECT_GPRS);
+								OnDeviceActivityOccurred(GPRSDeviceActivityStatus.AttachingToNetwork);
 								intReturn = GPRS_API.AttachGPRS();
 								if(intReturn != 0)
 								{
@@ -1854,7 +1854,7 @@ namespace GPRS
 									m_objBugHandler.Log(new ApplicationException("AttachToGPRS error return code: " + intReturn + ". Description: " + strErrorMsg), false);
 									if(DeviceInitializing != null)
 									{
-										enStatus = DeviceInitStatus.CONTINUE_UNSUCCESSFUL;
+										enStatus = DeviceInitStatus.GPRS_NOT_ALLOWED;
 										blnRetVal = false;
 										DeviceInitializing(enStatus, ref blnRetVal);
 									}
@@ -1865,9 +1865,9 @@ namespace GPRS
 									// UMTS_AVAILABLE, whereas the other branches record UMTS only
 									// for 1.
 									if(m_uintRoamingType == 0)
-										m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+										m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 									else
-										m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+										m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 									
 									intReturn = GPRS_API.GetNetSelMode(ref uintAltDest, ref m_strNetwork);
 									if(intReturn != 0)
@@ -1885,9 +1885,9 @@ namespace GPRS
 								// When a poll saw status 0 with type 1, no attach is made and the
 								// status comes from the roaming type alone.
 								if(m_uintRoamingType == 0)
-									m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 								else if(m_uintRoamingType == 1)
-									m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+									m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 								
 								intReturn = GPRS_API.GetNetSelMode(ref uintAltDest, ref m_strNetwork);
 								if(intReturn != 0)
@@ -1919,7 +1919,7 @@ namespace GPRS
 			// The activity indicator is cleared and SMS sending enabled whatever happened above.
 			// The method always returns true, so callers read GPRSStatus and SMSConfigured for the
 			// outcome.
-			OnDeviceActivityOccurred(GPRSDeviceActivityStatus.NONE);
+			OnDeviceActivityOccurred(GPRSDeviceActivityStatus.None);
 			m_blnCanSendSMS = true;
 			m_blnDeviceFullyInitialized = true;
 			m_blnOnceInitialized = true;
@@ -2306,7 +2306,7 @@ namespace GPRS
 			if(m_arrDevices[m_intSelDevIndex].Manufacturer.IndexOf("Novatel") >= 0)
 			{
 				// Any NetworkType other than these two sends nothing and leaves intRetVal 0.
-				if(enType == NetworkType.GSM_GPRS)
+				if(enType == NetworkType.GPRS)
 					intRetVal = GPRS_API.SwitchNetwork(0);//GPRS
 				else if(enType == NetworkType.UMTS)
 					intRetVal = GPRS_API.SwitchNetwork(1);//UMTS
@@ -2379,29 +2379,29 @@ namespace GPRS
 				// so a network that is both registered and forbidden shows HOME.
 				if(m_arrDevices[m_intSelDevIndex].DeviceDesc.IndexOf("Nokia") >= 0)
 				{
-					m_arrNetworks[intIndex].Status = NetworkStatus.ALLOWED_OUTGOING;
+					m_arrNetworks[intIndex].Status = NetworkStatus.Available;
 				}
 				else
 				{
 					if(arrNetSel[intIndex].blnRegistered)
 					{
-						m_arrNetworks[intIndex].Status = NetworkStatus.HOME;
+						m_arrNetworks[intIndex].Status = NetworkStatus.Home;
 					}
 					else if(arrNetSel[intIndex].blnForbidden)
 					{
-						m_arrNetworks[intIndex].Status = NetworkStatus.FORBIDDEN;
+						m_arrNetworks[intIndex].Status = NetworkStatus.Forbidden;
 					}
 					else if(arrNetSel[intIndex].blnHome)
 					{
-						m_arrNetworks[intIndex].Status = NetworkStatus.HOME;
+						m_arrNetworks[intIndex].Status = NetworkStatus.Home;
 					}
 					else if(arrNetSel[intIndex].blnWeak)
 					{
-						m_arrNetworks[intIndex].Status = NetworkStatus.WEAK_SIGNAL;
+						m_arrNetworks[intIndex].Status = NetworkStatus.Weak;
 					}
 					else
 					{
-						m_arrNetworks[intIndex].Status = NetworkStatus.ALLOWED_OUTGOING;
+						m_arrNetworks[intIndex].Status = NetworkStatus.Available;
 					}
 				}
 				
@@ -2804,7 +2804,7 @@ namespace GPRS
 						case 11:
 							//SIM waiting for PIN
 						case 311:
-							m_enSIMStatus = SIMStatus.WAITING_PIN_INPUT;
+							m_enSIMStatus = SIMStatus.SIM_PIN_REQD;
 
 							break;
 			
@@ -2813,16 +2813,16 @@ namespace GPRS
 						case 12:
 							//enter Sim personalize 
 						case 316:
-							m_enSIMStatus = SIMStatus.WAITING_PUK_INPUT;
+							m_enSIMStatus = SIMStatus.SIM_PUK_REQD;
 							break;
 
 						case 10:
-							m_enSIMStatus = SIMStatus.SIM_ABSENT;
+							m_enSIMStatus = SIMStatus.SIM_NOT_PRESENT;
 							break;
 					}
 				}
 				else
-					m_enSIMStatus = SIMStatus.SIM_READY;
+					m_enSIMStatus = SIMStatus.SIM_OK;
 			}
 			catch(Exception e)
 			{
@@ -2884,7 +2884,7 @@ namespace GPRS
 								"",
 								strName,
 								strNumber,
-								ImportExportContactCategory.ThirdParty));
+								ImportExportContactCategory.FROMSIM));
 						}
 						catch{}
 
@@ -3552,7 +3552,7 @@ namespace GPRS
 					m_objBugHandler.Log("GPRSModem attachToGPRS", "intErrorCode: " + intRetVal + " Description: " + strErrorMsg);
 				}
 				else
-					m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+					m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 			}
 			catch(Exception e)
 			{
@@ -3580,7 +3580,7 @@ namespace GPRS
 					m_objBugHandler.Log("GPRSModem attachToUMTS", "intErrorCode: " + intRetVal + " Description: " + strErrorMsg);
 				}
 				else
-					m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+					m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 			}
 			catch(Exception e)
 			{
@@ -3613,21 +3613,21 @@ namespace GPRS
 				// leaving the network name unchanged.
 				if(m_uintServiceStatus == 0)
 				{
-					if(m_enGPRSStatus != GSM_GPRS_Status.GPRS_AVAILABLE && m_enGPRSStatus != GSM_GPRS_Status.UMTS_AVAILABLE)
+					if(m_enGPRSStatus != GSM_GPRS_Status.GPRS_Attached && m_enGPRSStatus != GSM_GPRS_Status.UMTS_Attached)
 					{
 						intRetVal = GPRS_API.AttachGPRS();
 						if(intRetVal == 0)
 						{
 							if(m_uintRoamingType == 0)
-								m_enGPRSStatus = GSM_GPRS_Status.GPRS_AVAILABLE;
+								m_enGPRSStatus = GSM_GPRS_Status.GPRS_Attached;
 							else if(m_uintRoamingType == 1)
-								m_enGPRSStatus = GSM_GPRS_Status.UMTS_AVAILABLE;
+								m_enGPRSStatus = GSM_GPRS_Status.UMTS_Attached;
 
 							m_objBugHandler.Log("GPRSModem getNetworkStats", "GPRS attached.");
 						}
 						else
 						{
-							m_enGPRSStatus = GSM_GPRS_Status.GSM_NOT_AVAILABLE;
+							m_enGPRSStatus = GSM_GPRS_Status.GSM_Not_Available;
 							strErrorMsg = "";
 							GPRS_API.GetError(ref strErrorMsg);
 							throw new ApplicationException("intErrorCode: " + intRetVal + " Description: " + strErrorMsg);
@@ -3635,9 +3635,9 @@ namespace GPRS
 					}
 				}
 				else if(m_uintServiceStatus == 11)
-					m_enGPRSStatus = GSM_GPRS_Status.GSM_SEARCHING;
+					m_enGPRSStatus = GSM_GPRS_Status.Searching_For_GSM;
 				else if(m_uintServiceStatus == 2)
-					m_enGPRSStatus = GSM_GPRS_Status.GSM_NOT_AVAILABLE;
+					m_enGPRSStatus = GSM_GPRS_Status.GSM_Not_Available;
 				
 				// The operator name read here becomes m_strNetwork. A blank name is replaced by a
 				// label chosen from the roaming type, and a failed read clears the name before the
@@ -3781,7 +3781,7 @@ namespace GPRS
 				{
 					//Type of Device
 					if(((BroadcastHeader)Marshal.PtrToStructure(ptrLParam, typeof(BroadcastHeader))).DevType ==
-						DetectDeviceType.PORT) //PORT is set
+						DetectDeviceType.Port) //PORT is set
 					{
 						//Retrieve Device Port
 						strDevName = "";

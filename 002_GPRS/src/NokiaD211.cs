@@ -13,9 +13,7 @@ using System.Runtime.InteropServices;
 namespace GPRS
 {
     using uint32 = System.UInt32;
-	using GPRS.WMWP;
 	using System.Windows.Forms;
-	using GPRS.ZTE562ZM;
 
     /// <summary>
     /// Without fields the class cannot track whether the modem is set up; any such state belongs to

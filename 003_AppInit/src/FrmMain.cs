@@ -94,11 +94,6 @@ namespace AppInit
 			Text = GallaRia.DotNet.Safari.Language.LanguageManager.getLanguageManager().getString(GallaRia.DotNet.Safari.Language.Common.Zafari);
 
 			lblStatus.Text = GallaRia.DotNet.Safari.Language.LanguageManager.getLanguageManager().getString(GallaRia.DotNet.Safari.Language.Common.Please_Wait) + "...";
-
-
-			// ZMProcWatch reads m_objZMProc, so this thread may only run after LaunchZafari has
-			// set that field.
-			m_thrdWatcher = new Thread(new ThreadStart(ZMProcWatch));
 		}
 		#region Dispose
 
@@ -143,7 +138,7 @@ namespace AppInit
 				GallaRia.DotNet.Safari.Security.SecurityHandler.HashEncoding = typeof(System.Text.UnicodeEncoding);
 				// The derived key and IV are stored as static SecurityHandler values, which
 				// AppData later uses for every decrypt and encrypt.
-				securityKey = GallaRia.DotNet.Safari.Security.SecurityHandler.generateKeyIV_SHA1(@"PASSWORD_PLACEHOLDER", @"SALT_PLACEHOLDER", @"KEY_NAME_PLACEHOLDER", out IV);
+				securityKey = GallaRia.DotNet.Safari.Security.SecurityHandler.generateKeyIV_SHA1(@"<SECURITY_IV_16>", @"<SECURITY_SALT>", @"<SECURITY_APP_ID>", out IV);
 				GallaRia.DotNet.Safari.Security.SecurityHandler.SecurityKey = securityKey;
 				GallaRia.DotNet.Safari.Security.SecurityHandler.InitializationVector = IV;
 			}
@@ -176,7 +171,9 @@ namespace AppInit
 					if (m_objZMProc.HasExited)
 						return;
 
-					if (false == m_objZMProc.Responding) 
+					// As in .NET, a process without a known main window counts as responding (Mono's
+					// Responding is always false, and it knows no window handle).
+					if (m_objZMProc.MainWindowHandle != IntPtr.Zero && false == m_objZMProc.Responding) 
 					{
 						// Counts unresponsive checks in a row. For example, if the checks at 0 s
 						// and 5 s both fail, the count goes 1 then 2, and the even count triggers
@@ -347,7 +344,7 @@ namespace AppInit
 				// Reopened because the settings may have changed while the child ran. readKey
 				// returns an empty string for a missing key, and bool.Parse then throws into the
 				// outer catch, which ends the application.
-				AppData.openDataFile(Path.Combine(Application.StartupPath, "Appdata.xml"));
+				AppData.openDataFile(Path.Combine(Application.StartupPath, "AppData.xml"));
 				bool blnApplyChanges = bool.Parse(AppData.readKey("ApplyChanges"));
 				
 				objAutoUpdate = new AutoUpdateComponent();
@@ -420,6 +417,13 @@ namespace AppInit
 			m_objZMProc.StartInfo.Arguments = "/START";
 			m_objZMProc.Start();
 
+			// ZMProcWatch reads m_objZMProc, so the watcher starts once the process is set; a thread
+			// runs only once, so each launch gets a new one.
+			m_thrdWatcher = new Thread(new ThreadStart(ZMProcWatch));
+			m_thrdWatcher.Start();
+
+			// Exited is raised on this form's thread, which owns the message loop that it ends or keeps.
+			m_objZMProc.SynchronizingObject = this;
 			m_objZMProc.EnableRaisingEvents = true;
 			m_objZMProc.Exited += new EventHandler ( m_objZMProc_Exited );
 			// Blocks until the child's message loop is idle, which holds the tick handler until

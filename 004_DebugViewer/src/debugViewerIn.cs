@@ -203,6 +203,8 @@ namespace DebugViewer
 				// -1 waits forever, so the thread blocks until a writer or StopReading signals the
 				// ready event.
 				Win32API.WaitForSingleObject(m_ptrReady, -1);
+				if (!m_blnReading)
+					break;
 				
 				//read the process id
 				uint intProcessedId = (UInt32)Marshal.ReadInt32(m_ptrShareAddress);

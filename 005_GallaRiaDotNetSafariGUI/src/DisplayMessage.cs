@@ -16,7 +16,6 @@ using System.Threading;
 
 using GallaRia.DotNet.Safari.Language;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.SafariFuncLib;
 
 namespace GallaRia.DotNet.Safari.GUI
 {

@@ -169,14 +169,14 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void loadLocProfiles()
 		{
 			ProfilesManager pm = ProfilesManager.getProfilesManager();
-			string[] strarr = pm.getLocationProfiles(Locations.LOCATION_HOME, true, STR_SEP);
-			addProfMenus(strarr, Locations.LOCATION_HOME, popmnuHome, "H");
+			string[] strarr = pm.getLocationProfiles(Locations.Home, true, STR_SEP);
+			addProfMenus(strarr, Locations.Home, popmnuHome, "H");
 			imgButtonHome.Enabled = popmnuHome.MenuCommands.Count > 0;
-			strarr = pm.getLocationProfiles(Locations.LOCATION_OFFICE, true, STR_SEP);
-			addProfMenus(strarr, Locations.LOCATION_OFFICE, popmnuOffice, "O");
+			strarr = pm.getLocationProfiles(Locations.Office, true, STR_SEP);
+			addProfMenus(strarr, Locations.Office, popmnuOffice, "O");
 			imgButtonOffice.Enabled = popmnuOffice.MenuCommands.Count > 0;
-			strarr = pm.getLocationProfiles(Locations.LOCATION_ROAMING, true, STR_SEP);
-			addProfMenus(strarr, Locations.LOCATION_ROAMING, popmnuRoaming, "R");
+			strarr = pm.getLocationProfiles(Locations.Roaming, true, STR_SEP);
+			addProfMenus(strarr, Locations.Roaming, popmnuRoaming, "R");
 			imgButtonRoaming.Enabled = popmnuRoaming.MenuCommands.Count > 0;
 		}
 
@@ -242,18 +242,18 @@ namespace GallaRia.DotNet.Safari.GUI
 			// saved, but sets no default and no location.
 			if ((PopupMenu)((MenuCommand)sender).Tag == popmnuHome)
 			{
-				pm.setDefaultLocationProfile(Locations.LOCATION_HOME, strarrLocation[0], true);
-				AppData.writeKey("KeyLastLocation", Locations.LOCATION_HOME.ToString());
+				pm.setDefaultLocationProfile(Locations.Home, strarrLocation[0], true);
+				AppData.writeKey("KeyLastLocation", Locations.Home.ToString());
 			}
 			else if ((PopupMenu)((MenuCommand)sender).Tag == popmnuOffice)
 			{
-				pm.setDefaultLocationProfile(Locations.LOCATION_OFFICE, strarrLocation[0], true);
-				AppData.writeKey("KeyLastLocation", Locations.LOCATION_OFFICE.ToString());
+				pm.setDefaultLocationProfile(Locations.Office, strarrLocation[0], true);
+				AppData.writeKey("KeyLastLocation", Locations.Office.ToString());
 			}
 			else if ((PopupMenu)((MenuCommand)sender).Tag == popmnuRoaming)
 			{
-				pm.setDefaultLocationProfile(Locations.LOCATION_ROAMING, strarrLocation[0], true);
-				AppData.writeKey("KeyLastLocation", Locations.LOCATION_ROAMING.ToString());
+				pm.setDefaultLocationProfile(Locations.Roaming, strarrLocation[0], true);
+				AppData.writeKey("KeyLastLocation", Locations.Roaming.ToString());
 			}
 			// Persists all the keys written above in one save before closing.
 			AppData.saveDataFile();

@@ -3,7 +3,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.WiFiDBUtilLib;
 using GallaRia.DotNet.Safari.Language;
 
 #endregion

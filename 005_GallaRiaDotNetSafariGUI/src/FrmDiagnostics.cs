@@ -548,7 +548,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									// "FlagUseDefaultSMSC" setting parses as true. A missing
 									// setting makes bool.Parse throw, which is logged here.
 									if (((ISIM)objTempDevice).DeviceFullyInitialized && bool.Parse(AppData.readKey("FlagUseDefaultSMSC")) == true)
-										((ISIM)objTempDevice).GetServiceCentreNumber(out ((GPRSServiceInfo)objDiag.Services).SMSCNo);
+										((ISIM)objTempDevice).GetServiceCentreNumber(ref ((GPRSServiceInfo)objDiag.Services).SMSCNo);
 								}
 							}
 							catch (Exception ex)

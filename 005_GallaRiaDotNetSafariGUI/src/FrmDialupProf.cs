@@ -498,7 +498,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			else
 			{
 				//if the user is adding a new profile - check whether it already exists!
-				if((m_enAction == UserAction.New) || ((m_enAction == UserAction.EditUpdate) && m_strOrigProfName != this.txtProfName.Text.Trim())  )
+				if((m_enAction == UserAction.NewCreate) || ((m_enAction == UserAction.EditUpdate) && m_strOrigProfName != this.txtProfName.Text.Trim())  )
 				{
 					// Builds ProfilesRootPath\UserDefined\<Common.Dialup>\<name>.xml; a profile
 					// counts as taken when that file exists.

@@ -28,7 +28,7 @@ namespace GallaRia.DotNet.Safari.GUI
          /// used, and it drives the target chosen in imgButtonExport_Click, StartProcess and
          /// EndProcess. With Unknown, no export branch runs and the failure message is shown.
          /// </summary>
-         public static ImportExportContactCategory Category = ImportExportContactCategory.Unknown ;
+         public static ImportExportContactCategory Category = 0 ;
         private delegate void ExportContactAsync();
         private delegate void ThreadSuspend();
         /// <summary>
@@ -466,10 +466,10 @@ namespace GallaRia.DotNet.Safari.GUI
                 DisplayMessage.Show(GUIImportExport.ATLEASTONECONTACT, GUIImportExport.IMPORTEXPORTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 return;
             }
-            if (FrmExportContacts.Category == ImportExportContactCategory.File_CSV)
+            if (FrmExportContacts.Category == ImportExportContactCategory.FROMFILE)
             {
                 IFile objIFile = objImportExportWizard ;
-                string strFilePath = GUIImportExport.OpenFileDialog(WizardType.Export_CSV);
+                string strFilePath = GUIImportExport.OpenFileDialog(WizardType.Export);
                 // An empty path means the file dialog returned no file, and the export stops
                 // before any control is disabled.
                 if (strFilePath == "") return;
@@ -514,7 +514,7 @@ namespace GallaRia.DotNet.Safari.GUI
             this.imgButtonExport.Enabled = true;
             this.imgButtonDone.Enabled = true;
             DisplayMessage.Show(GUIImportExport.EXPORTSUCCESS, GUIImportExport.IMPORTEXPORTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
-            if (FrmExportContacts.Category == ImportExportContactCategory.PhoneSim)
+            if (FrmExportContacts.Category == ImportExportContactCategory.FROMSIM)
             {
                 if (strSIMExportErrorString.ToString().Trim() != "")
                 {
@@ -547,7 +547,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 bool bIsExportSuccess = false;
                 bool bCanExport = true;
-                if (FrmExportContacts.Category == ImportExportContactCategory.File_Outlook)
+                if (FrmExportContacts.Category == ImportExportContactCategory.FROMOUTLOOK)
                 {
                     IOutlook objIOutlook = objImportExportWizard;
 
@@ -568,9 +568,9 @@ namespace GallaRia.DotNet.Safari.GUI
                     // CSV and Outlook go through the wizard, whose path was set in the click
                     // handler. The SIM path runs only if the modem queries succeed, and starts
                     // numbering from the SIM's current contact count.
-                    if (FrmExportContacts.Category == ImportExportContactCategory.File_Outlook || FrmExportContacts.Category == ImportExportContactCategory.File_CSV)
+                    if (FrmExportContacts.Category == ImportExportContactCategory.FROMOUTLOOK || FrmExportContacts.Category == ImportExportContactCategory.FROMFILE)
                         bIsExportSuccess = objImportExportWizard.ExportContacts(objContactTypeAsync, Category);
-                    else if (FrmExportContacts.Category == ImportExportContactCategory.PhoneSim)
+                    else if (FrmExportContacts.Category == ImportExportContactCategory.FROMSIM)
                     {
                         if (InititizeModemParameters())
                             bIsExportSuccess = ExportContactstoSIM(objContactTypeAsync, ImportExport.uintCurrentContactsSIMHas);

@@ -850,7 +850,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Looks for ProfilesRootPath\UserDefined\<Common.UMTS or Common.GPRS>\<trimmed
 				// name>.xml; creating "Home" as GPRS fails if Home.xml already exists in that GPRS
 				// folder.
-				if (m_enAction == UserAction.Create || (m_enAction == UserAction.EditUpdate && m_strOrigProfName != txtProfName.Text.Trim()))
+				if (m_enAction == UserAction.NewCreate || (m_enAction == UserAction.EditUpdate && m_strOrigProfName != txtProfName.Text.Trim()))
 					if (System.IO.File.Exists(System.IO.Path.Combine(
 						System.IO.Path.Combine(System.IO.Path.Combine(ProfilesManager.ProfilesRootPath, "UserDefined"), (m_blnIsUMTS) ? Common.UMTS : Common.GPRS), txtProfName.Text.Trim() + ".xml")))
 					{

@@ -12,9 +12,7 @@ using System.Configuration;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.MocmanSecurity;
 using GallaRia.DotNet.Safari.Modules;
-using GallaRia.DotNet.Safari.Autoupdate;
 
 namespace GallaRia.DotNet.Safari.GUI
 {

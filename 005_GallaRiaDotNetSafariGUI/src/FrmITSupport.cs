@@ -7,13 +7,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using GallaRia.DotNet.Safari.Save;
-using GallaRia.DotNet.Safari.TCP;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Language;
 using GallaRia.DotNet.Safari.Management;
-using GallaRia.DotNet.Safari.MocmanSecurity;
-using GallaRia.DotNet.Safari.Autoupdate;
 using System.Configuration;
 
 namespace GallaRia.DotNet.Safari.GUI

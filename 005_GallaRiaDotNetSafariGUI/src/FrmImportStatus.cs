@@ -181,13 +181,13 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			// These are separate ifs, but a given ImportType matches at most one; a value matching
 			// none goes straight to EndProcess, which reports 0 added.
-			if(GUIImportExport.ImportType == ImportExportContactCategory.OUTLOOK)
+			if(GUIImportExport.ImportType == ImportExportContactCategory.FROMOUTLOOK)
 				ImportOutlookData();
-			if(GUIImportExport.ImportType == ImportExportContactCategory.FILE)		
+			if(GUIImportExport.ImportType == ImportExportContactCategory.FROMFILE)		
 				ImportFileData();
-			if(GUIImportExport.ImportType == ImportExportContactCategory.SIM)	
+			if(GUIImportExport.ImportType == ImportExportContactCategory.FROMSIM)	
 				ImportSimData();
-			if(GUIImportExport.ImportType == ImportExportContactCategory.OUTLOOKEXPRESS)	
+			if(GUIImportExport.ImportType == ImportExportContactCategory.FROMOUTLOOKEXPRESS)	
 				ImportOutlookExpressData();
 			EndProcess();
 		}
@@ -244,7 +244,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				intContactsAdded = GUIImportExport.Merge(objContactsList, 
 															objContactTypes, 
 															objImportExportWizard,
-															ImportExportContactCategory.FILE,
+															ImportExportContactCategory.FROMFILE,
 															GUIImportExport.CompareMessage);
 				ChangeProcessingDescription(GUIContext.ActiveLang.getString(Common.ImportStatus_Importing));
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))
@@ -308,7 +308,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				intContactsAdded = GUIImportExport.Merge(objContactsList, 
 															objContactTypes, 
 															objImportExportWizard,
-															ImportExportContactCategory.OUTLOOKEXPRESS,
+															ImportExportContactCategory.FROMOUTLOOKEXPRESS,
 															GUIImportExport.CompareMessage);
 				m_objBugHandler.Log("ContactBook Importing", "After generating compare events");
 				objImportExportWizard.CompareImportContacts -= new System.EventHandler(this.CompareImportStatus);
@@ -361,7 +361,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				intContactsAdded = GUIImportExport.Merge(objContactsList, 
 															objContactTypes, 
 															objImportExportWizard,
-															ImportExportContactCategory.OUTLOOK,
+															ImportExportContactCategory.FROMOUTLOOK,
 															GUIImportExport.CompareMessage);
 				m_objBugHandler.Log("ContactBook Importing", "After generating compare events");
 				objImportExportWizard.CompareImportContacts -= new System.EventHandler(this.CompareImportStatus);
@@ -402,7 +402,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				intContactsAdded = GUIImportExport.Merge(objContactsList, 
 															ImportExport.objSIMContact, 
 															objImportExportWizard,
-															ImportExportContactCategory.SIM,
+															ImportExportContactCategory.FROMSIM,
 															GUIImportExport.CompareMessage);
 				ChangeProcessingDescription(GUIContext.ActiveLang.getString(Common.ImportStatus_Importing));
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))

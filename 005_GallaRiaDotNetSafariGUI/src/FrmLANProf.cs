@@ -537,7 +537,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Duplicate check applies to every new profile. For an edit it applies only when
 				// the trimmed name differs from the name at open time, so saving unchanged does
 				// not collide with the profile's own file.
-				if(m_enAction == UserAction.New || ( m_enAction == UserAction.EditUpdate && m_strOrigProfName != txtProfName.Text.Trim()) )
+				if(m_enAction == UserAction.NewCreate || ( m_enAction == UserAction.EditUpdate && m_strOrigProfName != txtProfName.Text.Trim()) )
 				{
 					// The name is taken as a file in the LAN folder under UserDefined in the
 					// profiles root, as "<name>.xml".

@@ -810,22 +810,22 @@ namespace GallaRia.DotNet.Safari.GUI
 			// flexComboBoxBearer_SelectedIndexChanged, which casts Tag to the profile combo to
 			// fill.
 			flexComboBoxOB1.Tag		=	flexComboBoxOP1 ;
-			fillBearers (flexComboBoxOB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.OFFICE, "O1")) ;
+			fillBearers (flexComboBoxOB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.Office, "O1")) ;
 			if (flexComboBoxOB1.SelectedItem != null)
 			{
 				// Runs after the bearer selection has filled OP1 with that bearer's profiles, so
 				// the stored path can be found among them.
-				findByValueInFlexCombo (flexComboBoxOP1, m_objMgr.getLocationProfilePath (Locations.OFFICE, "O1",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxOP1, m_objMgr.getLocationProfilePath (Locations.Office, "O1",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 						flexComboBoxOP1.Tag		=	flexComboBoxOP1.SelectedIndex ;
 				else
 					flexComboBoxOP1.Tag		=	-1 ;
 			}
 			flexComboBoxOB2.Tag		=	flexComboBoxOP2 ;
-			fillBearers (flexComboBoxOB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.OFFICE, "O2")) ;
+			fillBearers (flexComboBoxOB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.Office, "O2")) ;
 			if (flexComboBoxOB2.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxOP2, m_objMgr.getLocationProfilePath (Locations.OFFICE, "O2",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxOP2, m_objMgr.getLocationProfilePath (Locations.Office, "O2",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxOP2.Tag		=	flexComboBoxOP2.SelectedIndex ;
 				else
@@ -833,70 +833,70 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			}
 			flexComboBoxOB3.Tag		=	flexComboBoxOP3 ;
-			fillBearers (flexComboBoxOB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.OFFICE, "O3")) ;
+			fillBearers (flexComboBoxOB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.Office, "O3")) ;
 			if (flexComboBoxOB3.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxOP3, m_objMgr.getLocationProfilePath (Locations.OFFICE, "O3",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxOP3, m_objMgr.getLocationProfilePath (Locations.Office, "O3",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxOP3.Tag		=	flexComboBoxOP3.SelectedIndex ;
 				else
 					flexComboBoxOP3.Tag		=	-1 ;
 			}
 			flexComboBoxHB1.Tag		=	flexComboBoxHP1 ;
-			fillBearers (flexComboBoxHB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.HOME, "H1")) ;
+			fillBearers (flexComboBoxHB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.Home, "H1")) ;
 			if (flexComboBoxHB1.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxHP1, m_objMgr.getLocationProfilePath (Locations.HOME, "H1",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxHP1, m_objMgr.getLocationProfilePath (Locations.Home, "H1",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxHP1.Tag		=	flexComboBoxHP1.SelectedIndex ;
 				else
 					flexComboBoxHP1.Tag		=	-1 ;
 			}
 			flexComboBoxHB2.Tag		=	flexComboBoxHP2 ;
-			fillBearers (flexComboBoxHB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.HOME, "H2")) ;
+			fillBearers (flexComboBoxHB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.Home, "H2")) ;
 			if (flexComboBoxHB2.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxHP2, m_objMgr.getLocationProfilePath (Locations.HOME, "H2",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxHP2, m_objMgr.getLocationProfilePath (Locations.Home, "H2",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxHP2.Tag		=	flexComboBoxHP2.SelectedIndex ;
 				else
 					flexComboBoxHP2.Tag		=	-1 ;
 			}
 			flexComboBoxHB3.Tag		=	flexComboBoxHP3 ;
-			fillBearers (flexComboBoxHB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.HOME, "H3")) ;
+			fillBearers (flexComboBoxHB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.Home, "H3")) ;
 			if (flexComboBoxHB3.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxHP3, m_objMgr.getLocationProfilePath (Locations.HOME, "H3",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxHP3, m_objMgr.getLocationProfilePath (Locations.Home, "H3",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxHP3.Tag		=	flexComboBoxHP3.SelectedIndex ;
 				else
 					flexComboBoxHP3.Tag		=	-1 ;
 			}
 			flexComboBoxRB1.Tag		=	flexComboBoxRP1 ;
-			fillBearers (flexComboBoxRB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.ROAMING, "R1")) ;
+			fillBearers (flexComboBoxRB1, aryBr, m_objMgr.getLocationProfileBearer (Locations.Roaming, "R1")) ;
 			if (flexComboBoxRB1.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxRP1, m_objMgr.getLocationProfilePath (Locations.ROAMING, "R1",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxRP1, m_objMgr.getLocationProfilePath (Locations.Roaming, "R1",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxRP1.Tag		=	flexComboBoxRP1.SelectedIndex ;
 				else
 					flexComboBoxRP1.Tag		=	-1 ;
 			}
 			flexComboBoxRB2.Tag		=	flexComboBoxRP2 ;
-			fillBearers (flexComboBoxRB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.ROAMING, "R2")) ;
+			fillBearers (flexComboBoxRB2, aryBr, m_objMgr.getLocationProfileBearer (Locations.Roaming, "R2")) ;
 			if (flexComboBoxRB2.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxRP2, m_objMgr.getLocationProfilePath (Locations.ROAMING, "R2",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxRP2, m_objMgr.getLocationProfilePath (Locations.Roaming, "R2",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxRP2.Tag		=	flexComboBoxRP2.SelectedIndex ;
 				else
 					flexComboBoxRP2.Tag		=	-1 ;
 			}
 			flexComboBoxRB3.Tag		=	flexComboBoxRP3 ;
-			fillBearers (flexComboBoxRB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.ROAMING, "R3")) ;
+			fillBearers (flexComboBoxRB3, aryBr, m_objMgr.getLocationProfileBearer (Locations.Roaming, "R3")) ;
 			if (flexComboBoxRB3.SelectedItem != null)
 			{
-				findByValueInFlexCombo (flexComboBoxRP3, m_objMgr.getLocationProfilePath (Locations.ROAMING, "R3",ref blnIsProfileAvailable), true) ;
+				findByValueInFlexCombo (flexComboBoxRP3, m_objMgr.getLocationProfilePath (Locations.Roaming, "R3",ref blnIsProfileAvailable), true) ;
 				if(blnIsProfileAvailable)
 					flexComboBoxRP3.Tag		=	flexComboBoxRP3.SelectedIndex ;
 				else
@@ -942,7 +942,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						blnIsProfileTrue	= (flexComboBoxOP1.SelectedIndex == (int)flexComboBoxOP1.Tag) ? true : false;
 					else
 						blnIsProfileTrue	=	false; 
-					m_objMgr.setLocationProfile (Locations.OFFICE, "O" + nInx.ToString (), flexComboBoxOB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Office, "O" + nInx.ToString (), flexComboBoxOB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxOB2.Text != string.Empty && flexComboBoxOP2.SelectedItem != null)
@@ -954,7 +954,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 						
-					m_objMgr.setLocationProfile (Locations.OFFICE, "O" + nInx.ToString (), flexComboBoxOB2.Text, fItem.ItemValue,blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Office, "O" + nInx.ToString (), flexComboBoxOB2.Text, fItem.ItemValue,blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxOB3.Text != string.Empty && flexComboBoxOP3.SelectedItem != null)
@@ -966,12 +966,12 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.OFFICE, "O" + nInx.ToString (), flexComboBoxOB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Office, "O" + nInx.ToString (), flexComboBoxOB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				// Writes empty values to the slots left after the packed rows, so slots 1 to 3 are
 				// always all set and a removed pair does not survive.
-				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.OFFICE, "O" + nInx.ToString (), "", "",false) ;
+				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.Office, "O" + nInx.ToString (), "", "",false) ;
 				nInx	= 1 ;
 				if (flexComboBoxHB1.Text != string.Empty && flexComboBoxHP1.SelectedItem != null)
 				{
@@ -982,7 +982,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.HOME, "H" + nInx.ToString (), flexComboBoxHB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Home, "H" + nInx.ToString (), flexComboBoxHB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxHB2.Text != string.Empty && flexComboBoxHP2.SelectedItem != null)
@@ -994,7 +994,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.HOME, "H" + nInx.ToString (), flexComboBoxHB2.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Home, "H" + nInx.ToString (), flexComboBoxHB2.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxHB3.Text != string.Empty && flexComboBoxHP3.SelectedItem != null)
@@ -1006,10 +1006,10 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.HOME, "H" + nInx.ToString (), flexComboBoxHB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Home, "H" + nInx.ToString (), flexComboBoxHB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
-				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.HOME, "H" + nInx.ToString (), "", "",false) ;
+				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.Home, "H" + nInx.ToString (), "", "",false) ;
 				nInx	= 1 ;
 				if (flexComboBoxRB1.Text != string.Empty && flexComboBoxRP1.SelectedItem != null)
 				{
@@ -1020,7 +1020,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.ROAMING, "R" + nInx.ToString (), flexComboBoxRB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Roaming, "R" + nInx.ToString (), flexComboBoxRB1.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxRB2.Text != string.Empty && flexComboBoxRP2.SelectedItem != null)
@@ -1032,7 +1032,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.ROAMING, "R" + nInx.ToString (), flexComboBoxRB2.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Roaming, "R" + nInx.ToString (), flexComboBoxRB2.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
 				if (flexComboBoxRB3.Text != string.Empty && flexComboBoxRP3.SelectedItem != null)
@@ -1044,10 +1044,10 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnIsProfileTrue	=	false; 
 
-					m_objMgr.setLocationProfile (Locations.ROAMING, "R" + nInx.ToString (), flexComboBoxRB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
+					m_objMgr.setLocationProfile (Locations.Roaming, "R" + nInx.ToString (), flexComboBoxRB3.Text, fItem.ItemValue, blnIsProfileTrue) ;
 					nInx++ ;
 				}
-				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.ROAMING, "R" + nInx.ToString (), "", "",false) ;
+				for ( ; nInx < 4 ; nInx++) m_objMgr.setLocationProfile (Locations.Roaming, "R" + nInx.ToString (), "", "",false) ;
 				// Persists only after all nine slots are set. It then clears the remembered last
 				// location, profile and bearer, rebuilds the main form's location menus from the
 				// new data and closes.

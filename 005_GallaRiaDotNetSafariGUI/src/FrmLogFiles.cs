@@ -11,9 +11,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using APNUtils;
-using WiFiDB=GallaRia.DotNet.Safari.WiFiDB.WiFiDB;
-using WiFiDBUtil=GallaRia.DotNet.Safari.WiFiDB.Util.Util;
 using ZMSecurity=GallaRia.DotNet.Safari.Security;
 using GallaRia.DotNet.Safari.Bugs;
 using System.IO;
@@ -290,7 +287,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				string emailTo;
                 // The recipient depends on the edition: iMobile uses the IT manager key and every
                 // other edition uses the support key.
-                if (GUIContext.ZafariEdition == ApplicationMode.iMobile)
+                if (GUIContext.ZafariEdition == ZMEdition.iMobile)
                     emailTo = AppData.readKey("KeyEmailITManager");
                 else
                     emailTo = AppData.readKey("KeySupportEmail");

@@ -15,14 +15,10 @@ using System.Threading;
 using System.Reflection;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using GallaRia.DotNet.Safari.Diagnostics.WiFi;
-using GallaRia.DotNet.Safari.Diagnostics.DIALER;
-using GallaRia.DotNet.Safari.Client.VPNAgentApi;
 using GallaRia.DotNet.Safari.Management;
 using System.Text.RegularExpressions;
 using System.ServiceProcess;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.Shell.Classes;
 using Microsoft.Win32;
 using System.Security.Cryptography;
 using System.Security.Permissions;
@@ -42,7 +38,7 @@ namespace GallaRia.DotNet.Safari.GUI
         /// depend on the active bearer: mobile and dial-up links show volume plus rates, while
         /// wired and wireless links show raw counts and hide the rate labels.
         /// </summary>
-        private void OnBytesTransferred(object sender, MelsatiaEventArgs e)
+        private void OnBytesTransferred(object sender, ZafariEventArgs e)
         {
             TimeSpan objTS;
             Int64 lngBytesSent;
@@ -168,7 +164,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 // Profile label precedence: the explicitly chosen profile, then the connection
                 // attribute such as a network name, then the manager's active profile. The
                 // STANDARD edition adds the stored last location in front.
-                if (GUIContext.MelsatiaEdition == ZMEdition.STANDARD)
+                if (GUIContext.ZafariEdition == ZMEdition.Standard)
                 {
                     if (m_objProfForCon != null)
                     lblProfileValue.Text = AppData.readKey("KeyLastLocation") + " - " +
@@ -237,7 +233,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     // BeginInvoke on a pool thread, so this handler does not wait for them.
                     if (GUIContext.AppConManager.ActiveDevice.Profile != null)
                     {
-                        if (GUIContext.AppConManager.ActiveDevice.Profile.TypeOfVPN != eTypeOfVPN.eNone)
+                        if (GUIContext.AppConManager.ActiveDevice.Profile.TypeOfVPN != VPNConnectionType.None)
                         {
                             ConnectVPNViaProfileDelegate objConnectVPNDelegate =
                             new ConnectVPNViaProfileDelegate(this.connectVPNViaProfile);
@@ -495,8 +491,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
                     //Comes here only if wWAN was disabled
                     if ((GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS") &&
-                    (GUIContext.MelsatiaEdition == ZMEdition.OEM) &&
-                    (GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed) &&
+                    (GUIContext.ZafariEdition == ZMEdition.OEM) &&
+                    (GUIContext.ZafariOEMCard == OEMCard.LightSpeed) &&
                     (GUIContext.AppConManager.ActiveDevice != null) && (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS"))
                     {
                         Device objDev = GUIFuncLib.getDevWrapper("GPRS");
@@ -576,7 +572,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 string strErrorMsg;
                 // The OEM LightSpeed edition appends the raw code to a generic dial-up text; other
                 // editions show the code and the localized text looked up for it through DUNError.
-                if(GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed)
+                if(GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
                 strErrorMsg = GUIContext.ActiveLang.getString(Common.DUNConnectionError) + intState.ToString();
                 else
                 strErrorMsg = GUIContext.ActiveLang.getString(Common.ErrorWhileCon) + " " + intState.ToString() +
@@ -761,7 +757,7 @@ namespace GallaRia.DotNet.Safari.GUI
         /// Saves each batch of received messages into the Inbox folder and counts unread messages.
         /// The same count goes to both unread fields, which other code reads.
         /// </summary>
-        private void OnSMSReceived(object sender, MelsatiaEventArgs e)
+        private void OnSMSReceived(object sender, ZafariEventArgs e)
         {
             try
             {
@@ -772,7 +768,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     // FolderMessages app setting; a missing setting throws, and the catch logs it.
                     objSMS.SMSFolderPath = System.IO.Path.Combine(
                     Application.StartupPath, System.Configuration.ConfigurationSettings.AppSettings["FolderMessages"].ToString());
-                    objSMS.MessagesFolder = GallaRia.DotNet.Safari.Modules.SMSFolderType.Inbox;
+                    objSMS.MessagesFolder = GallaRia.DotNet.Safari.Modules.SMSFolderType.INBOX;
                     GUIContext.AppBugsHandler.Log("Saving message", "saving...");
                     objSMS.SaveMessage(e.objShortMessages);
                     GUIContext.AppBugsHandler.Log("Saving message", "saved");
@@ -793,11 +789,11 @@ namespace GallaRia.DotNet.Safari.GUI
         /// Starts SMSThread only when the GPRS device wrapper exists and its SIM reports ready;
         /// otherwise the send request is dropped without any message.
         /// </summary>
-        private void OnSMSSend(object sender, MelsatiaEventArgs e)
+        private void OnSMSSend(object sender, ZafariEventArgs e)
         {
             Device objDev = GUIFuncLib.getDevWrapper("GPRS");
             if(objDev!=null)
-            if(((ISIM)objDev).GetSIMStatus()==SIMStatus.SIMStatusReady)
+            if(((ISIM)objDev).GetSIMStatus()==SIMStatus.SIM_OK)
                 SMSThread.Start();
         }
         #endregion
@@ -836,7 +832,7 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             FrmExportContacts objExpCt = new FrmExportContacts();
             objExpCt.StartPosition = FormStartPosition.CenterParent;
-            FrmExportContacts.Category=ImportExportContactCategory.File;
+            FrmExportContacts.Category=ImportExportContactCategory.FROMFILE;
             objExpCt.ShowDialog();
             objExpCt=null;
         }
@@ -845,7 +841,7 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             FrmExportContacts objExpCt = new FrmExportContacts();
             objExpCt.StartPosition = FormStartPosition.CenterParent;
-            FrmExportContacts.Category=ImportExportContactCategory.SIM;
+            FrmExportContacts.Category=ImportExportContactCategory.FROMSIM;
             objExpCt.ShowDialog();
             objExpCt=null;
         }
@@ -854,7 +850,7 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             FrmExportContacts objExpCt = new FrmExportContacts();
             objExpCt.StartPosition = FormStartPosition.CenterParent;
-            FrmExportContacts.Category=ImportExportContactCategory.Outlook;
+            FrmExportContacts.Category=ImportExportContactCategory.FROMOUTLOOK;
             objExpCt.ShowDialog();
             objExpCt=null;
         }

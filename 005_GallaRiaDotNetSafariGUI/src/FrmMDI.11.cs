@@ -341,7 +341,7 @@ namespace GallaRia.DotNet.Safari.GUI
             objFrmProfiles.ShowDialog(this);
             // After the profile dialog closes, the location profile menus are rebuilt for every
             // edition except Laptop_GC.
-            if (GUIContext.MelsatiaEdition != ZMEdition.Laptop_GC)
+            if (GUIContext.ZafariEdition != ZMEdition.Laptop_GC)
             {
                 setLocationProfileMenus();
             }
@@ -351,7 +351,7 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             // Four editions get FrmAppProfile: Laptop_GC, Standard, StandardForCloud and the
             // custom edition checked last. Every other edition gets FrmStdAppProfile.
-            if (GUIContext.MelsatiaEdition == ZMEdition.Laptop_GC || GUIContext.MelsatiaEdition == ZMEdition.Standard || GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+            if (GUIContext.ZafariEdition == ZMEdition.Laptop_GC || GUIContext.ZafariEdition == ZMEdition.Standard || GUIContext.ZafariEdition == ZMEdition.StandardForCloud || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
             {
                 FrmAppProfile objFrmAppProfile = new FrmAppProfile();
                 objFrmAppProfile.ShowDialog(this);
@@ -494,7 +494,7 @@ namespace GallaRia.DotNet.Safari.GUI
             // The checks run in a fixed order. The edition check comes first and always uses the
             // web view. Next, a name equal to Common.SalesForce opens the configured value with
             // "\login.jsp" appended. Only after that does the ">" prefix rule apply.
-            if (GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+            if (GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
             {
                 logSessionApp(AppData.readKey("KeyStdAppCustomName1"));
                 showWebInsideZM(AppData.readKey("KeyStdAppCustom1"));

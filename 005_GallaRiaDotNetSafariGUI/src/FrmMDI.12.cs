@@ -25,10 +25,8 @@ using System.Configuration;
 using System.Resources;
 
 using GallaRia.DotNet.Safari.Management;
-using GallaRia.DotNet.Safari.GUI.Restoration;
 using GallaRia.DotNet.Safari.Modules;
 using GallaRia.DotNet.Safari.Security;
-using GallaRia.DotNet.Safari.Update;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Language;
 using Crownwood.DotNetMagic.Menus;
@@ -658,21 +656,21 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             switch (enStatus)
             {
-                case GPRSDeviceActivityStatus.SIMConfigured:
+                case GPRSDeviceActivityStatus.ConfiguringSIM:
                     indicatorGPRS.Caption = SearchNetwork.GetNetworkName(GUIContext.ActiveLang.getString(Common.ConfigSIM), true);
                     if (!indicatorGPRS.IsScrolling)
                         indicatorGPRS.beginScroll();
 
                     break;
 
-                case GPRSDeviceActivityStatus.GSMConfigured:
+                case GPRSDeviceActivityStatus.ConfiguringGSM:
                     indicatorGPRS.Caption = SearchNetwork.GetNetworkName(GUIContext.ActiveLang.getString(Common.ConfigGSM), true);
                     if (!indicatorGPRS.IsScrolling)
                         indicatorGPRS.beginScroll();
 
                     break;
 
-                case GPRSDeviceActivityStatus.Attaching:
+                case GPRSDeviceActivityStatus.AttachingToNetwork:
                     indicatorGPRS.Caption = SearchNetwork.GetNetworkName(GUIContext.ActiveLang.getString(Common.AttachingToNetwork), true);
                     if (!indicatorGPRS.IsScrolling)
                         indicatorGPRS.beginScroll();
@@ -730,7 +728,7 @@ namespace GallaRia.DotNet.Safari.GUI
             
             // The unread-message count, the monitor's device and the monitor start all depend on
             // the SIM being Ready; a locked or missing SIM leaves the monitor untouched.
-            if (((ISIM)objDevice).GetSIMStatus() == SIMStatus.Ready)
+            if (((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK)
             {
                 if (!((ISIM)objDevice).OnceInitialized)
                     blnGPRSinitialized = objDevice.InitializeSIM();
@@ -810,7 +808,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 {
                     smsManager = new SMSManager();
                     smsManager.SMSFolderPath = Path.Combine(Application.StartupPath, ConfigurationSettings.AppSettings["FolderMessages"].ToString());
-                    smsManager.MessagesFolder = SMSFolderType.Inbox;
+                    smsManager.MessagesFolder = SMSFolderType.INBOX;
                     if ((GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed) ||
                                     GUIFuncLib.IsPDUApplicable())
                         ((ISMS)dev).SaveLSUnreadMails(ref intUnReadMails, ref aMsgsInArray);
@@ -855,7 +853,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
                 // The signal display turns on only for a card whose bearer is GPRS and whose SIM
                 // is Ready.
-                if (objGPRSDevice != null && objGPRSDevice.Bearer == "GPRS" && ((ISIM)objGPRSDevice).GetSIMStatus() == SIMStatus.Ready)
+                if (objGPRSDevice != null && objGPRSDevice.Bearer == "GPRS" && ((ISIM)objGPRSDevice).GetSIMStatus() == SIMStatus.SIM_OK)
                     SigStrengthOn();
             }
 
@@ -940,13 +938,13 @@ namespace GallaRia.DotNet.Safari.GUI
                 // returns without a message.
                 if (objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1)
                 {
-                    if (((ISIM)objGPRSDevice).GetSIMStatus() == SIMStatus.Locked)
+                    if (((ISIM)objGPRSDevice).GetSIMStatus() == SIMStatus.SIM_PIN_REQD)
                         return;
 
-                    // The search message appears only when the status is none of Registered,
-                    // Roaming, Attached or Detaching.
-                    if (((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.Registered && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.Roaming
-                        && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.Attached && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.Detaching)
+                    // The search message appears only when the status is none of GSM_Available,
+                    // UMTS_Available, GPRS_Attached or UMTS_Attached.
+                    if (((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.GSM_Available && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.UMTS_Available
+                        && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.GPRS_Attached && ((IGPRSNetworkStats)objGPRSDevice).GPRSStatus != GSM_GPRS_Status.UMTS_Attached)
                         DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.GSMNotFoundZMSearching), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information, 5000);
                 }
             }

@@ -12,8 +12,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using Microsoft.Win32;
 
-using GallaRia.DotNet.Safari.WiFiDBUtil;
-using GallaRia.DotNet.Safari.Utility;
 using GallaRia.DotNet.Safari.Language;
 
 using GallaRia.DotNet.Safari.SafariGUILib;
@@ -22,7 +20,6 @@ using GallaRia.DotNet.Safari.Modules;
 
 using BraneDor;
 
-using AxSHDocVw;
 using GallaRia.DotNet.Safari.Security;
 
 

@@ -111,7 +111,7 @@ namespace GallaRia.DotNet.Safari.GUI
                                             // A session flagged as UMTS is reported as UMTS, even
                                             // when it is stored under a different bearer's data.
                                             if (objGUISessionLog.IsUMTS == true)
-                                                objSessionBeginData.NetworkType = GallaRia.DotNet.Safari.Security.ZMSessionService.TypeOfNetwork.UMTS;
+                                                objSessionBeginData.NetworkType = GallaRia.DotNet.Safari.Security.ZMSessionService.TypeOfNetwork.Umts;
                                             objGUISessionLog.SessionId = objSessionClient.NowBeginSessionData(objSessionBeginData);
                                             // A zero id returned by the service counts as a
                                             // failure. The end record below is then skipped, and
@@ -834,7 +834,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 menuCommandAdHoc.Enabled = false;
                 imgButtonWiFi.Enabled = false;
                 if (objGPRSDev != null && objGPRSDev.SelectedHDevIndex != -1 && GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
-                    ((GallaRia.DotNet.Safari.Management.IGPRSNetworkStats)objGPRSDev).GPRSStatus = GallaRia.DotNet.Safari.Management.GSM_GPRS_Status.AUTODETECT;
+                    ((GallaRia.DotNet.Safari.Management.IGPRSNetworkStats)objGPRSDev).GPRSStatus = GallaRia.DotNet.Safari.Management.GSM_GPRS_Status.Unknown;
             }
             catch (Exception ex)
             {

@@ -10,40 +10,21 @@
 using System;
 using System.Windows.Forms;
 
-using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Common;
 
 
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.BugsHandler;
-using DockGUI_AxSHDocVw;
 using Microsoft.Win32;
 using System.Security.Cryptography.X509Certificates;
-using Interop;
 using GallaRia.DotNet.Safari.Management;
-using GallaRia.DotNet.Safari.Autoupdate;
 
-using NDis54_COMLib;
-using Indigo_DockGUI;
-using GallaRia.DotNet.Safari.Controls;
-using GallaRia.DotNet.Safari.Utilities;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 
 namespace GallaRia.DotNet.Safari.GUI
 {
-	/// <summary>
-	/// Card variants of the OEM edition; initNotifyIconMenus hides several tray items only for
-	/// LightSpeed.
-	/// </summary>
-	public enum OEMCard
-	{
-		Melco,
-		LightSpeed
-	}
-
 	/// <summary>
 	/// Summary description for FrmMDI.
 	/// </summary>
@@ -236,7 +217,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// Item visibility depends only on edition and card; for the LightSpeed card, only
 			// connect, disconnect, the GPRS and WLAN items, SMS, the Home, Office and Roaming
 			// items and Exit stay visible.
-			if (GUIContext.ZafariEdition == GallaRia.DotNet.Safari.Common.ZMEdition.OEM)
+			if (GUIContext.ZafariEdition == ZMEdition.OEM)
 			{
 				if (GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
 				{

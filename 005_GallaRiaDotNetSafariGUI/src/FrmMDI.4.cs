@@ -14,11 +14,8 @@ using System.Drawing.Drawing2D;
 using System.Collections;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using SHDocVw;
 using Microsoft.CSharp;
 using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Forms;
-using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Menus;
 using GallaRia.DotNet.Safari.SafariGUILib;
@@ -176,16 +173,16 @@ namespace GallaRia.DotNet.Safari.GUI {
 				if (GUIContext.AppConManager.ActiveDevice == null)
 				{
 					// With no active device, the radio switch needs only a selected hardware index
-					// (-1 means none) and CanCallSIMFuncs. The other entries also need a READY SIM
+					// (-1 means none) and CanCallSIMFuncs. The other entries also need a ready (SIM_OK) SIM
 					// and a device that is enabled and fully initialized. For example, a ready,
 					// initialized device with SMSConfigured false gets band, network and SIM
 					// options enabled but SMS disabled. The explicit ISIM casts throw
 					// InvalidCastException if the wrapper does not implement ISIM.
 					menuCommandSwitchGPRS.Enabled = menuItemDisableGPRS.Enabled = objDev.SelectedHDevIndex != -1 && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-					menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-					menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-					menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-					menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
+					menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+					menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+					menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+					menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
 				}
 				else
 				{
@@ -196,18 +193,18 @@ namespace GallaRia.DotNet.Safari.GUI {
 						// radio switch and the SMS, SIM, band and network entries. The rule is the
 						// same whether the active bearer is GPRS or another one.
 						menuCommandSwitchGPRS.Enabled = menuItemDisableGPRS.Enabled = objDev.SelectedHDevIndex != -1 && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && !GUIContext.AppConManager.IsNetworkConnected && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
+						menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && !GUIContext.AppConManager.IsNetworkConnected && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
 					}
 					else
 					{
 						menuCommandSwitchGPRS.Enabled = menuItemDisableGPRS.Enabled = objDev.SelectedHDevIndex != -1 && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && !GUIContext.AppConManager.IsNetworkConnected && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
-						menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
+						menuCommandBandSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandNetworkSelection.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandSMS.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && !GUIContext.AppConManager.IsNetworkConnected && objDev.IsDeviceEnabled && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).SMSConfigured && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;
+						menuCommandSIMOptions.Enabled = objDev.SelectedHDevIndex != -1 && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK && objDev.IsDeviceEnabled && !GUIContext.AppConManager.IsNetworkConnected && ((GallaRia.DotNet.Safari.Management.ISIM) objDev).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnErrFlag;	
 					}
 				}
 				// The PIN sub-entries are refreshed only while SIM options is enabled; otherwise
@@ -216,9 +213,9 @@ namespace GallaRia.DotNet.Safari.GUI {
 				// individually.
 				if(menuCommandSIMOptions.Enabled)
 				{
-					menuCommandEnableSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY;
-					menuCommandDisableSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY;
-					menuCommandChangeSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.READY;
+					menuCommandEnableSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK;
+					menuCommandDisableSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK;
+					menuCommandChangeSIMPIN.Enabled = ((GallaRia.DotNet.Safari.Management.ISIM) objDev).GetSIMStatus() == GallaRia.DotNet.Safari.Management.SIMStatus.SIM_OK;
 				}
 
 				//Band Selection
@@ -545,10 +542,10 @@ namespace GallaRia.DotNet.Safari.GUI {
 			{ 
 				// Switch networks needs the device to report CanSwitchNetworks, be fully
 				// initialized and have no network connection. The GPRS item is checked only when
-				// GPRSStatus is REGISTERED, and the UMTS item's check is not touched here.
+				// GPRSStatus is GPRS_Attached, and the UMTS item's check is not touched here.
 				menuCommandSwitchNetworks.Enabled = ((GallaRia.DotNet.Safari.Management.INetworkSelection)objDev).CanSwitchNetworks && 
 					((GallaRia.DotNet.Safari.Management.ISIM)objDev).DeviceFullyInitialized && !GUIContext.AppConManager.IsNetworkConnected;
-				menuCommandSwToGPRS.Checked = ((GallaRia.DotNet.Safari.Management.IGPRSNetworkStats)objDev).GPRSStatus == GallaRia.DotNet.Safari.Management.GSM_GPRS_Status.REGISTERED;
+				menuCommandSwToGPRS.Checked = ((GallaRia.DotNet.Safari.Management.IGPRSNetworkStats)objDev).GPRSStatus == GallaRia.DotNet.Safari.Management.GSM_GPRS_Status.GPRS_Attached;
 			}
 			else
 				menuCommandSwitchNetworks.Enabled = false;

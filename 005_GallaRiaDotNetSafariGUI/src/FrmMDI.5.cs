@@ -16,112 +16,16 @@ namespace GallaRia.DotNet.Safari.GUI
   using System.IO;
   using System.Net.NetworkInformation;
 
-  using DBAccess;
-  using DBAccess.DataFramework.DbClient;
-  using AxSHDocVw;
-  using GallaRia.DotNet.Safari.Capabilities;
   using Crownwood.DotNetMagic.Common;
   using Crownwood.DotNetMagic.Controls;
-  using Crownwood.DotNetMagic.Docking;
   using Crownwood.DotNetMagic.Menus;
-  using GallaRia.DotNet.Safari.AdminPassword;
-  using GallaRia.DotNet.Safari.Autoupdate;
-  using GallaRia.DotNet.Safari.BugsHandler;
   using GallaRia.DotNet.Safari.Language;
   using GallaRia.DotNet.Safari.Modules;
-  using GallaRia.DotNet.Safari.WebContainer;
   using GallaRia.DotNet.Safari.SafariGUILib;
-  using GallaRia.DotNet.Safari.WLANProfiles;
-  using GallaRia.DotNet.Safari.WiFiDBUtil;
 
-  using Devices;
 
   public partial class FrmMDI : RoundForm
   {
-    #region constants
-    /// <summary>
-    /// Also used as a pixel offset: setPosOfSubToolBars shifts the Connect sub-toolbar 10 pixels
-    /// right of its button.
-    /// </summary>
-    private const int MAXSSIDSTORAGE = 10;
-    #endregion
-    #region private fields
-    /// <summary>
-    /// Timer that controls the showing and hiding of the subtoolbars
-    /// </summary>
-    private System.Threading.Timer m_tmrSubToolbar;
-    /// <summary>
-    /// Once startSession runs, this timer fires immediately and then every 1000 ms; stopSession
-    /// disables it.
-    /// </summary>
-    private System.Threading.Timer m_tmrSession;
-    /// <summary>
-    /// The toolbar button whose sub-toolbar is being animated; setLastSubToolBar maps it to
-    /// m_flexPanelLast.
-    /// </summary>
-    private ImgButton m_imgButtonLast;
-    /// <summary>
-    /// The panel that moveSubToolBar slides; it must be set before the slide timer starts.
-    /// </summary>
-    private FlexPanel m_flexPanelLast;
-    /// <summary>
-    /// Slide direction for moveSubToolBar: true moves the panel down below the toolbar, false pulls
-    /// it back up.
-    /// </summary>
-    private bool m_blnDown;
-    /// <summary>
-    /// Set by startSession after any session log has been loaded.
-    /// </summary>
-    private DateTime m_dtSessionStart;
-    /// <summary>
-    /// boolean to prevent multithreaded situation for sub-toolbar animation
-    /// </summary>
-    private bool m_blnMovingSubToolbar;
-    private MenuCommand menuCommandProfMgr;					//toolkit menu
-    private MenuCommand menuCommandToolKit;				//toolkit menu
-    private MenuCommand menuCommandHelp;					//help menu
-    private MenuCommand menuCommandSwitchLocs;			//switch location
-    private MenuCommand menuCommandHome;			//Home location profile menu
-    private MenuCommand menuCommandOffice;			//Office location profile menu
-    private MenuCommand menuCommandRoaming;			//Roaming location profile menu
-    private MenuCommand menuCommandConProfMgr;	//toolkit menu
-    private MenuCommand menuCommandAppProfMgr;	//toolkit menu
-    private MenuCommand menuCommandLocProfMgr;	//toolkit menu
-    private MenuCommand menuCommandToolkitPreferences;	//preferences menu
-    private MenuCommand menuCommandAdminPassword;	//admin password menu
-    private MenuCommand menuCommandHelpTopics;
-    private MenuCommand menuCommandUserGuide;
-    private MenuCommand menuCommandAboutUs;
-    private MenuCommand menuCommandSep;
-    private MenuCommand menuCommandUpgradeTrial;
-    private MenuCommand menuCommandBuyOnline;
-
-    private Label lblReceiveRate;
-    private Label lblSendRate;
-    private Label lblReceiveVol;
-    private Label lblSendVol;
-    private Label lblTimeConnected;
-    public Label lblProfile;
-    private FlexPanel flexPanelToolBar;
-    private ImgButton imgButtonSupport;
-    private ImgButton imgButtonApplications;
-    private ImgButton imgButtonMessaging;
-    private ImgButton imgButtonConnect;
-    private FlexPanel flexPanelSubConnect;
-    private FlexPanel flexPanelSubMessaging;
-    private FlexPanel flexPanelSubSupport;
-    private FlexPanel flexPanelSubApplications;
-    private MenuItem menuItemHome;
-    private MenuItem menuItemOffice;
-    private MenuItem menuItemRoaming;
-    private Indicator indicatorGPRS;
-    private Indicator indicatorWLAN;
-    private Indicator indicatorDialup;
-    private Label lblTimeConnectedValue;
-    public Label lblProfileValue;
-    private Indicator indicatorLAN;
-    #endregion
-
     //Create toolkit menus, add to Help->Toolkit menu, add Click events
     private void createToolkitMenus()
     {

@@ -231,7 +231,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					}
 
 					// The caption changes only when the GPRS indicator ended up visible. An
-					// enabled device must be registered at home or roaming and have a non-empty
+					// enabled device must be registered (GSM, GPRS or UMTS) and have a non-empty
 					// active network; otherwise the caption and colour are left as they were. A
 					// disabled device gets the name for an empty network, drawn in black.
 					if (indicatorGPRS.Visible)
@@ -242,7 +242,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							if (objDeviceWrapper.IsDeviceEnabled)
 							{
-								if (((IGPRSNetworkStats)objDeviceWrapper).GPRSStatus == GSM_GPRS_Status.GPRS_REGD_HOME_NETWORK || ((IGPRSNetworkStats)objDeviceWrapper).GPRSStatus == GSM_GPRS_Status.GPRS_REGD_ROAMING)
+								if (((IGPRSNetworkStats)objDeviceWrapper).GPRSStatus == GSM_GPRS_Status.GSM_Available || ((IGPRSNetworkStats)objDeviceWrapper).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDeviceWrapper).GPRSStatus == GSM_GPRS_Status.UMTS_Attached)
 								{
 									if (strActiveNetwork != string.Empty)
 									{
@@ -314,11 +314,11 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Connected turns the indicator green and failed turns it red; any other LAN
 				// status leaves the colour unchanged. The cast throws if objDev does not implement
 				// ILANStats.
-				if(((ILANStats)objDev).LanStatus == LAN_Status.LAN_CONNECTED)
+				if(((ILANStats)objDev).LanStatus == LAN_Status.LAN_Plugged)
 				{
                     indicatorLAN.ForeColor = Color.Green;
 				}
-				else if(((ILANStats)objDev).LanStatus == LAN_Status.LAN_FAILED)
+				else if(((ILANStats)objDev).LanStatus == LAN_Status.LAN_Disconnected)
 				{
 					//every time when its LAN fail, set indicator icon to RED
                     indicatorLAN.ForeColor = Color.Red;
@@ -332,7 +332,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			private void setGPRSIndicator(Device objDev)
 			{
 				// Nothing changes unless the SIM reports ready.
-				if(((ISIM)objDev).GetSIMStatus()== SIMStatus.SIM_READY)
+				if(((ISIM)objDev).GetSIMStatus()== SIMStatus.SIM_OK)
 				{
 					// ServiceStatus 2 or 99 forces black. The caption is replaced only when no
 					// active network is known, and then shows the localized GPRS text, or UMTS on
@@ -754,12 +754,12 @@ namespace GallaRia.DotNet.Safari.GUI
 				if (GUIContext.ZafariEdition == ZMEdition.Standard)
 				{
 					strLocation = AppData.readKey("KeyLastLocation");
-					if (strLocation == Locations.office.ToString())
-						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.office, strBearer);
-					else if (strLocation == Locations.home.ToString())
-						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.home, strBearer);
-					else if (strLocation == Locations.travel.ToString())
-						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.travel, strBearer);
+					if (strLocation == Locations.Office.ToString())
+						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.Office, strBearer);
+					else if (strLocation == Locations.Home.ToString())
+						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.Home, strBearer);
+					else if (strLocation == Locations.Roaming.ToString())
+						strDefaultProfileName = GallaRia.DotNet.Safari.Modules.ProfilesManager.getProfilesManager().getDefaultLocationProfilePath(Locations.Roaming, strBearer);
 				}
 				else
 				{

@@ -18,7 +18,6 @@ using System.IO;
 
 
 //Import references
-using GallaRia.DotNet.Safari.Diagnostics;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.Language;

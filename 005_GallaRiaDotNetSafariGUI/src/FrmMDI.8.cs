@@ -19,17 +19,12 @@ using Microsoft.Win32;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.Utils;
 
 using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Menus;
 using Crownwood.DotNetMagic.Controls;
 
-using Modules.Database;
 
-using GallaRia.DotNet.Safari.GUI.Settings;
-using GallaRia.DotNet.Safari.GUI.Utilities;
 
 namespace GallaRia.DotNet.Safari.GUI
 {

@@ -11,16 +11,11 @@
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Common;
 
-using GallaRia.DotNet.Safari.Common;
-using GallaRia.DotNet.Safari.DeviceUtilities;
 using GallaRia.DotNet.Safari.Language;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.Modules;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.ShortMessaging;
-using GallaRia.DotNet.Safari.UserManagement;
 using Crownwood.DotNetMagic.Menus;
-using GallaRia.DotNet.Safari.ConnectionManager;
 
 
 namespace GallaRia.DotNet.Safari.GUI
@@ -100,14 +95,14 @@ namespace GallaRia.DotNet.Safari.GUI
 					{
 						// With no active device, GPRS is enabled only when all of these hold: a
 						// hardware device is selected (index not -1), the profile exists, the SIM
-						// operation completed, GPRS is Available or Connecting, and the device is
+						// is SIM_OK, GPRS or UMTS is attached, and the device is
 						// enabled and fully initialized. && short-circuits, so with no selected
 						// device the SIM and status getters are never called.
 						if( GUIContext.AppConManager.ActiveDevice == null )
 						{
 							menuItemGPRS.Enabled	= imgButtonGPRS.Enabled =
-								objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+								objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 								 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 							// SMS is enabled on every path, including when no GPRS wrapper exists.
 							menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
@@ -120,16 +115,16 @@ namespace GallaRia.DotNet.Safari.GUI
 							if(GUIContext.AppConManager.ActiveDevice.Bearer == ProfileDetails.GPRS)
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && GUIContext.AppConManager.IsNetworkConnected== false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && GUIContext.AppConManager.IsNetworkConnected== false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
 							else
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&  
+									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(m_strProfiles) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&  
 									(objDevice.IsDeviceEnabled && GUIContext.AppConManager.IsNetworkConnected== false) && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
@@ -142,8 +137,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						if( GUIContext.AppConManager.ActiveDevice == null )
 						{
 							menuItemGPRS.Enabled	= imgButtonGPRS.Enabled =
-								objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+								objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 								 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 							menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 						}
@@ -152,16 +147,16 @@ namespace GallaRia.DotNet.Safari.GUI
 							if(GUIContext.AppConManager.ActiveDevice.Bearer == ProfileDetails.GPRS)
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && GUIContext.AppConManager.IsNetworkConnected== false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && GUIContext.AppConManager.IsNetworkConnected== false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
 							else
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&  
+									objDevice.SelectedHDevIndex != -1 && objProfile.IsProfileAvailable(ProfileDetails.GPRS) && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&  
 									(objDevice.IsDeviceEnabled && GUIContext.AppConManager.IsNetworkConnected== false) && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
@@ -177,8 +172,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						if( GUIContext.AppConManager.ActiveDevice == null )
 						{
 							menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-								objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted && 
-								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+								objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK && 
+								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 								 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 							menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 						}
@@ -187,16 +182,16 @@ namespace GallaRia.DotNet.Safari.GUI
 							if(GUIContext.AppConManager.ActiveDevice.Bearer == ProfileDetails.GPRS)
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && GUIContext.AppConManager.IsNetworkConnected == false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && GUIContext.AppConManager.IsNetworkConnected == false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
 							else
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled =
-									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(m_strProfiles) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									(objDevice.IsDeviceEnabled && GUIContext.AppConManager.IsNetworkConnected== false) && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
@@ -207,8 +202,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						if( GUIContext.AppConManager.ActiveDevice == null )
 						{
 							menuItemGPRS.Enabled	= imgButtonGPRS.Enabled =
-								objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+								objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+								(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 								 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 							menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 						}
@@ -217,16 +212,16 @@ namespace GallaRia.DotNet.Safari.GUI
 							if(GUIContext.AppConManager.ActiveDevice.Bearer == ProfileDetails.GPRS)
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled = 
-									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && GUIContext.AppConManager.IsNetworkConnected == false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && GUIContext.AppConManager.IsNetworkConnected == false && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									 objDevice.IsDeviceEnabled && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}
 							else
 							{
 								menuItemGPRS.Enabled	= imgButtonGPRS.Enabled =
-									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted &&
-									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Available || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Status_Connecting) &&
+									objDevice.SelectedHDevIndex != -1 && objProfile.getStdProfile(ProfileDetails.GPRS) != string.Empty && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK &&
+									(((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)objDevice).GPRSStatus == GSM_GPRS_Status.UMTS_Attached) &&
 									(objDevice.IsDeviceEnabled && GUIContext.AppConManager.IsNetworkConnected== false) && ((ISIM)objDevice).DeviceFullyInitialized == blnDeviceReady;
 								menuItemSMS.Enabled	= imgButtonSMS.Enabled	= true;
 							}

@@ -11,21 +11,13 @@ using System.Resources;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Docking;
-using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Menus;
 
 
-using GallaRia.DotNet.Safari.Common;
-using GallaRia.DotNet.Safari.DeviceUtilities;
-using GallaRia.DotNet.Safari.Exceptions;
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.Licensing;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.Modules;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.ShortMessaging;
-using GallaRia.DotNet.Safari.UserManagement;
 using System.Runtime.ExceptionServices;
 
 namespace GallaRia.DotNet.Safari.GUI
@@ -107,7 +99,7 @@ namespace GallaRia.DotNet.Safari.GUI
             if (objDevice != null)
 			{
 				menuCommandImpFromSIM.Enabled	= menuCommandExpToSIM.Enabled = 
-					objDevice.SelectedHDevIndex != -1 && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.OperationCompleted && 
+					objDevice.SelectedHDevIndex != -1 && ((ISIM)objDevice).GetSIMStatus() == SIMStatus.SIM_OK && 
 					objDevice.IsDeviceEnabled && ((ISIM)objDevice).SMSConfigured && ((ISIM)objDevice).DeviceFullyInitialized && GUIContext.AppConStatus.CanCallSIMFuncs == blnInitialized;
 			}
 			else

@@ -25,13 +25,10 @@ using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Security;
 using GallaRia.DotNet.Safari.Language;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Docking;
 using GallaRia.DotNet.Safari.Management;
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Menus;
 using GallaRia.DotNet.Safari.Modules;
-using BugsHandler;
-using ZafariWiFiDBUtil;
 using ZMSessionService = GallaRia.DotNet.Safari.Security.ZMSessionService;
 
 namespace GallaRia.DotNet.Safari.GUI
@@ -585,6 +582,63 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		#region Custom constructor code
 
+		/// <summary>
+		/// Builds the designer controls, then the submenus (Profile Manager before Toolkit, which
+		/// inserts into it, and all of them before the tray menu copies them), the threading timers
+		/// (all idle until a Change arms them) and the auto-update component, and wires the
+		/// handlers the designer leaves out. No setting holds the connect timeout, so it is fixed
+		/// here in seconds.
+		/// </summary>
+		public FrmMDI()
+		{
+			InitializeComponent();
+
+			createFileMenus();
+			createEditMenus();
+			createViewMenus();
+			createSettingsMenus();
+			createProfileMgrMenus();
+			createToolkitMenus();
+			createHelpMenus();
+			initNotifyIconMenus();
+
+			m_tmrSubToolbar = new System.Threading.Timer(new TimerCallback(moveSubToolBar), null, Timeout.Infinite, Timeout.Infinite);
+			m_tmrSession = new System.Threading.Timer(new TimerCallback(OnSessionTimeUpdate), null, Timeout.Infinite, Timeout.Infinite);
+			m_tmrConTimeout = new System.Threading.Timer(new TimerCallback(OnConTimeOut), null, Timeout.Infinite, Timeout.Infinite);
+			m_tmrActivationDisconnect = new System.Threading.Timer(new TimerCallback(OnActivationDisconnect), null, Timeout.Infinite, Timeout.Infinite);
+			m_tmrTrial = new System.Threading.Timer(new TimerCallback(OnTrialUpdate), null, Timeout.Infinite, Timeout.Infinite);
+			m_tmrAutoConnect = new System.Threading.Timer(new TimerCallback(OnAutoConnect), null, Timeout.Infinite, Timeout.Infinite);
+			m_intConTimeout = 60;
+
+			objAutoUpdate = new BraneDor.AutoUpdateComponent();
+			objAutoUpdate.InitSession += new BraneDor.InitSessionHandler(ShowUpdates);
+			objAutoUpdate.UpdatesAvailable += new BraneDor.UpdatesAvailableHandler(OnUpdatesAvailable);
+			objAutoUpdate.DownloadingUpdate += new BraneDor.DownloadingUpdateHandler(DownloadingUpdate);
+			objAutoUpdate.DownLoaded += new BraneDor.UpdateDownloadedHandler(UpdatesDownLoaded);
+			objAutoUpdate.ChangesApplied += new BraneDor.ChangesAppliedHandler(ChangesApplied);
+			objAutoUpdate.UpdatesNotAvailable += new BraneDor.UpdatesNotAvailableHandler(OnUpdateNotAvailable);
+			objAutoUpdate.AutoUpdateSessionComplete += new BraneDor.SessionCompleteHandler(AutoUpdateSessionComplete);
+			objAutoUpdate.UpdateError += new BraneDor.UpdateErrorHandler(OnLocalUpdateError);
+
+			this.WindowStateChanged += new RoundFormStateChangedHandler(FrmMDI_WindowStateChanged);
+			this.tmrLSMsg.Tick += new EventHandler(tmrLSMsg_Tick);
+			this.tmrConNoNetwork.Tick += new EventHandler(tmrConNoNetwork_Tick);
+			this.pctbxConState.Paint += new PaintEventHandler(pctbxConState_Paint);
+			this.collapsiblePanelSCBar.Click += new EventHandler(collapsiblePanelSCBar_Clicked);
+		}
+
+		/// <summary>
+		/// Gives the child windows the area of flexPanelContainer, between the toolbar and the
+		/// status bar, in the coordinates of the MDI client that holds them.
+		/// </summary>
+		private void OnGetDimensions(out Rectangle rctClientDims)
+		{
+			rctClientDims = Rectangle.Empty;
+			foreach (Control objCtrl in this.Controls)
+				if (objCtrl is MdiClient)
+					rctClientDims = objCtrl.RectangleToClient(flexPanelContainer.RectangleToScreen(flexPanelContainer.ClientRectangle));
+		}
+
         /// <summary>
         /// Releases the form's threading timers, its components and the tray icon before the base
         /// class disposes the window. m_tmrTrial is touched only when GUIContext.IsTrial is set,
@@ -685,7 +739,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			try
 			{
-				if ( enVPNType != VPNConnectionType.NONE)
+				if ( enVPNType != VPNConnectionType.None)
 				{
 					if ( m_objVPNMgr != null )
 					{
@@ -907,11 +961,11 @@ namespace GallaRia.DotNet.Safari.GUI
                     {
                         if (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS" || GUIContext.AppConManager.ActiveDevice.Bearer == "UMTS")
                         {
-                            // For GPRS or UMTS on a card that passes IsNovatelCard, an EDGE status
+                            // For GPRS or UMTS on a card that passes IsNovatelCard, a UMTS_Attached status
                             // marks the local record as UMTS. That flag is later used to override
                             // the network type sent to the service.
                             if (((IGPRSNetworkStats)GUIContext.AppConManager.ActiveDevice).GPRSStatus ==
-                                GSM_GPRS_Status.GSM_GPRS_STATUS_EDGE)
+                                GSM_GPRS_Status.UMTS_Attached)
                                 objSessionLog.IsUMTS = true;
                         }
                     }
@@ -928,7 +982,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     // unsent-log check has been started; the local collection stays the one chosen
                     // by the bearer.
                     if (objSessionLog.IsUMTS)
-                        objSessData.NetworkType = ZMSessionService.TypeOfNetwork.UMTS;
+                        objSessData.NetworkType = ZMSessionService.TypeOfNetwork.Umts;
 
                     objSessionClient.BeginSessionData(objSessData);
 

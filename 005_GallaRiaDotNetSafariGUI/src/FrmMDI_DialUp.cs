@@ -9,7 +9,6 @@ using System;
 using System.Windows.Forms;
 
 //Import references
-using GallaRia.DotNet.Safari.Diagnostics;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.Language;

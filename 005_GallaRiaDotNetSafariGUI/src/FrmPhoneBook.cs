@@ -875,7 +875,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			lblMessage.Visible = false;
 			imgButtonExport.Enabled = true; 
 			imgButtonDone.Enabled = true;
-			if(Category == ImportExportContactCategory.SIM && strSIMExportErrorString.ToString().Trim() != "")
+			if(Category == ImportExportContactCategory.FROMSIM && strSIMExportErrorString.ToString().Trim() != "")
 			{
 				FrmShowSIMContactsStatus f =new FrmShowSIMContactsStatus();
 				GUIFuncLib.initFormImages (f, true);
@@ -906,7 +906,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				bool bResult = false ;
 				bool bReady = true ;
-				if(Category == ImportExportContactCategory.Outlook)
+				if(Category == ImportExportContactCategory.FROMOUTLOOK)
 				{
 					// The wizard object itself implements the IOutlook interface.
 					Modules.IOutlook objOutlook = (Modules.IOutlook) objImportExportWizard;
@@ -921,9 +921,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 				if(bReady)
 				{
-					if(Category == ImportExportContactCategory.Outlook || Category== ImportExportContactCategory.File)
+					if(Category == ImportExportContactCategory.FROMOUTLOOK || Category== ImportExportContactCategory.FROMFILE)
 						bResult = objImportExportWizard.ExportContacts(objContactTypeAsync, Category); 
-					else if(Category == ImportExportContactCategory.SIM)
+					else if(Category == ImportExportContactCategory.FROMSIM)
 					{
 						if(InititizeModemParameters())
 							bResult = ExportContactstoSIM(objContactTypeAsync, ImportExport.uintCurrentContactsSIMHas);

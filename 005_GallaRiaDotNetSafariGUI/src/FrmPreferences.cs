@@ -95,10 +95,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			chkAskExit.Checked = GUIContext.AppPreferences.SafariPreferences.AskBeforeExit;
 			this.radioButtonDenyPower.Text = GUIContext.ActiveLang.getString(Common.PrevHiber);
 			this.radioButtonDenyPower.Checked = (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == 
-				GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.DenyPower);
+				GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.PreventHibernateStandby);
 			this.radioButtonAllowPower.Text = GUIContext.ActiveLang.getString(Common.HiberDisCon);
 			this.radioButtonAllowPower.Checked = (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == 
-				GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.AllowPower);
+				GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.AllowHibernateStandby);
 			// If the stored PowerManagement value matches neither option, Deny is checked by
 			// default. This way exactly one radio button is always set, and savePrefs always
 			// writes one of the two values.
@@ -545,10 +545,10 @@ namespace GallaRia.DotNet.Safari.GUI
 				//Hibernate
 				if(this.radioButtonAllowPower.Checked)
 					GUIContext.AppPreferences.HibernatePreferences.PowerManagement =
-						GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.AllowPower;
+						GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.AllowHibernateStandby;
 				else if(this.radioButtonDenyPower.Checked)
 					GUIContext.AppPreferences.HibernatePreferences.PowerManagement =
-						GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.DenyPower;
+						GallaRia.DotNet.Safari.Modules.PowerMgmtPrefs.PreventHibernateStandby;
 
 				//Save the preferences
 				Preferences.savePreferences(System.Windows.Forms.Application.StartupPath, GUIContext.AppPreferences);					

@@ -110,7 +110,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			menuItemSetDefault.Text = GUIContext.ActiveLang.getString(Language.Common.SetAsDefault);
 			// Professional hides "Set as default"; initState also skips the default grid for that
 			// edition.
-			if(GUIContext.MelsatiaEdition == ZMEdition.Professional)
+			if(GUIContext.ZafariEdition == ZMEdition.Professional)
 				menuItemSetDefault.Visible = false;
 
 			// The chained assignment gives both controls the skin font, replacing the smaller grid
@@ -137,10 +137,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			lblStdProf.Font = GUIContext.ActiveSkin.FONTS_SUB_MESSAGE;
 			// These four editions are the same set that tmrGetDetails_Tick uses to fill the
 			// default-profile grid, so the hint text matches what the grid shows.
-			if(GUIContext.MelsatiaEdition == ZMEdition.Standard
-				|| GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud
-                || GUIContext.MelsatiaEdition == ZMEdition.OEM
-                || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+			if(GUIContext.ZafariEdition == ZMEdition.Standard
+				|| GUIContext.ZafariEdition == ZMEdition.StandardForCloud
+                || GUIContext.ZafariEdition == ZMEdition.OEM
+                || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
 				lblStdProf.Text = GUIContext.ActiveLang.getString(Language.Common.StandardProfSel);
 			else
 				lblStdProf.Text = GUIContext.ActiveLang.getString(Language.Common.ProfessionalProfSel);
@@ -211,7 +211,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 				// A LightSpeed OEM card uses the bearer list as it is; every other setup gets
 				// "UMTS" added. For example, {GPRS, LAN} becomes {GPRS, LAN, UMTS}.
-				if(GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed)
+				if(GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
 				{
 					strBearers = GUIContext.AppConManager.Bearers;
 				}
@@ -234,7 +234,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				for(;k<strBearers.Length;k++)
 				{
 					// LightSpeed hides LAN, DIALUP and UMTS, compared in upper case.
-					if(GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed)
+					if(GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
 					{
 						if(strBearers[k].ToUpper() == "LAN" || strBearers[k].ToUpper() == "DIALUP"  
 							|| strBearers[k].ToUpper() == "UMTS")
@@ -258,7 +258,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				k = 0;
 				for(;k < strBearerNames.Length ;k++)
 				{
-					if(GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed)
+					if(GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
 					{
 						// Applies the same LightSpeed exclusions to the folder's last path
 						// segment.
@@ -318,7 +318,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									tnodeNew.Tag = pdat ;
 						
 								//Get standard profile for this bearer and check
-								if(GUIContext.MelsatiaEdition != ZMEdition.Professional)
+								if(GUIContext.ZafariEdition != ZMEdition.Professional)
 									strStd = ProfilesManager.getProfilesManager().getStdProfile(tnodeNew.Text.ToUpper());
 
 								// Only .xml files are treated as profiles.
@@ -336,7 +336,7 @@ namespace GallaRia.DotNet.Safari.GUI
 										tnode = tnodeNew.Nodes.Add(strName);
 										// The bearer's default profile is shown in bold; the match
 										// is an exact comparison of full path strings.
-										if(GUIContext.MelsatiaEdition != ZMEdition.Professional)
+										if(GUIContext.ZafariEdition != ZMEdition.Professional)
 											if(strStd == strFiles[i])
 												tnode.NodeFont = new Font(tvwProfiles.Font.Name, tvwProfiles.Font.Size, System.Drawing.FontStyle.Bold);
 						 
@@ -437,7 +437,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				for(;k<strBearers.Length;k++)
 				{
 					// These are exact, case-sensitive matches against the bearer names.
-					if(GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed)
+					if(GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed)
 					{
 						if(strBearers[k] == "LAN" || strBearers[k] == "DIALUP" || strBearers[k] == "UMTS")
 							strBearers[k] = "";
@@ -547,7 +547,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				tvwProfiles.Nodes.Remove(m_tnodeLast);
 
 				// Delete passes an empty new path.
-				updateLocProfileMenus(strPath,"",ProfileAction.Delete);
+				updateLocProfileMenus(strPath,"",ProfileAction.Deleted);
                 m_blnDeleted = true;
 			}
 			initState();
@@ -1018,7 +1018,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 					// The menus get the old path while the tag still holds it; only after that is
 					// OldFileName overwritten.
-					updateLocProfileMenus(((SpecProfileData)m_tnodeLast.Tag).OldFileName,strPath,ProfileAction.Update);
+					updateLocProfileMenus(((SpecProfileData)m_tnodeLast.Tag).OldFileName,strPath,ProfileAction.Edited);
 
 					((SpecProfileData)m_tnodeLast.Tag).OldFileName = strPath;
 				}
@@ -1074,7 +1074,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						File.Move(((SpecProfileData)m_tnodeLast.Tag).OldFileName ,strPath );
 					ProfilesManager.getProfilesManager().saveProfile(pdat.PathOfProfile,(SafariProfile)m_objProfile ,true);
 
-					updateLocProfileMenus(((SpecProfileData)m_tnodeLast.Tag).OldFileName,strPath,ProfileAction.Update);
+					updateLocProfileMenus(((SpecProfileData)m_tnodeLast.Tag).OldFileName,strPath,ProfileAction.Edited);
 
 					((SpecProfileData)m_tnodeLast.Tag).OldFileName = strPath;
 				}
@@ -1153,7 +1153,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			
 			imgButtonSave.Enabled = false;
 			imgButtonCancel.Enabled = false;
-			if(GUIContext.MelsatiaEdition != ZMEdition.Professional)
+			if(GUIContext.ZafariEdition != ZMEdition.Professional)
 				getStdProfiles();
 		}
 
@@ -1753,10 +1753,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			tmrGetDetails.Enabled = false;
 			this.Cursor = Cursors.WaitCursor;
 
-			if(GUIContext.MelsatiaEdition == ZMEdition.Standard 
-				|| GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud
-                || GUIContext.MelsatiaEdition == ZMEdition.OEM
-                || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+			if(GUIContext.ZafariEdition == ZMEdition.Standard 
+				|| GUIContext.ZafariEdition == ZMEdition.StandardForCloud
+                || GUIContext.ZafariEdition == ZMEdition.OEM
+                || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
 			{
 				getStdProfiles();
                 Application.DoEvents();

@@ -431,7 +431,7 @@ namespace GallaRia.DotNet.Safari.GUI
 								intStatus	= ((ISIM)dev).EnterPin( txtSIMPin.Text.Trim() , null);
 							else
 								intStatus	= ((ISIM)dev).EnterPin( txtSIMPin.Text , txtSIMPinConf.Text);
-						else if(((ISIM)dev).GetSIMStatus() == SIMStatus.SIM_PIN )
+						else if(((ISIM)dev).GetSIMStatus() == SIMStatus.SIM_PIN_REQD )
 							intStatus	= ((ISIM)dev).EnterPin( txtSIMPin.Text , null);
 						else
 							intStatus	= 0;

@@ -841,7 +841,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					// "Delete All".
 					switch(objSMSType)
 					{
-						case SMSFolderType.Inbox:
+						case SMSFolderType.INBOX:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,true);
@@ -850,28 +850,28 @@ namespace GallaRia.DotNet.Safari.GUI
 							// Only the inbox marks a message as read when it is shown.
 							SetUnreadMailStatus(intSelectedRow_Data);
 							break;
-						case SMSFolderType.Draft:
+						case SMSFolderType.DRAFT:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
 							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Send);
 							break;
-						case SMSFolderType.Sent:
+						case SMSFolderType.SENTITEMS:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
 							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							break;
-						case SMSFolderType.Outbox:
+						case SMSFolderType.OUTBOX:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,false);
 							EnableControl(imgButtonReply,false);
 							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							break; 
-						case SMSFolderType.Deleted:
+						case SMSFolderType.DELETEITEMS:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
@@ -899,27 +899,27 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			switch(FolderType)
 			{
-				case SMSFolderType.Inbox: 
+				case SMSFolderType.INBOX: 
 				{
 					label1.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_Inbox);
 					break;
 				}
-				case SMSFolderType.Outbox:
+				case SMSFolderType.OUTBOX:
 				{
 					label1.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_Outbox);
 					break;
 				}
-				case SMSFolderType.Draft:
+				case SMSFolderType.DRAFT:
 				{
 					label1.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_Draft);
 					break;
 				}
-				case SMSFolderType.Sent:
+				case SMSFolderType.SENTITEMS:
 				{
 					label1.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_SentItems);
 					break;
 				}
-				case SMSFolderType.Deleted:
+				case SMSFolderType.DELETEITEMS:
 				{
 					label1.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_DeleteItems);
 					break;
@@ -981,7 +981,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			string srtFilterExp = "";
 			switch(FolderType)
 			{
-				case SMSFolderType.Inbox: 
+				case SMSFolderType.INBOX: 
 				{
 					srtFilterExp = " DateTime ASC";
 					break;
@@ -1009,7 +1009,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// the other folders show To and the sent time.
 			switch(FolderType)
 			{
-				case SMSFolderType.Inbox: 
+				case SMSFolderType.INBOX: 
 				{
 					dgtabStyleFolder.GridColumnStyles.Add(FormatFROM());
 					dgtabStyleFolder.GridColumnStyles.Add(FormatMESSAGE());
@@ -1017,7 +1017,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					dgtabStyleFolder.GridColumnStyles.Add(FormatID());
 					break;
 				}
-				case SMSFolderType.Outbox:
+				case SMSFolderType.OUTBOX:
 				{
 					dgtabStyleFolder.GridColumnStyles.Add(FormatTO());
 					dgtabStyleFolder.GridColumnStyles.Add(FormatMESSAGE());
@@ -1025,7 +1025,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					dgtabStyleFolder.GridColumnStyles.Add(FormatID());
 					break;
 				}
-				case SMSFolderType.Draft:
+				case SMSFolderType.DRAFT:
 				{
 					dgtabStyleFolder.GridColumnStyles.Add(FormatTO());
 					dgtabStyleFolder.GridColumnStyles.Add(FormatMESSAGE());
@@ -1033,7 +1033,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					dgtabStyleFolder.GridColumnStyles.Add(FormatID());
 					break;
 				}
-				case SMSFolderType.Sent:
+				case SMSFolderType.SENTITEMS:
 				{
 					dgtabStyleFolder.GridColumnStyles.Add(FormatTO());
 					dgtabStyleFolder.GridColumnStyles.Add(FormatMESSAGE());
@@ -1041,7 +1041,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					dgtabStyleFolder.GridColumnStyles.Add(FormatID());
 					break;
 				}
-				case SMSFolderType.Deleted:
+				case SMSFolderType.DELETEITEMS:
 				{
 					dgtabStyleFolder.GridColumnStyles.Add(FormatFROM());
 					dgtabStyleFolder.GridColumnStyles.Add(FormatMESSAGE());
@@ -1115,7 +1115,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void dgftColumn_FormatCellEvent(object sender, DataGridFlatTextBoxEventArgs e)
 		{
 			string strReadStatusCheck="";
-			if(objSMSType == SMSFolderType.Inbox)
+			if(objSMSType == SMSFolderType.INBOX)
 			{
 				objSMSManager.MessagesFolder = objSMSType;
 				objSMSManager.GetMessageReadStatus(((DataView)dgFolder.DataSource).Table.Rows[e.Row].ItemArray[5].ToString(),ref strReadStatusCheck);
@@ -1180,7 +1180,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					
 					ISIM objSIM = (ISIM)objDeviceWrapper;
-					if(objSIM.GetSIMStatus() != SIMStatus.SIM_Present)
+					if(objSIM.GetSIMStatus() == SIMStatus.SIM_NOT_PRESENT)
 						DisplayMessage.Show(GUIContext.ActiveLang.getString(Language.Common.SIM_Not_Present),this.Text,MessageBoxButtons.OK,MessageBoxIcon.Information);
 				}
 				else
@@ -1202,10 +1202,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			objFrm.ShowDialog(this);
 			// A new message can land in the outbox, and incoming ones in the inbox, so only those
 			// two views are reloaded after the dialog.
-			if(objSMSType == SMSFolderType.Outbox)
-				FillFolderDataGrid(SMSFolderType.Outbox);
-			if(objSMSType == SMSFolderType.Inbox)
-				FillFolderDataGrid(SMSFolderType.Inbox);
+			if(objSMSType == SMSFolderType.OUTBOX)
+				FillFolderDataGrid(SMSFolderType.OUTBOX);
+			if(objSMSType == SMSFolderType.INBOX)
+				FillFolderDataGrid(SMSFolderType.INBOX);
 
 
 		}
@@ -1219,7 +1219,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if(!blFormActivated)
 			{
 				blFormActivated = true;
-				FillFolderDataGrid(SMSFolderType.Inbox);
+				FillFolderDataGrid(SMSFolderType.INBOX);
 			}
 		}
 
@@ -1232,10 +1232,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			frmPhoneBookUpdate PhoneBookUpdate = new frmPhoneBookUpdate();
 			PhoneBookUpdate.ShowDialog();
 				
-			if(objSMSType == SMSFolderType.Outbox)
-				FillFolderDataGrid(SMSFolderType.Outbox);
-			if(objSMSType == SMSFolderType.Inbox)
-				FillFolderDataGrid(SMSFolderType.Inbox);
+			if(objSMSType == SMSFolderType.OUTBOX)
+				FillFolderDataGrid(SMSFolderType.OUTBOX);
+			if(objSMSType == SMSFolderType.INBOX)
+				FillFolderDataGrid(SMSFolderType.INBOX);
 		}
 
 		/// <summary>
@@ -1252,13 +1252,13 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Draft);
+			FillFolderDataGrid(SMSFolderType.DRAFT);
 			InitializeOutboxEvent(false);
 		}
 
 		private void flexButtonInbox_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Inbox);
+			FillFolderDataGrid(SMSFolderType.INBOX);
 			InitializeOutboxEvent(false);
 		}
 
@@ -1267,25 +1267,25 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// </summary>
 		private void flexButtonOutbox_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Outbox);
+			FillFolderDataGrid(SMSFolderType.OUTBOX);
 			InitializeOutboxEvent(true);
 		}
 
 		private void flexButtonDraft_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Draft);
+			FillFolderDataGrid(SMSFolderType.DRAFT);
 			InitializeOutboxEvent(false);
 		}
 
 		private void flexButtonSentItems_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Sent);
+			FillFolderDataGrid(SMSFolderType.SENTITEMS);
 			InitializeOutboxEvent(false);
 		}
 
 		private void flexButtonDeleteItems_Click(object sender, System.EventArgs e)
 		{
-			FillFolderDataGrid(SMSFolderType.Deleted);
+			FillFolderDataGrid(SMSFolderType.DELETEITEMS);
 			InitializeOutboxEvent(false);
 		}
 
@@ -1368,9 +1368,9 @@ namespace GallaRia.DotNet.Safari.GUI
 							// sets the shown folder again before its remove.
 							objSMSManager.MessagesFolder = objSMSType;
 							objSMSManager.RemoveMessage(shmtMessage);
-							if(objSMSType != SMSFolderType.Deleted)
+							if(objSMSType != SMSFolderType.DELETEITEMS)
 							{
-								objSMSManager.MessagesFolder = SMSFolderType.Deleted;
+								objSMSManager.MessagesFolder = SMSFolderType.DELETEITEMS;
 								objSMSManager.SaveMessage(shmtMessage);
 							}
 						}
@@ -1480,9 +1480,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Removes by ID from the folder the manager points at, which the last folder load
 				// set to the shown one.
 				objSMSManager.RemoveMessage(((DataView)dgFolder.DataSource).Table.Rows[intRow_Data].ItemArray[5].ToString());
-				if(objSMSType != SMSFolderType.Deleted)
+				if(objSMSType != SMSFolderType.DELETEITEMS)
 				{
-					objSMSManager.MessagesFolder = SMSFolderType.Deleted;
+					objSMSManager.MessagesFolder = SMSFolderType.DELETEITEMS;
 					objSMSManager.SaveMessage(shmtMessageTemp);
 				}
 			}
@@ -1525,15 +1525,15 @@ namespace GallaRia.DotNet.Safari.GUI
 			FrmSendSMS objSendSMS=null;
 			switch(objSMSType)
 			{
-				case SMSFolderType.Inbox:
+				case SMSFolderType.INBOX:
 				{
 					objSendSMS = new FrmSendSMS();
 					objSendSMS.txtMessage.Text = ((DataView)dgFolder.DataSource).Table.Rows[intRow_Data].ItemArray[4].ToString();
 					objSendSMS.ShowDialog();
-					FillFolderDataGrid(SMSFolderType.Inbox);
+					FillFolderDataGrid(SMSFolderType.INBOX);
 					break;
 				}
-				case SMSFolderType.Draft:
+				case SMSFolderType.DRAFT:
 				{
 					// A draft is resent without showing the composer: the form is filled and its
 					// send handler is called directly. The signature is turned off so the stored
@@ -1582,7 +1582,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						DisplayMessage.Show(GUIContext.ActiveLang.getString(Language.Common.SMS_DRAFT_OUTBOXConcat),this.Text,MessageBoxButtons.OK,MessageBoxIcon.Information);
 					break;
 				}
-				case SMSFolderType.Deleted:
+				case SMSFolderType.DELETEITEMS:
 				{
 					DialogResult dlgRes = DisplayMessage.Show(GUIContext.ActiveLang.getString(Language.Common.SMS_DeleteAll_Message),GUIContext.ActiveLang.getString(Language.Common.SMS),MessageBoxButtons.YesNo,MessageBoxIcon.Question);
 					if(dlgRes == DialogResult.Yes)
@@ -1590,7 +1590,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					FillFolderDataGrid(objSMSType);
 					break;
 				}
-				case SMSFolderType.Sent:
+				case SMSFolderType.SENTITEMS:
 				{
 					objSendSMS = new FrmSendSMS();
 					strFullMessage = "";
@@ -1638,7 +1638,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if(SMSThread.OutboxStatus == 1)
 			{
 				Debug.WriteLine("in outbox");
-				FillFolderDataGrid(SMSFolderType.Outbox);
+				FillFolderDataGrid(SMSFolderType.OUTBOX);
 				SMSThread.OutboxStatus=0;
 			}
 		}
@@ -1664,10 +1664,10 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			FrmPhoneBook objFrmPhoneBook = new FrmPhoneBook();
 			objFrmPhoneBook.ShowDialog();
-			if(objSMSType == SMSFolderType.Outbox)
-				FillFolderDataGrid(SMSFolderType.Outbox);
-			if(objSMSType == SMSFolderType.Inbox)
-				FillFolderDataGrid(SMSFolderType.Inbox);
+			if(objSMSType == SMSFolderType.OUTBOX)
+				FillFolderDataGrid(SMSFolderType.OUTBOX);
+			if(objSMSType == SMSFolderType.INBOX)
+				FillFolderDataGrid(SMSFolderType.INBOX);
 		}
 
 		/// <summary>
@@ -1685,7 +1685,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			FrmSendSMS objSendSMS=null;
 			switch(objSMSType)
 			{
-				case SMSFolderType.Inbox:
+				case SMSFolderType.INBOX:
 				{
 					objSendSMS = new FrmSendSMS();
 					if(CheckConcateMessage(intSelectedRow_Data)==true)
@@ -1715,7 +1715,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					}
 					objSendSMS.txtPhoneNo.Text =((DataView)dgFolder.DataSource).Table.Rows[intSelectedRow_Data].ItemArray[0].ToString();
 					objSendSMS.ShowDialog();
-					FillFolderDataGrid(SMSFolderType.Inbox);
+					FillFolderDataGrid(SMSFolderType.INBOX);
 					break;
 				}
 

@@ -18,7 +18,6 @@ using System.Runtime.Remoting.Messaging;
 
 //library references
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.StatusCode;
 using GallaRia.DotNet.Safari.Modules;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Management;
@@ -949,7 +948,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			objSMSManager = new SMSManager();
 			objSMSManager.SMSFolderPath = MessageFolderPath;
-			objSMSManager.MessagesFolder = SMSFolderType.Draft;   //Drafts
+			objSMSManager.MessagesFolder = SMSFolderType.DRAFT;   //Drafts
 			intType = 1;
 			this.StartThread();
 		}
@@ -968,7 +967,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				objSMSManager = new SMSManager();
 				objSMSManager.SMSFolderPath = MessageFolderPath;
-				objSMSManager.MessagesFolder = SMSFolderType.OutBox;//OutBox
+				objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;//OutBox
 				intType = 0;
 				this.StartThread();
 			}

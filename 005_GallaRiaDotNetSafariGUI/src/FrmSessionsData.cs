@@ -19,11 +19,9 @@ using System.IO;
 using System.Windows.Forms;
 
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.GUILocale;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.Security;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.ZafariLightLib;
 #endregion
 
 namespace GallaRia.DotNet.Safari.GUI
@@ -131,7 +129,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					case "GPRS":
 						objVBar.Caption = GUIContext.ActiveLang.getString(Common.GPRS_UMTS);
-						objVBar.Tag = ZMSessionService.TypeOfNetwork.GPRS;
+						objVBar.Tag = Security.ZMSessionService.TypeOfNetwork.Gprs;
 						// Eleven scale labels from 10 to 110 MB are set, while the bar's maximum
 						// is 100.
 						alData.Add("10 " + sC);
@@ -149,7 +147,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						break;
 					case "WLAN":
 						objVBar.Caption = GUIContext.ActiveLang.getString(Common.WLAN);
-						objVBar.Tag = ZMSessionService.TypeOfNetwork.WLAN;
+						objVBar.Tag = Security.ZMSessionService.TypeOfNetwork.Wlan;
 						alData.Add("30 " + sM);
 						alData.Add("60 " + sM);
 						alData.Add("90 " + sM);
@@ -172,7 +170,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						if(GUIContext.ZafariEdition != ZMEdition.OEM)
 						{
 							objVBar.Caption = GUIContext.ActiveLang.getString(Common.Dialup);
-							objVBar.Tag = ZMSessionService.TypeOfNetwork.DIALUP;
+							objVBar.Tag = Security.ZMSessionService.TypeOfNetwork.Dialup;
 							alData.Add("10 " + sC);
 							alData.Add("20 " + sC);
 							alData.Add("30 " + sC);
@@ -191,7 +189,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						if(GUIContext.ZafariEdition != ZMEdition.OEM)
 						{
 							objVBar.Caption = GUIContext.ActiveLang.getString(Common.UMTS);
-							objVBar.Tag = ZMSessionService.TypeOfNetwork.UMTS;
+							objVBar.Tag = Security.ZMSessionService.TypeOfNetwork.Umts;
 							alData.Add("10 " + sC);
 							alData.Add("20 " + sC);
 							alData.Add("30 " + sC);
@@ -289,9 +287,9 @@ namespace GallaRia.DotNet.Safari.GUI
 					{
 						// The Tag casts depend on initControls having put a TypeOfNetwork in the
 						// Tag of every bar it added.
-						if((Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.DIALUP ||
-							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.GPRS ||
-							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.UMTS)
+						if((Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.Dialup ||
+							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.Gprs ||
+							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.Umts)
 						{
 							// Received plus sent is divided by 1024 twice using integer division,
 							// which gives whole megabytes; 3,000,000 gives 2929, then 2.
@@ -306,8 +304,8 @@ namespace GallaRia.DotNet.Safari.GUI
 							else
 								((VProgressBar)cVBar).CurrentValue = (int)nBytes;
 						}
-						else if((Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.LAN ||
-							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.WLAN)
+						else if((Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.Lan ||
+							(Security.ZMSessionService.TypeOfNetwork)cVBar.Tag == Security.ZMSessionService.TypeOfNetwork.Wlan)
 						{
 							// Minutes between the month's BeganOn and EndOn, cut to a whole number
 							// by the int cast; 90.8 minutes gives 90.
@@ -580,9 +578,9 @@ namespace GallaRia.DotNet.Safari.GUI
 					gSessionLogsData = netSessions[(Security.ZMSessionService.TypeOfNetwork)vtNetwork];
 					// OEM editions leave out dial-up, LAN and UMTS from the export.
 					if(GUIContext.ZafariEdition == ZMEdition.OEM)
-						if((Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.DIALUP ||
-							(Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.LAN ||
-							(Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.UMTS) continue;
+						if((Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.Dialup ||
+							(Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.Lan ||
+							(Security.ZMSessionService.TypeOfNetwork)vtNetwork == Security.ZMSessionService.TypeOfNetwork.Umts) continue;
 
 					if(gSessionLogsData != null)
 					{

@@ -199,7 +199,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
                 // The location dialog is shown modally, only in the Client edition when
                 // AskLocAtStartup is set, and before any device handling.
-                if (GUIContext.ZafariEdition == ZafariEditions.Client)
+                if (GUIContext.ZafariEdition == ZMEdition.Client)
                 {
                     if (GUIContext.AppPreferences.SafariPreferences.AskLocAtStartup == true)
                     {
@@ -474,7 +474,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			switch(enState)
 			{
-				case DeviceInitStatus.SIM_Pin_Reqd:
+				case DeviceInitStatus.GPRS_SIM_PIN_REQD:
 					this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.SIM_PIN_Reqd);
                     
 			        // The Common key passed in selects what the dialog asks for: Enter here,
@@ -487,7 +487,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			        else
 						blnCanContinue = false;
 			        break;
-				case DeviceInitStatus.SIM_Puk_Reqd:
+				case DeviceInitStatus.GPRS_SIM_PUK_REQD:
 					this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.SIM_PUK_Reqd);
 
 					frmSIMPin = new FrmSIMPin(Common.Enter_PUK);
@@ -498,18 +498,18 @@ namespace GallaRia.DotNet.Safari.GUI
 					else
 						blnCanContinue = false;
 					break;
-				case DeviceInitStatus.SIM_Not_Found:
+				case DeviceInitStatus.GPRS_SIM_NOT_PRESENT:
 					this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.SIM_Not_Found);
 					break;
-				case DeviceInitStatus.GSM_SMS_Conf:
+				case DeviceInitStatus.GPRS_CONFIGURING_SMS:
 					this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.ConfigSMS);
 					blnCanContinue = true;
 					break;
-				case DeviceInitStatus.GSM_Network_Locating:
+				case DeviceInitStatus.GPRS_SEARCHING_GPRS:
 					this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.SearchingGSM);
 					blnCanContinue = true;
 					break;
-				case DeviceInitStatus.GPRS_Attach_Failed:
+				case DeviceInitStatus.GPRS_NOT_ALLOWED:
 					// Shows the attach-failure message with the form's title as its caption, then
 					// leaves the short status text on the label.
 					DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.CouldNotAttachGPRSMsg), this.Text);

@@ -738,17 +738,17 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.flexVPNType.Items.Add(oFlexItem);
 
 			oFlexItem = new FlexListItem();
-			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.L2TPOnly.ToString();
+			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.UseL2TPonly.ToString();
 			oFlexItem.ItemValue = "2";
 			this.flexVPNType.Items.Add(oFlexItem);
 
 			oFlexItem = new FlexListItem();
-			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.PPTPFirst.ToString();
+			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.TryPPTPfirst.ToString();
 			oFlexItem.ItemValue = "3";
 			this.flexVPNType.Items.Add(oFlexItem);
 
 			oFlexItem = new FlexListItem();
-			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.L2TPFirst.ToString();
+			oFlexItem.ItemText = VPNEntry.EnumVPNStrategy.TryL2TPfirst.ToString();
 			oFlexItem.ItemValue = "4";
 			this.flexVPNType.Items.Add(oFlexItem);
 		}

@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.GUIContracts;
 using GallaRia.DotNet.Safari.SafariGUILib;
 
 #endregion

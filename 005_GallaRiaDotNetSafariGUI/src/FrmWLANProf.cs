@@ -822,7 +822,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					if (radbtnInfra.Checked)
 						objGInfo.OperatingMode = WLANNetworkMode.Infrastructure;
 					else
-						objGInfo.OperatingMode = WLANNetworkMode.ADHoc;
+						objGInfo.OperatingMode = WLANNetworkMode.Ad_Hoc;
 
 					// The changed general object is written back through the property setter by
 					// reflection.
@@ -853,7 +853,7 @@ namespace GallaRia.DotNet.Safari.GUI
                             case WLANAuthType.LEAP:
                                 objSecInfo.AuthenticationDetails = new WLANAuthenticationLEAP();
                                 break;
-                            case WLANAuthType.MD5_Challenge:
+                            case WLANAuthType.MD5:
                                 objSecInfo.AuthenticationDetails = new WLANAuthenticationMD5();
                                 break;
                             case WLANAuthType.PEAP:
@@ -970,7 +970,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if (radbtnInfra.Checked)
 				e.Value = WLANNetworkMode.Infrastructure;
 			else
-				e.Value = WLANNetworkMode.ADHoc;
+				e.Value = WLANNetworkMode.Ad_Hoc;
 		}
 
 		/// <summary>
@@ -1045,7 +1045,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// A clash is checked for new profiles, and for edits only when the trimmed name
 				// has changed; viewing never checks. The test is whether
 				// ProfilesRootPath/UserDefined/<Common.WLAN>/<name>.xml already exists.
-				if (m_enAction==UserAction.New || (m_enAction==UserAction.EditUpdate && m_strOrigProfName!=txtProfName.Text.Trim() ))
+				if (m_enAction==UserAction.NewCreate || (m_enAction==UserAction.EditUpdate && m_strOrigProfName!=txtProfName.Text.Trim() ))
 					if (File.Exists(Path.Combine(Path.Combine(Path.Combine(ProfilesManager.ProfilesRootPath,"UserDefined"),GallaRia.DotNet.Safari.Language.Common.WLAN),txtProfName.Text.Trim() + ".xml")))
 					{
 						DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.ProfileAlreadyExists),this.Text,MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -1167,16 +1167,16 @@ namespace GallaRia.DotNet.Safari.GUI
                 // offers Open, WEP, TKIP and AES_CCMP.
                 if (selItem.ItemValue == WEPAuthenticationMode.Open.ToString() || selItem.ItemValue == WEPAuthenticationMode.Shared.ToString())
                 {
-                    item = new FlexListItem(WLANDataEncr.Open.ToString(), WLANDataEncr.Open.ToString(), null);
+                    item = new FlexListItem(WLANDataEncr.None.ToString(), WLANDataEncr.None.ToString(), null);
                     flexComboBoxEncryption.Items.Add(item);
                     item = new FlexListItem(WLANDataEncr.WEP.ToString(), WLANDataEncr.WEP.ToString(), null);
                     flexComboBoxEncryption.Items.Add(item);
-                    item = new FlexListItem(WLANDataEncr.WEP_Ctr.ToString(), WLANDataEncr.WEP_Ctr.ToString(), null);
+                    item = new FlexListItem(WLANDataEncr.CKIP.ToString(), WLANDataEncr.CKIP.ToString(), null);
                     flexComboBoxEncryption.Items.Add(item);
                 }
                 else
                 {
-                    item = new FlexListItem(WLANDataEncr.Open.ToString(), WLANDataEncr.Open.ToString(), null);
+                    item = new FlexListItem(WLANDataEncr.None.ToString(), WLANDataEncr.None.ToString(), null);
                     flexComboBoxEncryption.Items.Add(item);
                     item = new FlexListItem(WLANDataEncr.WEP.ToString(), WLANDataEncr.WEP.ToString(), null);
                     flexComboBoxEncryption.Items.Add(item);
@@ -1194,9 +1194,9 @@ namespace GallaRia.DotNet.Safari.GUI
                 // For 802.1x, Auto and WPA_PSK untick and lock the box, WPA and WPA2 tick and lock
                 // it, and any other mode unticks it and leaves it free. Each change fires
                 // chk8021x_CheckedChanged before the authentication list below is rebuilt.
-                if (selItem.ItemValue == WEPAuthenticationMode.Auto.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_PSK.ToString())
+                if (selItem.ItemValue == WEPAuthenticationMode.WPA2_Personal.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_Personal.ToString())
                     chk8021x.Enabled = chk8021x.Checked = false;
-                else if (selItem.ItemValue == WEPAuthenticationMode.WPA.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA2.ToString())
+                else if (selItem.ItemValue == WEPAuthenticationMode.WPA_Enterprise.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA2_Enterprise.ToString())
                 {
                     chk8021x.Checked = true;
                     chk8021x.Enabled = false;
@@ -1215,8 +1215,8 @@ namespace GallaRia.DotNet.Safari.GUI
                 // EAP FAST; for WPA_PSK it is None alone.
                 flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.None.ToString(), WLANAuthType.None.ToString(), null));
                 if (selItem.ItemValue == WEPAuthenticationMode.Open.ToString() || selItem.ItemValue == WEPAuthenticationMode.Shared.ToString())
-                    flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.MD5_Challenge.ToString(), WLANAuthType.MD5_Challenge.ToString(), null));
-                if (!(selItem.ItemValue == WEPAuthenticationMode.Auto.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_PSK.ToString()))
+                    flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.MD5.ToString(), WLANAuthType.MD5.ToString(), null));
+                if (!(selItem.ItemValue == WEPAuthenticationMode.WPA2_Personal.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_Personal.ToString()))
                 {
                     flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.EAP_SIM.ToString().Replace("_", " "), WLANAuthType.EAP_SIM.ToString(), null));
                     flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.TLS.ToString(), WLANAuthType.TLS.ToString(), null));
@@ -1224,7 +1224,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.PEAP.ToString(), WLANAuthType.PEAP.ToString(), null));
                     flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.EAP_FAST.ToString().Replace("_", " "), WLANAuthType.EAP_FAST.ToString(), null));
                 }
-                if (!(selItem.ItemValue == WEPAuthenticationMode.Auto.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_PSK.ToString() ||
+                if (!(selItem.ItemValue == WEPAuthenticationMode.WPA2_Personal.ToString() || selItem.ItemValue == WEPAuthenticationMode.WPA_Personal.ToString() ||
                     selItem.ItemValue == WEPAuthenticationMode.Shared.ToString()))
                     flexComboBoxAuthType.Items.Add(new FlexListItem(WLANAuthType.LEAP.ToString().Replace("_", " "), WLANAuthType.LEAP.ToString(), null));
                 if (flexComboBoxAuthType.Items.Count > 0)
@@ -1254,13 +1254,13 @@ namespace GallaRia.DotNet.Safari.GUI
 
                 FlexListItem selAuthTypeItem = (FlexListItem)flexComboBoxNetAuth.SelectedItem;
                 bool isWEP = (selAuthTypeItem.ItemValue == WEPAuthenticationMode.Open.ToString() || selAuthTypeItem.ItemValue == WEPAuthenticationMode.Shared.ToString());
-                bool isWPA = (selAuthTypeItem.ItemValue == WEPAuthenticationMode.WPA.ToString() || selAuthTypeItem.ItemValue == WEPAuthenticationMode.WPA2.ToString());
+                bool isWPA = (selAuthTypeItem.ItemValue == WEPAuthenticationMode.WPA_Enterprise.ToString() || selAuthTypeItem.ItemValue == WEPAuthenticationMode.WPA2_Enterprise.ToString());
 
                 selFlexListItem = (FlexListItem)flexComboBoxEncryption.SelectedItem;
                 flexComboBoxKeyType.Enabled = flexComboBoxKeyIndex.Enabled = flexComboBoxEncLevel.Enabled =
                     isWEP && (selFlexListItem.ItemValue == WLANDataEncr.WEP.ToString() ||
-                    selFlexListItem.ItemValue == WLANDataEncr.WEP_Ctr.ToString());
-                txtEncKey.Enabled = !(isWPA) && (selFlexListItem.ItemValue != WLANDataEncr.Open.ToString());
+                    selFlexListItem.ItemValue == WLANDataEncr.CKIP.ToString());
+                txtEncKey.Enabled = !(isWPA) && (selFlexListItem.ItemValue != WLANDataEncr.None.ToString());
             }
 		}
 
@@ -1288,7 +1288,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 Form objFrm = null;
 				switch (((WLANAuthType)Enum.Parse(typeof(WLANAuthType), selItem.ItemValue,true)))
 				{
-					case WLANAuthType.MD5_Challenge:
+					case WLANAuthType.MD5:
 						objFrm = new FrmWLANMD5();
 						break;
 					case WLANAuthType.EAP_FAST:

@@ -13,7 +13,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Crownwood.DotNetMagic.Controls;
 using Crownwood.DotNetMagic.Common;
-using Crownwood.DotNetMagic.Docking;
 
 using GallaRia.DotNet.Safari.SafariGUILib;
 using GallaRia.DotNet.Safari.Language;

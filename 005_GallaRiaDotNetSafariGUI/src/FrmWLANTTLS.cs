@@ -7,7 +7,6 @@
  */
 using System;
 using System.Windows.Forms;
-using Crownwood.DotNetMagic.Docking;
 using Crownwood.DotNetMagic.Controls;
 using GallaRia.DotNet.Safari.SafariGUILib;
 using System.Collections;
@@ -15,7 +14,6 @@ using System.ComponentModel;
 using System.Drawing;
 using Microsoft.Win32;
 using GallaRia.DotNet.Safari.Language;
-using GallaRia.DotNet.Safari.Autoupdate;
 using GallaRia.DotNet.Safari.Security;
 
 namespace GallaRia.DotNet.Safari.GUI

@@ -8,9 +8,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
-using GallaRia.DotNet.Safari.SafariBugsHandler;
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.SafariLanguage;
 using AxSHDocVw;
 
 namespace GallaRia.DotNet.Safari.GUI

@@ -106,7 +106,7 @@ namespace GallaRia.DotNet.Safari.GUI
             lblCopyright.Text = GUIContext.ActiveLang.getString(Common.Copyright);
 
 			imgButtonSearch.Caption = GUIContext.ActiveLang.getString(Common.Search);
-			lblZMCom.Text = GUIContext.ActiveLang.getString(Common.MelsatiaMobileCom);
+			lblZMCom.Text = GUIContext.ActiveLang.getString(Common.ZafariMobileCom);
 			
 			lblProvider.Text = GUIContext.ActiveLang.getString(Common.Provider);
 			lblPrevCons.Text = GUIContext.ActiveLang.getString(Common.PrevCons);
@@ -115,8 +115,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			// Only Standard, StandardForCloud and Custom_CallaBex keep the country row on the
 			// predefined panel. fillCombos fills flexComboBoxCountryP only for these editions, and
 			// the Search handler reads it only for them.
-			if (GUIContext.MelsatiaEdition != ZMEdition.Standard && GUIContext.MelsatiaEdition != ZMEdition.StandardForCloud
-                && GUIContext.MelsatiaEdition != ZMEdition.Custom_CallaBex)
+			if (GUIContext.ZafariEdition != ZMEdition.Standard && GUIContext.ZafariEdition != ZMEdition.StandardForCloud
+                && GUIContext.ZafariEdition != ZMEdition.Custom_CallaBex)
 			{
 				lblCountryP.Visible = flexComboBoxCountryP.Visible = false;				
 			}
@@ -124,9 +124,9 @@ namespace GallaRia.DotNet.Safari.GUI
 			// These editions, plus OEM with the LightSpeed card, cannot choose a mode.
 			// radGenSearch is already checked by the designer, so this assignment raises no
 			// CheckedChanged, and pnlGen stays visible while pnlPreDef stays hidden.
-			if (GUIContext.MelsatiaEdition == ZMEdition.Standard || GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud
-                || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex
-                || (GUIContext.MelsatiaEdition == ZMEdition.OEM && GUIContext.MelsatiaOEMCard == OEMCard.LightSpeed ))
+			if (GUIContext.ZafariEdition == ZMEdition.Standard || GUIContext.ZafariEdition == ZMEdition.StandardForCloud
+                || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex
+                || (GUIContext.ZafariEdition == ZMEdition.OEM && GUIContext.ZafariOEMCard == OEMCard.LightSpeed ))
 			{
 				lblSearchMode.Visible = radGenSearch.Visible = radPredefSearch.Visible = false;
 				radGenSearch.Checked = true;
@@ -136,7 +136,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// With the designer tops, lblZipCode goes 96→56, txtZipCode 112→72, lblCity 56→16
 				// and flexComboBoxCity 72→32. Moving the city first would put the postal code on
 				// the country row.
-				if ( GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud )
+				if ( GUIContext.ZafariEdition == ZMEdition.StandardForCloud )
 				{
 					lblTopCaption.Visible = lblTopCaption2.Visible = lblZMCom.Visible = lblFinder.Visible = false;
 					lblCountry.Visible = flexComboBoxCountry.Visible = false;
@@ -745,15 +745,15 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void fillCombos()
 		{
 			fillCombo(GUIContext.WiFiValues.Countries, flexComboBoxCountry);
-            if (GUIContext.MelsatiaEdition == ZMEdition.Standard
-                    || GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+            if (GUIContext.ZafariEdition == ZMEdition.Standard
+                    || GUIContext.ZafariEdition == ZMEdition.StandardForCloud || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
 			{
 				fillCombo(GUIContext.WiFiValues.Countries, flexComboBoxCountryP);
 				
 				// StandardForCloud hides the country combo, so the first country, in sorted order,
 				// is picked here. That raises SelectedIndexChanged, which fills the city and
 				// provider lists for it.
-				if ( GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud && flexComboBoxCountry.Items.Count > 0)
+				if ( GUIContext.ZafariEdition == ZMEdition.StandardForCloud && flexComboBoxCountry.Items.Count > 0)
 					flexComboBoxCountry.SelectedIndex = 0;
 			}
 			else
@@ -954,9 +954,9 @@ namespace GallaRia.DotNet.Safari.GUI
                 else
                 {
 					// In other editions the country row is hidden, so strCountry keeps "~".
-					if ( GUIContext.MelsatiaEdition == ZMEdition.Standard
-                            || GUIContext.MelsatiaEdition == ZMEdition.StandardForCloud 
-                            || GUIContext.MelsatiaEdition == ZMEdition.Custom_CallaBex)
+					if ( GUIContext.ZafariEdition == ZMEdition.Standard
+                            || GUIContext.ZafariEdition == ZMEdition.StandardForCloud 
+                            || GUIContext.ZafariEdition == ZMEdition.Custom_CallaBex)
 						if ( flexComboBoxCountryP.SelectedItem != null)
 							strCountry = ((FlexListItem) flexComboBoxCountryP.SelectedItem).ItemValue;
 				

@@ -6,7 +6,14 @@ namespace GallaRia.DotNet.Safari.GUI
 		Standard,
 		OEM,
 		Custom_CallaBex,
-		StandardForCloud
+		StandardForCloud,
+		// Editions the code tests for that the installer never writes (it writes 0 to 4)
+		Enterprise,
+		Laptop_GC,
+		Express,
+		Free,
+		iMobile,
+		Client
 	}
 
 	public enum OEMCard
@@ -55,5 +62,17 @@ namespace GallaRia.DotNet.Safari.GUI
 		DeviceRemoveDone,
 		DeviceAdd,
 		DeviceAddDone
+	}
+
+	// intDisplayType of frmAutoUpdate.ShowForm: 1 shows the downloaded-updates message
+	public enum enAutoUpdateUIStatus
+	{
+		UpdateDownLoaded = 1
+	}
+
+	// intDisplayType of frmDownLoads.ShowForm
+	public enum enDownLoadUIStatus
+	{
+		DownLoadUpdates = 0
 	}
 }

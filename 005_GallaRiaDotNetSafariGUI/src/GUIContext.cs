@@ -996,10 +996,9 @@ namespace GallaRia.DotNet.Safari.GUI
 
                 SecurityHandler.SecurityEncoding = Encoding.UTF8.GetType();
 				SecurityHandler.HashEncoding = Encoding.Unicode.GetType();
-				SecurityHandler.ChallengeBytes = 100;
-                // The IV comes back through the ref argument, and the key is the return value.
-                arrChalleng = SecurityHandler.generateKeyIV_SHA1("<SECURITY_PASSPHRASE>", "<SECURITY_SALT>", "<SECURITY_APP_ID>",
-                    ref arrIV);
+                // The IV comes back through the out argument, and the key is the return value.
+                arrChalleng = SecurityHandler.generateKeyIV_SHA1("<SECURITY_IV_16>", "<SECURITY_SALT>", "<SECURITY_APP_ID>",
+                    out arrIV);
                 SecurityHandler.SecurityKey = arrChalleng;
                 SecurityHandler.InitializationVector = arrIV;
 				// set them for wifi db utility

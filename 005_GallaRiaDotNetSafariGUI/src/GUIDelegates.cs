@@ -11,7 +11,6 @@ using GallaRia.DotNet.Safari.Modules;
 
 namespace GallaRia.DotNet.Safari.GUI
 {
-	public delegate void FormatCellDelegate(object sender, DataGridFlatTextBoxEventArgs e);
 	public delegate void VoidDelegate();
 	public delegate void WiFiDBLoadDelegate(string strPath, bool blnEncrypt);
 	

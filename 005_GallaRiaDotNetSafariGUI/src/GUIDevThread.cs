@@ -9,7 +9,6 @@ using System;
 using System.Collections;
 using System.Threading;
 using GallaRia.DotNet.Safari.Management;
-using GallaRia.DotNet.Safari.Traps;
 
 namespace GallaRia.DotNet.Safari.GUI
 {

@@ -19,8 +19,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using GallaRia.DotNet.Safari.Modules;
-using GallaRia.DotNet.Safari.Properties;
-using GallaRia.DotNet.Safari.Traps;
 using GallaRia.DotNet.Safari.Management;
 using GallaRia.DotNet.Safari.SafariGUILib;
 

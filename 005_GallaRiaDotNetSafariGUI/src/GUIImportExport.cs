@@ -95,7 +95,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		///</summary>
 		public static void ImportSimData()
 		{
-			ImportType =ImportExportContactCategory.SIM;
+			ImportType =ImportExportContactCategory.FROMSIM;
 			{
 				FrmImportStatus objfImportStatus=new FrmImportStatus();
 				GUIFuncLib.initDialogImages(objfImportStatus,true);
@@ -112,7 +112,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		///</summary>
 		public static void ImportOutlookData()
 		{
-			ImportType =ImportExportContactCategory.OUTLOOK;
+			ImportType =ImportExportContactCategory.FROMOUTLOOK;
 			{
 				FrmImportStatus objfImportStatus=new FrmImportStatus();
 				GUIFuncLib.initDialogImages(objfImportStatus,true);
@@ -128,7 +128,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		///</summary>
 		public static void ImportOutlooExpressData()
 		{
-			ImportType =ImportExportContactCategory.OUTLOOKEXPRESS;
+			ImportType =ImportExportContactCategory.FROMOUTLOOKEXPRESS;
 			{
 				FrmImportStatus objfImportStatus=new FrmImportStatus();
 				GUIFuncLib.initDialogImages(objfImportStatus,true);
@@ -143,11 +143,11 @@ namespace GallaRia.DotNet.Safari.GUI
 		///</summary>
 		public static void ImportFileData()
 		{
-			FilePath=OpenFileDialog(WizardType.IMPORT);
+			FilePath=OpenFileDialog(WizardType.Import);
 			// Cancelling the file dialog returns an empty path and ends the import, leaving
 			// FilePath empty.
 			if (FilePath=="") return;
-			ImportType =ImportExportContactCategory.FILE;
+			ImportType =ImportExportContactCategory.FROMFILE;
 			{
 				FrmImportStatus objfImportStatus=new FrmImportStatus();
 				GUIFuncLib.initDialogImages(objfImportStatus,true);
@@ -168,10 +168,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			// filter set below.
 			switch (WizType)
 			{
-				case WizardType.IMPORT:
+				case WizardType.Import:
 					objFileDlg= new System.Windows.Forms.OpenFileDialog();
 					break;
-				case WizardType.EXPORT:
+				case WizardType.Export:
 					objFileDlg= new System.Windows.Forms.SaveFileDialog();
 					break;
 			}
@@ -231,16 +231,16 @@ namespace GallaRia.DotNet.Safari.GUI
 			ContactType objContactType=null;
 			switch (ContactCat)
 			{
-				case ImportExportContactCategory.FILE:
+				case ImportExportContactCategory.FROMFILE:
 					objContactType=objContactsListDest.objFILE;
 					break;
-				case ImportExportContactCategory.OUTLOOK:
+				case ImportExportContactCategory.FROMOUTLOOK:
 					objContactType=objContactsListDest.objOUTLOOK;
 					break;
-				case ImportExportContactCategory.OUTLOOKEXPRESS:
+				case ImportExportContactCategory.FROMOUTLOOKEXPRESS:
 					objContactType=objContactsListDest.objOutlookExpress;
 					break;
-				case ImportExportContactCategory.SIM:
+				case ImportExportContactCategory.FROMSIM:
 					objContactType=objContactsListDest.objSIM;
 					break;
 			}
@@ -305,7 +305,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									case DialogResult.No:
 										// Except for Outlook Express, a contact needs a non-blank
 										// phone number to be added.
-										if (ContactCat!=ImportExportContactCategory.OUTLOOKEXPRESS)
+										if (ContactCat!=ImportExportContactCategory.FROMOUTLOOKEXPRESS)
 										{
 											if (strPhone.Trim()!="")
 											{
@@ -329,7 +329,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							}
 							else
 							{
-									if (ContactCat!=ImportExportContactCategory.OUTLOOKEXPRESS)
+									if (ContactCat!=ImportExportContactCategory.FROMOUTLOOKEXPRESS)
 									{
 										if (strPhone.Trim()!="")
 										{

@@ -17,8 +17,6 @@ using System.Windows.Forms;
 
 using Crownwood.DotNetMagic.Common;
 using Crownwood.DotNetMagic.Controls;
-using Crownwood.DotNetMagic.Docking;
-using Crownwood.DotNetMagic.Forms;
 using Crownwood.DotNetMagic.Menus;
 
 using GallaRia.DotNet.Safari.Language;
@@ -42,12 +40,12 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				switch (m.WParam.ToInt32())
 				{
-                    // A suspend query can be refused by returning BROADCAST_QUERY_DENY. Disabled
-                    // always refuses. Both tries to disconnect first and refuses if that fails.
+                    // A suspend query can be refused by returning BROADCAST_QUERY_DENY. Prevent
+                    // always refuses. Allow tries to disconnect first and refuses if that fails.
                     // Any other setting lets the query through without touching the flag.
                     case GUIConstants.PBT_APMQUERYSUSPEND:
                         GUIContext.AppBugsHandler.Log("FrmMDI WndProc", "Query for suspension...");
-                        if (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == PowerMgmtPrefs.Disabled)
+                        if (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == PowerMgmtPrefs.PreventHibernateStandby)
                         {
                             // m_blnIsSystemSuspending is true only while a permitted suspend is
                             // pending, and every other power event below clears it again.
@@ -55,7 +53,7 @@ namespace GallaRia.DotNet.Safari.GUI
                             GUIContext.AppBugsHandler.Log("FrmMDI WndProc", "Denying suspension request...");
                             m.Result=(IntPtr) GUIConstants.BROADCAST_QUERY_DENY;
                         }
-                        else if (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == PowerMgmtPrefs.Both)
+                        else if (GUIContext.AppPreferences.HibernatePreferences.PowerManagement == PowerMgmtPrefs.AllowHibernateStandby)
                         {
                             m_blnIsSystemSuspending = true;
                             if (!HandleSuspendNDisconnect())
@@ -119,8 +117,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				Device dev = GUIFuncLib.getDevWrapper("GPRS");
 				// The message shows only when a cellular device wrapper exists, one of its
-				// hardware devices is selected (index other than -1) and its SIM reports NotInit.
-				if (dev!=null && dev.SelectedHDevIndex != -1 && ((ISIM)dev).GetSIMStatus() == SIMStatus.NotInit)
+				// hardware devices is selected (index other than -1) and its SIM reports SIM_STATUS_UNKNOWN.
+				if (dev!=null && dev.SelectedHDevIndex != -1 && ((ISIM)dev).GetSIMStatus() == SIMStatus.SIM_STATUS_UNKNOWN)
 					DisplayMessage.ShowWithoutButtton(GUIContext.ActiveLang.getString(Common.ZMSearchingGSM), this.Text, 
 						MessageBoxButtons.OK, MessageBoxIcon.Information, 5000);
 			}
@@ -640,7 +638,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 if (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS")
                     if (GUIContext.AppConManager.ActiveDevice.IsDeviceEnabled)
-                        if (((ISIM)GUIContext.AppConManager.ActiveDevice).GetSIMStatus() == SIMStatus.NotInit)
+                        if (((ISIM)GUIContext.AppConManager.ActiveDevice).GetSIMStatus() == SIMStatus.SIM_STATUS_UNKNOWN)
                             if (((INetworkSelection)GUIContext.AppConManager.ActiveDevice).ActiveNetwork != string.Empty)
                                 indicatorGPRS.Dots = (int)e.SignalStrength;
                             else
@@ -671,13 +669,12 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void OnNetworkStateChanged(object objNetworkState)
 		{
-			// A cellular state other than connected or missingPIN during a connection arms the
+			// A cellular state of network lost (GSM_Not_Available) during a connection arms the
 			// one-shot disconnect timer, unless the selected device's description contains
 			// "Nokia". Any other case disarms the timer and refreshes menus and indicators, which
 			// cancels a pending disconnect when the network returns.
 			if (objNetworkState is GSM_GPRS_Status)
-				if ((GSM_GPRS_Status)objNetworkState != GSM_GPRS_Status.connected &&
-					(GSM_GPRS_Status)objNetworkState != GSM_GPRS_Status.missingPIN)
+				if ((GSM_GPRS_Status)objNetworkState == GSM_GPRS_Status.GSM_Not_Available)
 				{
 					if (GUIContext.AppConManager.IsNetworkConnected)
 					{
@@ -711,9 +708,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				if (GUIContext.AppConManager.IsNetworkConnected)
 				{
 					// While a connection is up, Disconnect runs when the wired wrapper reports
-					// LAN_Status.connected.
+					// LAN_Status.LAN_Plugged.
 					Device dev = GUIFuncLib.getDevWrapper("LAN");
-					if(dev != null && ((ILANStats)dev).LanStatus == LAN_Status.connected)
+					if(dev != null && ((ILANStats)dev).LanStatus == LAN_Status.LAN_Plugged)
 						Disconnect();
 				}
 			}

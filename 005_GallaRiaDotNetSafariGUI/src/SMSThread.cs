@@ -82,7 +82,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			objSMSManager = new SMSManager();
 			objSMSManager.SMSFolderPath = MessageFolderPath;
 
-			objSMSManager.MessagesFolder = SMSFolderType.OutBox;
+			objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
 			Messages objMessages = objSMSManager.GetMessages();
 
 			if(objMessages == null)
@@ -101,17 +101,17 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							if(SendMessageToSIM(objShortMessage))
 							{						
-								objSMSManager.MessagesFolder = SMSFolderType.OutBox;
+								objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
 								objSMSManager.RemoveMessage(objShortMessage);
 								
-								objSMSManager.MessagesFolder = SMSFolderType.SentItems;
+								objSMSManager.MessagesFolder = SMSFolderType.SENTITEMS;
 								objShortMessage.MSGID = uintRefNo.ToString();
 								objSMSManager.SaveMessage(objShortMessage);
 								m_intOutboxStatus = 1;
 							}
 							else		// If Unable to send mark as failed.
 							{								
-								objSMSManager.MessagesFolder = SMSFolderType.OutBox;
+								objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
 								objSMSManager.MarkasFailed(objShortMessage);
 							}
 							break; // Break from inner loop to move from item to item
@@ -119,7 +119,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					}
 				}
 
-				objSMSManager.MessagesFolder = SMSFolderType.OutBox;
+				objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
 				objMessages = objSMSManager.GetMessages();
 
 				intMsgCount = objMessages.ShortMessages.Length;

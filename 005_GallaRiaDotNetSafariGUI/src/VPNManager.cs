@@ -75,7 +75,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			
 			m_objBugHandler.Log("VPN Manager Constructor", "Instance created.");
 
-			if (objVPNConnectionType == VPNConnectionType.RASModem)
+			if (objVPNConnectionType == VPNConnectionType.MicrosoftVPN)
 			{
 				strUserName = AppData.readKey("VPNUserName");
 				strPhoneNumber = AppData.readKey("VPNaddress");
@@ -139,12 +139,12 @@ namespace GallaRia.DotNet.Safari.GUI
  			try
 			{
 				setConnectActivity(true);
-				if (m_objVPN == VPNConnectionType.RASModem)
+				if (m_objVPN == VPNConnectionType.MicrosoftVPN)
 				{
 					m_objBugHandler.Log("VPN Modem Disconnect", "Trying to disconnect...");
 					m_objRASCon.Disconnect();
 				} 
-				else if (m_objVPN == VPNConnectionType.CustomVPN)
+				else if (m_objVPN == VPNConnectionType.ExternalVPN)
 				{
 					setConnectActivity(false);
 					m_objNewProcess.Kill();
@@ -179,7 +179,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				if((int)m_objVPN == 0)
 					return;
 				
-				if (m_objVPN == VPNConnectionType.RASModem)
+				if (m_objVPN == VPNConnectionType.MicrosoftVPN)
 				{
 					int intRetCode = 0;
 
@@ -272,7 +272,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			try
 			{
-				if (m_objVPN == VPNConnectionType.RASModem)
+				if (m_objVPN == VPNConnectionType.MicrosoftVPN)
 					deleteRASEntry();
 			}
 			catch (Exception objException)
@@ -305,7 +305,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			
 			if (Error != null)
 			{
-				if (m_objVPN == VPNConnectionType.RASModem)
+				if (m_objVPN == VPNConnectionType.MicrosoftVPN)
 					deleteRASEntry();				
 				
 				Error.BeginInvoke(intErrorCode, strErrorMsg, null, null);					

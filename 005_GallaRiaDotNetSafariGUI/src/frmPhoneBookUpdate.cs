@@ -18,8 +18,6 @@ namespace GallaRia.DotNet.Safari.GUI
 	using GallaRia.DotNet.Safari.Management;
 	using GallaRia.DotNet.Safari.SafariGUILib;
 	using GallaRia.DotNet.Safari.Language;
-	using GallaRia.DotNet.Utilities;
-	using GallaRia.DotNet.Components;
 
 	/// <summary>
 	/// Summary description for frmPhoneBookUpdate.
@@ -95,12 +93,12 @@ namespace GallaRia.DotNet.Safari.GUI
 				if (GUIContext.AppConManager.ActiveDevice!=null)
 				{
 					if (GUIContext.AppConManager.ActiveDevice.Bearer=="GPRS")
-						this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.READY) && GUIContext.AppConManager.IsNetworkConnected==false;
+						this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.SIM_OK) && GUIContext.AppConManager.IsNetworkConnected==false;
 					else
-                        this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.READY);
+                        this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.SIM_OK);
 				}
 				else
-					this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.READY);
+					this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled = ((ISIM)phDevObj).DeviceFullyInitialized&&(((ISIM)phDevObj).GetSIMStatus()==SIMStatus.SIM_OK);
 			}
 			else
 				this.lblSimUpdate.Enabled=this.flexButtonSimUpdate.Enabled =false;
@@ -137,7 +135,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void StartOutlookUpdate()
 		{
 			// Differs from StartSIMUpdate only in the ImportType value.
-			GUIImportExport.ImportType=ImportExportContactCategory.OutlookContacts;
+			GUIImportExport.ImportType=ImportExportContactCategory.FROMOUTLOOK;
 			GUIImportExport.CompareMessage=0;
 			FrmImportStatus FrmImport = new FrmImportStatus();
 			
@@ -153,7 +151,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void StartSIMUpdate()
 		{
-			GUIImportExport.ImportType=ImportExportContactCategory.SIMContacts;
+			GUIImportExport.ImportType=ImportExportContactCategory.FROMSIM;
 			GUIImportExport.CompareMessage=0;
 			FrmImportStatus FrmImport = new FrmImportStatus();
 			

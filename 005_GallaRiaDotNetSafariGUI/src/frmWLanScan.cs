@@ -941,14 +941,14 @@ namespace GallaRia.DotNet.Safari.GUI
 
                                 // Example: key type HEX with index "TWO" and mode SHARED gives
                                 // KeyType false, KeyIndex 1 and AuthMode 0.
-                                if (objXmlDoc.ChildNodes[1].ChildNodes[3].ChildNodes[3].InnerText.ToString() == WEPKeyType.HEX.ToString())
+                                if (objXmlDoc.ChildNodes[1].ChildNodes[3].ChildNodes[3].InnerText.ToString() == WEPKeyType.Hexadecimal.ToString())
                                     KeyType = false;
                                 else
                                     KeyType = true;
 
                                 KeyIndex = GetKeyIndex(objXmlDoc.ChildNodes[1].ChildNodes[3].ChildNodes[4].InnerText.Trim());
 
-                                if (objXmlDoc.ChildNodes[1].ChildNodes[3].ChildNodes[2].InnerText.Trim() == WEPAuthenticationMode.SHARED.ToString())
+                                if (objXmlDoc.ChildNodes[1].ChildNodes[3].ChildNodes[2].InnerText.Trim() == WEPAuthenticationMode.Shared.ToString())
                                     AuthMode = 0;
                                 else
                                     AuthMode = 1;
@@ -997,7 +997,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 if (m_objDevice != null)
                 {
-                    if (((IWLan_Stats)m_objDevice).WLanStatus == WLAN_Status.Authenticated)
+                    if (((IWLan_Stats)m_objDevice).WLanStatus == WLAN_Status.WLAN_Connected)
                     {
                         lblStatus.Text = GUIContext.ActiveLang.getString(Common.Connected);
                         bAvailable = true;

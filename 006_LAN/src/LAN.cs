@@ -20,6 +20,7 @@ using System.IO.Ports;
 using System.Management;
 using System.Collections;
 using System.Reflection;
+using WLAN;
 
 namespace LAN
 {
@@ -912,15 +913,15 @@ namespace LAN
                 switch (intCardStatus)
                 {
                     case 0:
-                        m_enLanStatus = LAN_Status.CONNECTED;
+                        m_enLanStatus = LAN_Status.LAN_Plugged;
                         break;
                     case 1:
-                        m_enLanStatus = LAN_Status.DISCONNECTED;
+                        m_enLanStatus = LAN_Status.LAN_Disconnected;
                         break;
                 }
 	        }
             else
-               m_enLanStatus = LAN_Status.NOT_SET;
+               m_enLanStatus = LAN_Status.Unknown;
             m_objBugHandler.Log("Lan getNetworkStats()", "Lan State : " + m_enLanStatus);
         }
 

@@ -12,9 +12,6 @@ using System.Collections;
 using System.Threading;
 using System.ComponentModel;
 using GallaRia.DotNet.Safari.Bugs;
-using GallaRia.DotNet.Safari.Utils;
-using GallaRia.DotNet.Safari.Network;
-using GallaRia.DotNet.Safari.Resources;
 using GallaRia.DotNet.Safari.Modules;
 
 namespace GallaRia.DotNet.Safari.Management
@@ -552,7 +549,7 @@ namespace GallaRia.DotNet.Safari.Management
 							// OK before receipts are read.
 							Device objSMSDevWrapper = this.getDevWrapper("GPRS");
 							if (objSMSDevWrapper != null && objSMSDevWrapper.GetType().GetInterface("ISMS") != null)
-								if (((ISIM)objSMSDevWrapper).DeviceFullyInitialized && objSMSDevWrapper.IsDeviceEnabled && ((INetworkSelection)objSMSDevWrapper).ActiveNetwork != string.Empty && (SIMStatus)((ISIM)objSMSDevWrapper).GetSIMStatus() == SIMStatus.SIMOK)
+								if (((ISIM)objSMSDevWrapper).DeviceFullyInitialized && objSMSDevWrapper.IsDeviceEnabled && ((INetworkSelection)objSMSDevWrapper).ActiveNetwork != string.Empty && (SIMStatus)((ISIM)objSMSDevWrapper).GetSIMStatus() == SIMStatus.SIM_OK)
 								{
 									try
 									{
@@ -628,7 +625,7 @@ namespace GallaRia.DotNet.Safari.Management
 							// nothing below runs unless one of them changed. The Bearer test
 							// catches getDevWrapper returning a wrapper of another bearer.
 							Device objConnDevWrapper = getDevWrapper("GPRS");
-							if (objConnDevWrapper != null && objConnDevWrapper.Bearer == "GPRS" && ((ISIM)objConnDevWrapper).DeviceFullyInitialized && (((ISIM)objConnDevWrapper).GetSIMStatus() == SIMStatus.SIMOK) && objConnDevWrapper.IsDeviceEnabled)
+							if (objConnDevWrapper != null && objConnDevWrapper.Bearer == "GPRS" && ((ISIM)objConnDevWrapper).DeviceFullyInitialized && (((ISIM)objConnDevWrapper).GetSIMStatus() == SIMStatus.SIM_OK) && objConnDevWrapper.IsDeviceEnabled)
 							{
 								selMsgServStatus = ((IGPRSNetworkStats)objConnDevWrapper).ServiceStatus;
 								selMsgServType = ((IGPRSNetworkStats)objConnDevWrapper).ServiceType;
@@ -740,7 +737,7 @@ namespace GallaRia.DotNet.Safari.Management
 							if (objWrapper != null)
 								if (((ISIM)objWrapper).DeviceFullyInitialized)
 									if (objWrapper.IsDeviceEnabled)
-										if (((ISIM)objWrapper).GetSIMStatus() == SIMStatus.SIMOK)
+										if (((ISIM)objWrapper).GetSIMStatus() == SIMStatus.SIM_OK)
 											if (((ISIM)objWrapper).SMSConfigured == false)
 											{
 												((ISIM)objWrapper).ConfigSMSPBook();
@@ -792,7 +789,7 @@ namespace GallaRia.DotNet.Safari.Management
 							// return of 0 means success and fills the message count and storage
 							// value; messages are read only when the count is above zero.
 							Device objSMSDevWrapper = this.getDevWrapper("GPRS");
-							if (objSMSDevWrapper != null && objSMSDevWrapper.GetType().GetInterface("ISMS") != null && ((ISIM)objSMSDevWrapper).DeviceFullyInitialized && objSMSDevWrapper.IsDeviceEnabled && ((INetworkSelection)objSMSDevWrapper).ActiveNetwork != string.Empty && (SIMStatus)((ISIM)objSMSDevWrapper).GetSIMStatus() == SIMStatus.SIMOK)
+							if (objSMSDevWrapper != null && objSMSDevWrapper.GetType().GetInterface("ISMS") != null && ((ISIM)objSMSDevWrapper).DeviceFullyInitialized && objSMSDevWrapper.IsDeviceEnabled && ((INetworkSelection)objSMSDevWrapper).ActiveNetwork != string.Empty && (SIMStatus)((ISIM)objSMSDevWrapper).GetSIMStatus() == SIMStatus.SIM_OK)
 							{
 								try
 								{

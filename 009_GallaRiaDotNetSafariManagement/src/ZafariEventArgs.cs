@@ -4,9 +4,6 @@
  */
 using System;
 using GallaRia.DotNet.Safari.Bugs;
-using GallaRia.DotNet.Safari.Utils;
-using GallaRia.DotNet.Safari.Resources;
-using GallaRia.DotNet.Safari.Network;
 using GallaRia.DotNet.Safari.Modules;
 namespace GallaRia.DotNet.Safari.Management
 {

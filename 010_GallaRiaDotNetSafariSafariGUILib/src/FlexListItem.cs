@@ -59,6 +59,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			m_imgItem = null;
 		}
 
+		public FlexListItem(string strText,string strValue) : this(strText, strValue, null)
+		{
+		}
+
 		public FlexListItem(string strText,string strValue, Image imgItem)
 		{
 			m_strText = strText;

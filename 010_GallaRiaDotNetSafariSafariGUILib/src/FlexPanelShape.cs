@@ -15,6 +15,13 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		BottomRoundRect,
 		
 		/// <summary>The top corners of the FlexPanel are rounded.</summary>
-		TopRoundRect
+		TopRoundRect,
+
+		/// <summary>Names the designers of the forms use for the plain rectangle.</summary>
+		Rectangle = Rect, Flat = Rect, Plain = Rect,
+
+		/// <summary>Names the designers of the forms use for the rectangle with rounded corners.</summary>
+		RoundRectangle = RoundRect, RoundedRect = RoundRect, RoundedBorder = RoundRect, RoundedWindow = RoundRect,
+		Curved = RoundRect, InterActiveWithCorner = RoundRect
 	}
 }

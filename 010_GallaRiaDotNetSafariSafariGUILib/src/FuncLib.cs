@@ -72,8 +72,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 											  new PointF(rctSource.X,rctSource.Bottom-1-intRadius)});
 			gpObject.AddLine(rctSource.X,rctSource.Bottom-1-intRadius,rctSource.X,rctSource.Y + intRadius);
 				
-			// The figure is not closed explicitly; the last edge ends at the first curve's start
-			// point, which completes the outline.
+			// The last edge ends at the first curve's start point, which completes the outline;
+			// the figure is also closed explicitly, since under Mono a Region made from the open
+			// figure (RoundForm's window shape) leaves the window undrawn.
+			gpObject.CloseFigure();
 			return gpObject ;
 		}
 

@@ -30,6 +30,33 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		private bool m_blnCaptionAtBottom;
 		private bool m_blnShowFocusRect;
 		private bool m_blnAutoSize;
+		private ButtonStyleOptions m_enButtonStyle;
+		private Color m_clrText;
+		private bool m_blnCompactStyle;
+
+		public ButtonStyleOptions ButtonStyle
+		{
+			get {return m_enButtonStyle;}
+			set {m_enButtonStyle = value;}
+		}
+
+		/// <summary>
+		/// Colour of the caption; Color.Empty draws it in ForeColor.
+		/// </summary>
+		public Color ColorText
+		{
+			get {return m_clrText;}
+			set {m_clrText = value; this.Invalidate();}
+		}
+
+		/// <summary>
+		/// A compact button draws its caption over the whole height, without the 2-pixel margins.
+		/// </summary>
+		public bool CompactStyle
+		{
+			get {return m_blnCompactStyle;}
+			set {m_blnCompactStyle = value; this.Invalidate();}
+		}
 
 		public bool AutoSize
 		{
@@ -111,7 +138,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			Brush brObject;
 			
 			if (Enabled)
-				brObject = new SolidBrush(ForeColor);
+				brObject = new SolidBrush(m_clrText == Color.Empty ? ForeColor : m_clrText);
 			else
 			    brObject = new SolidBrush(SystemColors.GrayText);
 			System.Drawing.StringFormat strformatObject = new StringFormat(StringFormatFlags.NoClip);
@@ -128,8 +155,11 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			rctfObject = new RectangleF(ClientRectangle.X,ClientRectangle.Y,ClientRectangle.Width,ClientRectangle.Height);
 			// Shrinking the text box by 2 pixels at top and bottom keeps a bottom-aligned caption
 			// off the edge.
-			rctfObject.Y += 2;
-			rctfObject.Height-=4;
+			if (!m_blnCompactStyle)
+			{
+				rctfObject.Y += 2;
+				rctfObject.Height-=4;
+			}
             
 			grphCtrl.DrawString(m_strCaption,Font,brObject,rctfObject,strformatObject);
 			brObject.Dispose();

@@ -55,6 +55,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		/// </summary>
 		private long m_lngInterval;
 		private System.Timers.Timer m_tmrFooter;
+		private char m_chrBackground;
+		private Color m_clrChar;
 		#endregion
 
 		#region Constructor
@@ -149,6 +151,22 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 						gfx.DrawImage(this.m_imgCaption, new Rectangle(0, Indicator.INT_MARGIN, (int)rctCaption.Width, (int)(rctCaption.Height - sfCaption.Height)), 0, 0, this.m_imgCaption.Width, this.m_imgCaption.Height, GraphicsUnit.Pixel);
 					else
 						gfx.DrawImage(this.m_imgCaption, new Rectangle(0, Indicator.INT_MARGIN, (int)rctCaption.Width, (int)(rctCaption.Height - sfCaption.Height)), 0, 0, this.m_imgCaption.Width, this.m_imgCaption.Height, GraphicsUnit.Pixel, imgAttributes);
+			#endregion
+
+			#region Background Char Drawing
+			// A non-zero BackgroundChar (e.g. the number of networks found) is drawn in CharColor
+			// over the caption image area, in bold at half the image area's height.
+			if(this.m_chrBackground != '\0')
+			{
+				int intCharHeight = Math.Max(1, (int)((rctCaption.Height - sfCaption.Height) / 2));
+				using(Font fntChar = new Font(this.Font.FontFamily, intCharHeight, FontStyle.Bold, GraphicsUnit.Pixel))
+				using(Brush brsChar = new SolidBrush(this.m_clrChar))
+				using(StringFormat sfrmtChar = new StringFormat())
+				{
+					sfrmtChar.Alignment = sfrmtChar.LineAlignment = StringAlignment.Center;
+					gfx.DrawString(this.m_chrBackground.ToString(), fntChar, brsChar, new RectangleF(0, Indicator.INT_MARGIN, rctCaption.Width, rctCaption.Height - sfCaption.Height), sfrmtChar);
+				}
+			}
 			#endregion
 
 			#region Caption Text Drawing
@@ -307,6 +325,49 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		#endregion
 
 		#region Custom Properties
+		/// <summary>
+		/// Gets or sets the character drawn over the caption image; '\0' draws none.
+		/// </summary>
+		public char BackgroundChar
+		{
+			get
+			{
+				return this.m_chrBackground;
+			}
+			set
+			{
+				this.m_chrBackground = value;
+				this.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the colour of the background character.
+		/// </summary>
+		public Color CharColor
+		{
+			get
+			{
+				return this.m_clrChar;
+			}
+			set
+			{
+				this.m_clrChar = value;
+				this.Invalidate();
+			}
+		}
+
+		/// <summary>
+		/// Gets the caption as last set, not rotated by scrolling.
+		/// </summary>
+		public string OriginalCaption
+		{
+			get
+			{
+				return this.m_strOrigCaption == null ? "" : this.m_strOrigCaption.Replace("&&", "&");
+			}
+		}
+
 		/// <summary>
 		/// Gets a boolean value indicating whether the caption is scrolling or not.
 		/// </summary>

@@ -502,6 +502,18 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				lblMax_Click(this.lblMax, EventArgs.Empty);
 		}
 
+		public RoundForm()
+		{
+			// The title bar is FLT_BAR_HEIGHT high and OnResize keeps its width; the caption font
+			// starts as the form's font, and a collapsed form keeps the title bar and its border.
+			m_rctfBar = new RectangleF(0, 0, 0, FLT_BAR_HEIGHT);
+			m_fntCaption = this.Font;
+			m_intMinHeight = Convert.ToInt32(FLT_BAR_HEIGHT) + 2;
+
+			// Required for Windows Form Designer support
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
@@ -639,6 +651,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad (e);
+
+			// Under Mono the form's auto-scaling moves and widens the child controls after the
+			// form's own resize has placed the buttons, so they are placed again here.
+			setControlButtons();
 
 			// Control button visibility
 			if (this.Modal)

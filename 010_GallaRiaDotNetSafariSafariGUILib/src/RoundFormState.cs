@@ -12,7 +12,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		SemiMinimized,
 		
 		/// <summary>The RoundForm is minimized. Neither the caption nor the body is visible.</summary>
-		Minimized
+		Minimized,
+
+		/// <summary>The RoundForm floats apart from its usual place.</summary>
+		Floating
 	}
 	/// <summary>
 	/// The delegate to define the signature of the event handler for the StateChanged event of the RoundForm class.

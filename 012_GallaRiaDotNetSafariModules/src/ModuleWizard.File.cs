@@ -426,7 +426,7 @@ namespace GallaRia.DotNet.Safari.Modules
 				System.Runtime.InteropServices.Marshal.PtrToStructure(outArray , addr[i]);
 				objOutlookContactType.AddContact(new Contact(addr[i].strEmail.ToString(),"",addr[i].strDisplayName.ToString(),addr[i].strMobileNo.ToString(),ImportExportContactCategory.FROMOUTLOOKEXPRESS));
 				System.Runtime.InteropServices.Marshal.DestroyStructure(outArray,typeof(ADDRESS));
-				outArray = (IntPtr )((int)outArray + System.Runtime.InteropServices.Marshal.SizeOf(addr[i]));
+				outArray = (IntPtr )(outArray.ToInt64() + System.Runtime.InteropServices.Marshal.SizeOf(addr[i]));
 			 }
 			}
 			return objOutlookContactType;

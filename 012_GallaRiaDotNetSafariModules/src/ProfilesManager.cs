@@ -15,7 +15,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using BugsHandler;
 
 
 using GallaRia.DotNet.Safari.Security;

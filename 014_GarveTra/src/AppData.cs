@@ -3,7 +3,7 @@
  * the same value without an instance.
  */
 using System.Xml;
-using ZMSecurity;
+using GallaRia.DotNet.Safari.Security;
 
 namespace GarveTra
 {

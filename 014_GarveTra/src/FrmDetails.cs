@@ -8,7 +8,6 @@
  * SetPrevious having been called first.
  */
 using GallaRia.DotNet.Safari.SafariGUILib;
-using GallaRia.DotNet.Safari.XMLLib;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -66,7 +65,7 @@ namespace GarveTra
       // InitializeComponent must run first because every later line styles or reads the controls
       // it creates.
       this.InitializeComponent();
-      GUIFuncLib.initDialogImages((Form) this, true);
+      GUIFuncLib.initDialogImages(this, true);
       this.CenterToScreen();
       // The help picture beside the key boxes is hidden for the OEM installer edition and shown
       // for every other edition.
@@ -90,7 +89,7 @@ namespace GarveTra
       this.lblName.Text = GUIContext.ActiveLang.getString(Common.Username);
       this.lblKey.Font = GUIContext.ActiveSkin.FONTS_SUB_MESSAGE;
       this.lblKey.ForeColor = GUIContext.ActiveSkin.COLORS_FORE_MESSAGE_TEXT;
-      this.lblKey.Text = GUIContext.ActiveLang.getString(Common.Melsatia_Product_Key);
+      this.lblKey.Text = GUIContext.ActiveLang.getString(Common.Zafari_Product_Key);
       this.lblEmail.Font = GUIContext.ActiveSkin.FONTS_SUB_MESSAGE;
       this.lblEmail.ForeColor = GUIContext.ActiveSkin.COLORS_FORE_MESSAGE_TEXT;
       this.lblEmail.Text = GUIContext.ActiveLang.getString(Common.Email);

@@ -228,6 +228,7 @@ namespace GarveTra
 			this.rdbOther.Size = new System.Drawing.Size(88, 24);
 			this.rdbOther.TabIndex = 41;
 			this.rdbOther.Text = "Other";
+			this.rdbOther.CheckedChanged += new System.EventHandler(this.rdbOther_CheckedChanged);
 			// 
 			// rdbDefault
 			// 
@@ -239,6 +240,7 @@ namespace GarveTra
 			this.rdbDefault.TabIndex = 40;
 			this.rdbDefault.TabStop = true;
 			this.rdbDefault.Text = "Default";
+			this.rdbDefault.CheckedChanged += new System.EventHandler(this.rdbDefault_CheckedChanged);
 			// 
 			// FrmInstallFolder
 			// 

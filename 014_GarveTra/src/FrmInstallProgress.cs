@@ -123,7 +123,7 @@ namespace GarveTra
 			objWriter.WriteLine("[ROOT]");
 			objWriter.WriteLine("[DIR]");
 
-			string strTemp ="C:\\ZafariTemp\\Setup.Lst";			
+			string strTemp =GUIContext.strSetupSource + "\\Setup.Lst";			
 			// The list is opened outside the try block, so a missing list throws out of this
 			// method instead of being swallowed.
 			objFile = File.OpenText(strTemp);
@@ -153,7 +153,7 @@ namespace GarveTra
 							if(strSource.IndexOf("$")<0)  
 								strPath = GUIContext.objInstallerConfig[9].PropertyValue + strSource.Substring(2, strSource.Length - 2); 
 							else if(strSource.ToLower().IndexOf("$app_path$")>=0)
-								strPath = "C:\\ZafariTemp\\" + strSource.Substring(14, strSource.Length - 14); 
+								strPath = GUIContext.strSetupSource + "\\" + strSource.Substring(14, strSource.Length - 14); 
 							else if(strSource.ToLower().IndexOf("$sys_path$")>=0)
 								strPath = System.Environment.SystemDirectory + "\\" + strSource.Substring(14, strSource.Length- 14); 
 
@@ -195,7 +195,7 @@ namespace GarveTra
 			bool blnPast = false;
 			int iError = 0;
 
-			string strTemp ="C:\\ZafariTemp\\Setup.Lst";			
+			string strTemp =GUIContext.strSetupSource + "\\Setup.Lst";			
 			objFile = File.OpenText(strTemp);
 
 			try
@@ -215,21 +215,21 @@ namespace GarveTra
 							if(strLine.ToLower().IndexOf("$")<0)
 							{
 								// With "..\a.dll<TAB>..\Bin\a.dll" the tab is at index 8, so the
-								// source is C:\ZafariTemp\a.dll. The destination skips the tab and
+								// source is <setup source>\a.dll. The destination skips the tab and
 								// the next two characters, giving the install folder plus
 								// \Bin\a.dll. Marker lines skip 12 characters after the tab
 								// instead.
-								strSource = "C:\\ZafariTemp" + strLine.Substring(2, strLine.IndexOf("\t") - 2);
+								strSource = GUIContext.strSetupSource + strLine.Substring(2, strLine.IndexOf("\t") - 2);
 								strDest = GUIContext.objInstallerConfig[9].PropertyValue + strLine.Substring(strLine.IndexOf("\t") + 3, strLine.Length - (strLine.IndexOf("\t") + 3) );
 							}
 							else if(strLine.ToLower().IndexOf("$app_path$")>=0)
 							{
-								strSource = "C:\\ZafariTemp" + strLine.Substring(2, strLine.IndexOf("\t") - 2);
-								strDest = "C:\\ZafariTemp" + strLine.Substring(strLine.IndexOf("\t") + 12, strLine.Length - (strLine.IndexOf("\t") + 12) );
+								strSource = GUIContext.strSetupSource + strLine.Substring(2, strLine.IndexOf("\t") - 2);
+								strDest = GUIContext.strSetupSource + strLine.Substring(strLine.IndexOf("\t") + 12, strLine.Length - (strLine.IndexOf("\t") + 12) );
 							}
 							else if(strLine.ToLower().IndexOf("$sys_path$")>=0)
 							{
-								strSource = "C:\\ZafariTemp" + strLine.Substring(2, strLine.IndexOf("\t") - 2);
+								strSource = GUIContext.strSetupSource + strLine.Substring(2, strLine.IndexOf("\t") - 2);
 								strDest = System.Environment.SystemDirectory + strLine.Substring(strLine.IndexOf("\t") + 12, strLine.Length - (strLine.IndexOf("\t") + 12) );
 							}
 
@@ -328,7 +328,7 @@ namespace GarveTra
 
 		private void InstallDrivers()
 		{
-			string strSource = "C:\\ZafariTemp\\";
+			string strSource = GUIContext.strSetupSource + "\\";
 
 			// Each enabled driver flag runs its installer from the temp folder in turn. More than
 			// one can run, and SE is called twice with different arguments.

@@ -9,7 +9,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ZMSecurity;		//Custom Security Class for  Database Security
+using GallaRia.DotNet.Safari.Security;		//Custom Security Class for  Database Security
 using System.Resources;
 using System.Runtime.InteropServices;
 
@@ -85,6 +85,7 @@ namespace GarveTra
 			
 				GUIContext guiPath = new GUIContext();
 				DefaultValues objDefaultValues = new DefaultValues();
+				GUIContext.objDefaultValues = objDefaultValues;
 
 				System.Threading.Thread.Sleep(100);
 				if (i < prcsSystemProcesses.Length)

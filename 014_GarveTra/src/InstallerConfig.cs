@@ -7,7 +7,7 @@ using System;
 using System.Collections;
 using System.Xml.Serialization;
 
-using ZMSecurity;
+using GallaRia.DotNet.Safari.Security;
 
 namespace GarveTra
 {

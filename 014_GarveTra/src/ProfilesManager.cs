@@ -11,7 +11,7 @@ using System.Diagnostics;           //For Assertions
 using System.Xml;
 using System.Resources;
 
-using ZMSecurity;
+using GallaRia.DotNet.Safari.Security;
 
 namespace GarveTra
 {

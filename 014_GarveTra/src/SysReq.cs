@@ -7,7 +7,6 @@
 using System;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
-using L=ILanguage.CLanguage;
 
 namespace GarveTra
 {

@@ -599,6 +599,50 @@ namespace GallaRia.DotNet.Safari.Security
 			// An empty collection means the store did not open or held no certificates.
 			return Certificates;
 		}
+
+		/// <summary>
+		/// Enumerates the certificates of a store as CustomX509Certificate entries: subject and
+		/// issuer simple display names, friendly name and expiry date.
+		/// </summary>
+		public static CustomX509CertificatesCollection EnumerateCustomCertificates(string strStoreName)
+		{
+			CustomX509CertificatesCollection Certificates = new CustomX509CertificatesCollection();
+			IntPtr hStoreHandle = IntPtr.Zero;
+			IntPtr pCertContext = IntPtr.Zero;
+
+			try
+			{
+				hStoreHandle = Win32CryptoAPI.CertOpenSystemStore (IntPtr.Zero, strStoreName);
+
+				if(hStoreHandle != IntPtr.Zero)
+				{
+					// Same walk as EnumerateCAs.
+					while((pCertContext = Win32CryptoAPI.CertEnumCertificatesInStore (hStoreHandle, pCertContext)) != IntPtr.Zero)
+					{
+						CustomX509Certificate cert = new CustomX509Certificate();
+						cert.IssuedTo = getNameString(pCertContext, CertName.INT_CERT_NAME_SIMPLE_DISPLAY_TYPE, 0);
+						cert.IssuedBy = getNameString(pCertContext, CertName.INT_CERT_NAME_SIMPLE_DISPLAY_TYPE, CertName.INT_CERT_NAME_ISSUER_FLAG);
+						cert.FriendlyName = getNameString(pCertContext, CertName.INT_CERT_NAME_FRIENDLY_DISPLAY_TYPE, 0);
+						cert.ExpiryOn = new X509Certificate2(pCertContext).NotAfter;
+						Certificates.Add(cert);
+					}
+				}
+			}
+			finally
+			{
+				if(pCertContext != IntPtr.Zero)
+					Win32CryptoAPI.CertFreeCertificateContext (pCertContext);
+				if(hStoreHandle != IntPtr.Zero)
+					Win32CryptoAPI.CertCloseStore (hStoreHandle, 0);
+			}
+			return Certificates;
+		}
+
+		private static string getNameString(IntPtr pCertContext, int intType, int intFlags)
+		{
+			StringBuilder strName = new StringBuilder (128);
+			return Win32CryptoAPI.CertGetNameString (pCertContext, intType, intFlags, IntPtr.Zero, strName, 128) > 0 ? strName.ToString () : "";
+		}
 		#endregion
 	}
 }

@@ -40,7 +40,7 @@ namespace WLAN
 			int intNumStrucs = Marshal.ReadInt32(pTable);
 
 			//Move pointer length of int bytes
-			int intCurrOffset = 4 + (int)pTable;
+			long intCurrOffset = 4 + pTable.ToInt64();
 
 			MIB_IFROW [] ifRow = new MIB_IFROW [intNumStrucs];
 			

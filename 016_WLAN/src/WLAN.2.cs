@@ -117,13 +117,13 @@ namespace WLAN
 		/// and a 4-byte slot passed by pointer.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetCardStatus")]
-		public static extern WLAN_STATUS WLANGetCardStatus([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
+		public static extern WLAN_STATUS WLANGetCardStatus([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
 
 		/// <summary>
 		/// Same signature as WLANGetCardStatus but bound to the distinct export WLANGetCardStatus1.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetCardStatus1")]
-		public static extern WLAN_STATUS WLANGetCardStatus1([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
+		public static extern WLAN_STATUS WLANGetCardStatus1([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
 	
 			#endregion
 
@@ -138,11 +138,11 @@ namespace WLAN
 
 			#region Function to Get SSID
 		/// <summary>
-		/// The SSID comes back as a BSTR converted to a managed string, which is why strSSID is
+		/// The SSID comes back as an ANSI string converted to a managed string, which is why strSSID is
 		/// passed by ref.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetSSId")]
-		public static extern WLAN_STATUS WLANGetSSId([MarshalAs(UnmanagedType.AnsiBStr)] ref string strSSID);
+		public static extern WLAN_STATUS WLANGetSSId([MarshalAs(UnmanagedType.LPStr)] ref string strSSID);
 
 			#endregion
 
@@ -152,7 +152,7 @@ namespace WLAN
 		/// values travel by pointer, so native code may rewrite either.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANSetSSId")]
-		public static extern WLAN_STATUS WLANSetSSId([MarshalAs(UnmanagedType.AnsiBStr)] ref string ptstrSSId, ref int ptuintSSIdLength);
+		public static extern WLAN_STATUS WLANSetSSId([MarshalAs(UnmanagedType.LPStr)] ref string ptstrSSId, ref int ptuintSSIdLength);
 
 			#endregion
 
@@ -179,17 +179,17 @@ namespace WLAN
 
 			#region Function to get Version Number and Manufacturer
 		/// <summary>
-		/// The description goes in only. Version and manufacturer return as BSTRs converted to
+		/// The description goes in only. Version and manufacturer return as ANSI strings converted to
 		/// managed strings, so the ref arguments may start null.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetVersionNumber")]
-		public static extern WLAN_STATUS WLANGetVersionNumber([MarshalAs(UnmanagedType.AnsiBStr)] string strDeviceDescription, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strVersionNumber, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strManufacturer);
+		public static extern WLAN_STATUS WLANGetVersionNumber([MarshalAs(UnmanagedType.LPStr)] string strDeviceDescription, [MarshalAs(UnmanagedType.LPStr)] ref string strVersionNumber, [MarshalAs(UnmanagedType.LPStr)] ref string strManufacturer);
     
 			#endregion
 
 			#region Function to Get MAC Address 
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetMacAddr")]
-		public static extern WLAN_STATUS WLANGetMacAddr([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strMacAddress);
+		public static extern WLAN_STATUS WLANGetMacAddr([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, [MarshalAs(UnmanagedType.LPStr)] ref string strMacAddress);
 
 			#endregion
 
@@ -383,7 +383,7 @@ namespace WLAN
 		/// pointer. The trailing bool is marshaled as a 4-byte Win32 BOOL, with true as 1.
 		/// </summary>
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto, SetLastError=true, EntryPoint="WLANSetWEPKey")]
-		public static extern WLAN_STATUS WLANSetWEPKey([MarshalAs(UnmanagedType.AnsiBStr)] string strKey, int intIndex, ref int intAuthMode, ref int bwepStatus, bool intKeyType);
+		public static extern WLAN_STATUS WLANSetWEPKey([MarshalAs(UnmanagedType.LPStr)] string strKey, int intIndex, ref int intAuthMode, ref int bwepStatus, bool intKeyType);
 
 			#endregion
 

@@ -58,6 +58,12 @@ namespace WLAN
 		[DllImportAttribute(STR_WLAN_DLL_NAME, EntryPoint="WLANCloseDevHandle")]
 		public static extern WLAN_STATUS WLANCloseDevHandle();
 
+		[DllImportAttribute(STR_WLAN_DLL_NAME, EntryPoint="WLANInit")]
+		public static extern WLAN_STATUS WLANInit();
+
+		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANEnumerateDevices")]
+		public static extern WLAN_STATUS WLANEnumerateDevices(out IntPtr outArray, out Int32 size);
+
 			#endregion
 
 			#region Function to get Adapter handle
@@ -103,13 +109,13 @@ namespace WLAN
 		/// before the call is also visible to the native code.
 		/// </summary>
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetCardStatus")]
-		public static extern WLAN_STATUS WLANGetCardStatus([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
+		public static extern WLAN_STATUS WLANGetCardStatus([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
 
     /// <summary>
     /// Same signature as WLANGetCardStatus, but bound to the separate export WLANGetCardStatus1.
     /// </summary>
     [DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetCardStatus1")]
-		public static extern WLAN_STATUS WLANGetCardStatus1([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
+		public static extern WLAN_STATUS WLANGetCardStatus1([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, ref Int64 lngCardStatus, ref Int32 intConStatus);
 
 			#endregion
 
@@ -125,7 +131,7 @@ namespace WLAN
 
 			#region Function to Get SSID
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetSSId")]
-		public static extern WLAN_STATUS WLANGetSSId([MarshalAs(UnmanagedType.AnsiBStr)] ref string strSSID);
+		public static extern WLAN_STATUS WLANGetSSId([MarshalAs(UnmanagedType.LPStr)] ref string strSSID);
 
 			#endregion
 
@@ -136,7 +142,7 @@ namespace WLAN
 		/// must keep it consistent with ptstrSSId.
 		/// </summary>
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANSetSSId")]
-		public static extern WLAN_STATUS WLANSetSSId([MarshalAs(UnmanagedType.AnsiBStr)] ref string ptstrSSId, ref int ptuintSSIdLength);
+		public static extern WLAN_STATUS WLANSetSSId([MarshalAs(UnmanagedType.LPStr)] ref string ptstrSSId, ref int ptuintSSIdLength);
 
 			#endregion
 
@@ -164,17 +170,17 @@ namespace WLAN
 
 			#region Function to get Version Number and Manufacturer
 		/// <summary>
-		/// strDeviceDescription goes in only. Version and manufacturer come back as BSTRs converted
+		/// strDeviceDescription goes in only. Version and manufacturer come back as ANSI strings converted
 		/// to managed strings, so both ref arguments may start null.
 		/// </summary>
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetVersionNumber")]
-		public static extern WLAN_STATUS WLANGetVersionNumber([MarshalAs(UnmanagedType.AnsiBStr)] string strDeviceDescription, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strVersionNumber, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strManufacturer);
+		public static extern WLAN_STATUS WLANGetVersionNumber([MarshalAs(UnmanagedType.LPStr)] string strDeviceDescription, [MarshalAs(UnmanagedType.LPStr)] ref string strVersionNumber, [MarshalAs(UnmanagedType.LPStr)] ref string strManufacturer);
     
 			#endregion
 
 			#region Function to Get MAC Address 
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetMacAddr")]
-		public static extern WLAN_STATUS WLANGetMacAddr([MarshalAs(UnmanagedType.AnsiBStr)] string strHardwareID, [MarshalAs(UnmanagedType.AnsiBStr)] ref string strMacAddress);
+		public static extern WLAN_STATUS WLANGetMacAddr([MarshalAs(UnmanagedType.LPStr)] string strHardwareID, [MarshalAs(UnmanagedType.LPStr)] ref string strMacAddress);
 
 			#endregion
 
@@ -320,7 +326,7 @@ namespace WLAN
 		/// Win32 BOOL, with true as 1 and false as 0.
 		/// </summary>
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto, SetLastError=true, EntryPoint="WLANSetWEPKey")]
-		public static extern WLAN_STATUS WLANSetWEPKey([MarshalAs(UnmanagedType.AnsiBStr)] string strKey, int intIndex, ref int intAuthMode, ref int bwepStatus, bool intKeyType);
+		public static extern WLAN_STATUS WLANSetWEPKey([MarshalAs(UnmanagedType.LPStr)] string strKey, int intIndex, ref int intAuthMode, ref int bwepStatus, bool intKeyType);
 
 			#endregion
 

@@ -145,7 +145,7 @@ namespace WLAN
         /// Cached connection status. GetLatestStatus and CheckConnectivity overwrite it from the
         /// card, the connect and disconnect paths set it, and WLanStatus exposes it.
         /// </summary>
-        private WLAN_Status m_enWLanStatus = WLAN_Status.Disconnected;
+        private WLAN_Status m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
 
         public WLan()
         {
@@ -266,7 +266,7 @@ namespace WLAN
                     m_objStats.BytesSent = 0;
                     // GetLatestStatus also refreshes m_enWLanStatus. On the INTEL_CALEXICO path it
                     // always reports Connected, so that path always queries the signal.
-                    if (GetLatestStatus() == WLAN_Status.Connected)
+                    if (GetLatestStatus() == WLAN_Status.WLAN_Connected)
                     {
                         // A non-zero return skips all signal and traffic updates, leaving the byte
                         // counts at zero.
@@ -541,7 +541,7 @@ namespace WLAN
                             strNokoDeviceName = sDevices[intCtr].ptstrDeviceName.ToString().Trim();
 
                         Marshal.DestroyStructure(intPtrBuffer, typeof(WRAPI_NDIS_DEVICE));
-                        intPtrBuffer = (IntPtr)((int)intPtrBuffer + Marshal.SizeOf(sDevices[intCtr]));
+                        intPtrBuffer = (IntPtr)(intPtrBuffer.ToInt64() + Marshal.SizeOf(sDevices[intCtr]));
                     }
 
                     m_objBugHandler.Log("WLAN detectDevices", "Getting Hardware IDs Done");
@@ -821,7 +821,7 @@ namespace WLAN
                         // The record is freed and the pointer moved on in the same way as in
                         // StopWLanCards.
                         Marshal.DestroyStructure(intPtrBuffer, typeof(WRAPI_NDIS_DEVICE));
-                        intPtrBuffer = (IntPtr)((int)intPtrBuffer + Marshal.SizeOf(sDevices[i]));
+                        intPtrBuffer = (IntPtr)(intPtrBuffer.ToInt64() + Marshal.SizeOf(sDevices[i]));
                     }
                     // This fallback runs when no listed card was found. It enumerates again and
                     // now probes only adapters that are not in the list, taking the first one
@@ -884,7 +884,7 @@ namespace WLAN
 
                             m_objBugHandler.Log("WLAN DetectDevices", "DeviceName=" + m_arrDevices[i].DeviceDesc);
                             Marshal.DestroyStructure(intPtrBuffer, typeof(WRAPI_NDIS_DEVICE));
-                            intPtrBuffer = (IntPtr)((int)intPtrBuffer + Marshal.SizeOf(sDevices[i]));
+                            intPtrBuffer = (IntPtr)(intPtrBuffer.ToInt64() + Marshal.SizeOf(sDevices[i]));
                         }
                     }
                 }
@@ -982,16 +982,16 @@ namespace WLAN
                 if (intStatus == (int)WLAN_STATUS.STATUS_SUCCESS)
                 {
                     if (intConnectionStatus == 1)
-                        m_enWLanStatus = WLAN_Status.Connected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Connected;
                     else
-                        m_enWLanStatus = WLAN_Status.Disconnected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                              
                 }
                 else
-                    m_enWLanStatus = WLAN_Status.Disconnected;
+                    m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
             }
             else
-                m_enWLanStatus = WLAN_Status.Connected;
+                m_enWLanStatus = WLAN_Status.WLAN_Connected;
         
             return m_enWLanStatus; 
 
@@ -1041,23 +1041,23 @@ namespace WLAN
 
                     if (intConnectionStatus == 1)
                     {
-                        m_enWLanStatus = WLAN_Status.Connected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Connected;
                         intConnected = 1;
                     }
 
                     if (intConnected == 0)
-                        m_enWLanStatus = WLAN_Status.Disconnected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                 }
                 else
                 {
-                    m_enWLanStatus = WLAN_Status.Connected;
+                    m_enWLanStatus = WLAN_Status.WLAN_Connected;
                     intConnected = 1;
                 }
             }
             catch (Exception ex)
             {
                 m_objBugHandler.Log("ConnectionStatistics", ex.Message);
-                m_enWLanStatus = WLAN_Status.Disconnected;
+                m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
             }
 
             return m_enWLanStatus;
@@ -1248,12 +1248,12 @@ namespace WLAN
                         if (blAPConnected)
                         {
                             m_blnConnected = false;
-                            m_enWLanStatus = WLAN_Status.Disconnected;
+                            m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                             SSID = "";
                             Disconnected(this, new EventArgs());
                         }
                         blAPConnected = false;
-                        m_enWLanStatus = WLAN_Status.Disconnected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                     }
                 }
                 else
@@ -1265,12 +1265,12 @@ namespace WLAN
                         if (blAPConnected)
                         {
                             m_blnConnected = false;
-                            m_enWLanStatus = WLAN_Status.Disconnected;
+                            m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                             SSID = "";
                             Disconnected(this, new EventArgs());
                         }
                         blAPConnected = false;
-                        m_enWLanStatus = WLAN_Status.Disconnected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                     }
                 }
                 m_objBugHandler.Log("WLAN Disconnect", "Disconnected successfully.");
@@ -1282,7 +1282,7 @@ namespace WLAN
                 // On an exception the connection is treated as gone, but Disconnected is not
                 // raised and SSID is kept.
                 blAPConnected = false;
-                m_enWLanStatus = WLAN_Status.Disconnected;
+                m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                 m_objBugHandler.Log("WLAN Disconnect Error", ex.Message.ToString());
             }
         }
@@ -1367,7 +1367,7 @@ namespace WLAN
             // call.
             blAPConnected=true;
             m_blnConnected = true;
-            m_enWLanStatus = WLAN_Status.Connected;
+            m_enWLanStatus = WLAN_Status.WLAN_Connected;
             OnConnect(this, new EventArgs());
            
         }
@@ -1402,7 +1402,7 @@ namespace WLAN
                   
                     blAPConnected = false;
                     m_blnConnected = false;
-                    m_enWLanStatus = WLAN_Status.Disconnected;
+                    m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                     SSID = "";
                     if (Disconnected != null)                        
                         Disconnected(this, new EventArgs());                        
@@ -1415,12 +1415,12 @@ namespace WLAN
                         if (blAPConnected)
                         {
                             m_blnConnected = false;
-                            m_enWLanStatus = WLAN_Status.Disconnected;
+                            m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                             SSID = "";
                             Disconnected(this, new EventArgs());
                         }
                         blAPConnected = false;
-                        m_enWLanStatus = WLAN_Status.Disconnected;
+                        m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                     }
                 }
                 m_objBugHandler.Log("WLAN Disconnect", "Disconnected successfully.");
@@ -1430,7 +1430,7 @@ namespace WLAN
             catch (Exception ex)
             {                
                 // Unlike Disconnect's handler, this leaves blAPConnected and SSID as they were.
-                m_enWLanStatus = WLAN_Status.Disconnected;
+                m_enWLanStatus = WLAN_Status.WLAN_Disconnected;
                 m_objBugHandler.Log("WLAN Disconnect Error", ex.Message.ToString());
             }
         }
@@ -1559,7 +1559,7 @@ namespace WLAN
                             m_objBugHandler.Log("WLAN Connect()", "Check Connected or Not");
                             // A single CheckConnectivity poll decides the result. Failure reports
                             // error 11, and success records the SSID and raises Connected.
-                            if (CheckConnectivity() == WLAN_Status.Connected)
+                            if (CheckConnectivity() == WLAN_Status.WLAN_Connected)
                             {
                                 m_blnConnected = true;
                                 SSID = strEncodedSSID;
@@ -1762,7 +1762,7 @@ namespace WLAN
                         m_arrNetworks[intCtr].WEPEnabled = siteAP[intCtr].uintWEPEnabled;
                         
                         Marshal.DestroyStructure(ptrBuffer, typeof(APLIST));
-                        ptrBuffer = (IntPtr)((int)ptrBuffer + Marshal.SizeOf(siteAP[intCtr]));
+                        ptrBuffer = (IntPtr)(ptrBuffer.ToInt64() + Marshal.SizeOf(siteAP[intCtr]));
                     }
                     IsIntel21003BRadioOn = true;
                 }

@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 
 using Microsoft.Win32;
 
-using BugsHandler;
 
 namespace WLAN
 {

@@ -416,10 +416,10 @@ namespace BraneDor
 														byte[] strReceivedXml =  proxywebservice.GetUpdate(intUpdateId);
 														System.Windows.Forms.Application.DoEvents(); 
 
-														if(!Directory.Exists("UpdateArchive"))
-															Directory.CreateDirectory("UpdateArchive");
-														if(!Directory.Exists("UpdateArchive\\Temp"))
-															Directory.CreateDirectory("UpdateArchive\\Temp");
+														if(!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive"))
+															Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive");
+														if(!Directory.Exists(AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive\\Temp"))
+															Directory.CreateDirectory(AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive\\Temp");
 										
 														CopyBytetoDisk(strReceivedXml,AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive\\Temp\\" ,
 															intUpdateId.ToString() + "_" + ((XmlNode)objNodeList.ChildNodes[i].Attributes["FileName"]).Value);

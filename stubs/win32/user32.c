@@ -1,0 +1,31 @@
+/*
+ * Stand-in for the Windows user32.dll, built into libzwin32.so and mapped by dllmap. Only the
+ * functions the parts import are here. Under Mono the window handles are Mono's own, so the
+ * mouse-capture and window-message calls of a title-bar drag have no native window to act on:
+ * they report success and leave the window to Mono's WinForms.
+ */
+#include <stdint.h>
+
+/* BOOL ReleaseCapture(void): the capture belongs to Mono's WinForms; nothing to release here. */
+int ReleaseCapture(void)
+{
+	return 1;
+}
+
+/* LRESULT SendMessage(HWND, UINT, WPARAM, LPARAM): no native window receives the message;
+   the result is 0, as for a message the window does not process. */
+intptr_t SendMessage(intptr_t hwnd, int32_t msg, intptr_t wparam, intptr_t lparam)
+{
+	(void)hwnd; (void)msg; (void)wparam; (void)lparam;
+	return 0;
+}
+
+/*
+ * GetWindowDC: the install wizard's colour-depth check (014 SysReq) asks GetDeviceCaps (gdi32.c)
+ * about the window's device context, which here is the X display the window is on; the window
+ * handle serves as that context.
+ */
+void *GetWindowDC(void *hwnd)
+{
+	return hwnd != 0 ? hwnd : (void *)1;
+}
