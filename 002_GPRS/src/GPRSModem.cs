@@ -775,7 +775,7 @@ namespace GPRS
 						m_arrDevices[intIndex].Bearer = getDevBearer(m_arrDevices[intIndex]);
 					
 					Marshal.DestroyStructure(intPtrDevInfo, typeof(DeviceInfo));
-					intPtrDevInfo = (IntPtr)((int)intPtrDevInfo + intStructSize);
+					intPtrDevInfo = (IntPtr)(intPtrDevInfo.ToInt64() + intStructSize);
 				}
 			}
 
@@ -1040,7 +1040,7 @@ namespace GPRS
 							arrDevInfo[intIndex] = new DeviceInfo();
 							Marshal.PtrToStructure(intPtrPortInfo, arrDevInfo[intIndex]);
 							Marshal.DestroyStructure(intPtrPortInfo, typeof(DeviceInfo));
-							intPtrPortInfo = (IntPtr)((int)intPtrPortInfo + intSizePortDeviceInfo);
+							intPtrPortInfo = (IntPtr)(intPtrPortInfo.ToInt64() + intSizePortDeviceInfo);
 						}
 						m_objBugHandler.Log("GPRSModem InitializeDevice", "No. of Virtual Ports " + arrDevInfo.Length);
 
@@ -1308,7 +1308,7 @@ namespace GPRS
 							arrDevInfo[intIndex] = new DeviceInfo();
 							Marshal.PtrToStructure(intPtrPortInfo, arrDevInfo[intIndex]);
 							Marshal.DestroyStructure(intPtrPortInfo, typeof(DeviceInfo));
-							intPtrPortInfo = (IntPtr)((int)intPtrPortInfo + intSizePortDeviceInfo);
+							intPtrPortInfo = (IntPtr)(intPtrPortInfo.ToInt64() + intSizePortDeviceInfo);
 						}
 						m_objBugHandler.Log("GPRSModem InitializeDevice", "No. of Virtual Ports " + arrDevInfo.Length);
 
@@ -2409,7 +2409,7 @@ namespace GPRS
 				m_arrNetworks[intIndex].MNC = arrNetSel[intIndex].uintMNC;
 
 				// Steps to the next native record by the managed size of InternalNetSelection.
-				intPtrNetwork = (IntPtr)((int)intPtrNetwork + intStructSize);
+				intPtrNetwork = (IntPtr)(intPtrNetwork.ToInt64() + intStructSize);
 			}
 
 			m_objBugHandler.Log("GPRSModem getListOfNetworks", "Fetching list of networks complete.");
@@ -2889,7 +2889,7 @@ namespace GPRS
 						catch{}
 
 						Marshal.DestroyStructure(intPtrPbook, typeof(InternalPBList));
-						intPtrPbook = (IntPtr)((int)intPtrPbook + intSizePB);
+						intPtrPbook = (IntPtr)(intPtrPbook.ToInt64() + intSizePB);
 					}
 					// Results go out through static ImportExport fields rather than the return
 					// value. The return value is the native status, or 1 after an exception.
@@ -3309,7 +3309,7 @@ namespace GPRS
 						strMsg = ExtractLSMessages(strData);
 						m_objBugHandler.Log("GPRSModem SaveLSUnreadMails", "Extract Successfully");
 						Marshal.DestroyStructure(intPtrSMS, typeof(SMSList2));
-						intPtrSMS = (IntPtr)((int)intPtrSMS + intSizeSMS);
+						intPtrSMS = (IntPtr)(intPtrSMS.ToInt64() + intSizeSMS);
 						if(strMsg != null)
 						{
 							if (strMsg.Length > 0)
@@ -3508,7 +3508,7 @@ namespace GPRS
 							// Each native record is released after copying, and the pointer steps
 							// by the managed SMSList size.
 							Marshal.DestroyStructure(intPtrSMS, typeof(SMSList));
-							intPtrSMS = (IntPtr)((int)intPtrSMS + intSizeSMS);
+							intPtrSMS = (IntPtr)(intPtrSMS.ToInt64() + intSizeSMS);
 
 							m_objBugHandler.Log("GPRSModem SaveUnreadMails", "SMS Data: " + objShortMessage[intIndex].From + "," + objShortMessage[intIndex].SMSMessage);
 						}

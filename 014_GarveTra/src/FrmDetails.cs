@@ -118,7 +118,7 @@ namespace GarveTra
       GUIFuncLib.initCombo(this.flexComboBoxQ2);
       // Image.FromFile throws if the picture is missing from the application folder, which aborts
       // construction of the form.
-      this.pictHelp.Image = Image.FromFile(Application.StartupPath + "\\qMark.gif");
+      this.pictHelp.Image = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "qMark.gif"));
     }
 
     protected override void Dispose(bool disposing)

@@ -79,14 +79,19 @@ namespace System.Management
 			List<string> lstAddresses = new List<string>(), lstMasks = new List<string>(), lstGateways = new List<string>();
 			int intIndex = 0;
 
+			// IPv4 addresses with their masks first, then IPv6 ones (Mono gives no prefix length).
 			foreach (UnicastIPAddressInformation objAddr in objIP.UnicastAddresses)
-			{
-				lstAddresses.Add(objAddr.Address.ToString());
 				if (objAddr.Address.AddressFamily == AddressFamily.InterNetwork)
+				{
+					lstAddresses.Add(objAddr.Address.ToString());
 					lstMasks.Add(objAddr.IPv4Mask == null ? "" : objAddr.IPv4Mask.ToString());
-				else
-					lstMasks.Add(objAddr.PrefixLength.ToString());
-			}
+				}
+			foreach (UnicastIPAddressInformation objAddr in objIP.UnicastAddresses)
+				if (objAddr.Address.AddressFamily != AddressFamily.InterNetwork)
+				{
+					lstAddresses.Add(objAddr.Address.ToString());
+					lstMasks.Add("");
+				}
 			foreach (GatewayIPAddressInformation objGw in objIP.GatewayAddresses)
 				lstGateways.Add(objGw.Address.ToString());
 			try { intIndex = objIP.GetIPv4Properties().Index; }
