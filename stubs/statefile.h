@@ -1,5 +1,5 @@
 /*
- * Plain-text state file shared by the device stand-ins (stubs/modem, stubs/wlan, stubs/lan): a list of
+ * Plain-text state file shared by the device stand-ins (stubs/modem, stubs/wlan): a list of
  * "key value" lines read whole with st_load() and written back whole with st_save(); the file is
  * named by the environment variable STATE_ENV, which the including file defines.
  */
@@ -46,7 +46,7 @@ static void st_save(void)
 	FILE *f;
 	if (!p || !(f = fopen(p, "w"))) return;
 	for (int i = 0; i < g_n; i++)
-		fprintf(f, "%s%s%s\n", g_key[i], (g_key[i][0] && g_key[i][0] != '#') ? " " : "", g_val[i]);
+		fprintf(f, "%s%s%s\n", g_key[i], (g_key[i][0] || g_val[i][0]) ? " " : "", g_val[i]);
 	fclose(f);
 }
 

@@ -79,6 +79,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ReceivedPduWithOddLengthSenderDecodes()
+        {
+            SMSInfo sms = SMSInfo.ConvertFromPDU("07917283010010F5040BC87238880900F10000993092516195800AE8329BFD4697D9EC37");
+            Assert.Equal("27838890001", sms.PhoneNo);
+            Assert.Equal("hellohello", sms.Message);
+        }
+
+        [Fact]
         public void ContactsExportedToNewOutlookFolderAreImportedBack()
         {
             string file = Path.Combine(NewTempDir(), "outlook.txt");

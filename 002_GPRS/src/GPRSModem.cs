@@ -674,9 +674,6 @@ namespace GPRS
 					// event carries a null device array.
 					m_arrDevices = null;
 					clsTh.Start();
-					do
-					{}
-					while(!(clsTh.IsAlive));
 					// Join blocks until detectDevices has finished filling m_arrDevices; the
 					// success event must not be raised before that.
 					clsTh.Join();

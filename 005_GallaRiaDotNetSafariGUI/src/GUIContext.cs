@@ -401,8 +401,8 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 			finally
 				{
-				// Close runs even when the steps above throw.
-				objSC.Close();
+				// Dispose runs even when the steps above throw (Mono has no Close for a service controller).
+				objSC.Dispose();
 				}
 			}
 
@@ -428,7 +428,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 			finally
 				{
-				objSC.Close();
+				objSC.Dispose();
 				}
 			}
 		
@@ -931,8 +931,11 @@ namespace GallaRia.DotNet.Safari.GUI
 					break;
 				}
 			// CurrentCallers is kept by BinaryDataTable; when it equals the 6 set in
-			// getWiFiValues, this callback closes the database shared by all six lookups.
-			if (BinaryDataTable.CurrentCallers == BinaryDataTable.MaxCallers)
+			// getWiFiValues, this callback closes the database shared by all six lookups. The
+			// lock and the MaxCallers test let only one of several callbacks that end together
+			// close it (after the close both counts are 0).
+			lock (typeof(BinaryDataTable))
+			if (BinaryDataTable.MaxCallers != 0 && BinaryDataTable.CurrentCallers == BinaryDataTable.MaxCallers)
 				{
 				CloseWiFiDB();
 				BinaryDataTable.MaxCallers = 0;
@@ -1002,7 +1005,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 SecurityHandler.SecurityKey = arrChalleng;
                 SecurityHandler.InitializationVector = arrIV;
 				// set them for wifi db utility
-				BinaryDataTable.initSecurity("<SECURITY_PASSPHRASE>", "<SECURITY_SALT>", "<SECURITY_APP_ID>");
+				BinaryDataTable.initSecurity("<SECURITY_IV_16>", "<SECURITY_SALT>", "<SECURITY_APP_ID>");
 				}
 			catch (Exception)
 				{

@@ -389,12 +389,6 @@ namespace LAN
                     m_arrDevices = null;
                     objThread.Start();
 
-                    // Spins until the new thread is running before joining it.
-                    do
-                    {
-                        //Wait till the thread gets activates
-                    } while (!objThread.IsAlive);
-
                     // Join returns only after DetectDevices has written m_arrDevices, so the event
                     // below sees its result.
                     objThread.Join();

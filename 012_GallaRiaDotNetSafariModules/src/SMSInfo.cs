@@ -450,10 +450,12 @@ namespace GallaRia.DotNet.Safari.Modules {
 
 			objret.m_objFO = new FirstOctet((byte) SMSUtil.ConvertNumFromHexString(strRetSeg));
 			intPhone = SMSUtil.ConvertNumFromHexString(strTmpPDU.Substring(2, 2));
+			// The address fills whole octets: an odd count of digits ends in an F filler.
+			intPhone += intPhone % 2;
 			bytTypOfAddr = (byte)SMSUtil.ConvertNumFromHexString(strTmpPDU.Substring(4, 2));
 			objret.m_objPhone = new TypOfAddr(bytTypOfAddr);
 			if (objret.m_objPhone.TypeOfNumber == TypOfNum.Unknown)
-				objret.m_strPhone = SMSUtil.ConvertFromSemiOctet(strTmpPDU.Substring(6, intPhone + 1));
+				objret.m_strPhone = SMSUtil.ConvertFromSemiOctet(strTmpPDU.Substring(6, intPhone));
 			else if (objret.m_objPhone.TypeOfNumber == TypOfNum.Alphanumeric)
 				objret.m_strPhone = SMSUtil.ConvertFrom7BitOctets(strTmpPDU.Substring(6, intPhone));
 			else

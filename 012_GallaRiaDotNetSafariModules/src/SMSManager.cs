@@ -13,6 +13,7 @@ using System.Xml.Serialization;
 namespace GallaRia.DotNet.Safari.Modules {
 	public class SMSManager {
 		private static readonly object s_objLock = new object();
+		private static readonly XmlSerializer s_objSerializer = new XmlSerializer(typeof(Messages));
 		private string m_strFolderPath = "";
 		private SMSFolderType m_enFolder = SMSFolderType.INBOX;
 
@@ -150,7 +151,7 @@ namespace GallaRia.DotNet.Safari.Modules {
 				return new Messages();
 			Messages objMessages;
 			using (FileStream objStream = new FileStream(strPath, FileMode.Open, FileAccess.Read))
-				objMessages = (Messages)new XmlSerializer(typeof(Messages)).Deserialize(objStream);
+				objMessages = (Messages)s_objSerializer.Deserialize(objStream);
 			if (objMessages.ShortMessages == null)
 				objMessages.ShortMessages = new ShortMessage[0];
 			return objMessages;
@@ -171,7 +172,7 @@ namespace GallaRia.DotNet.Safari.Modules {
 			string strPath = GetMessagesXML();
 			Directory.CreateDirectory(Path.GetDirectoryName(strPath));
 			using (FileStream objStream = new FileStream(strPath, FileMode.Create, FileAccess.Write))
-				new XmlSerializer(typeof(Messages)).Serialize(objStream, objMessages);
+				s_objSerializer.Serialize(objStream, objMessages);
 		}
 	}
 }

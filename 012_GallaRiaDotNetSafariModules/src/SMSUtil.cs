@@ -38,14 +38,13 @@ namespace GallaRia.DotNet.Safari.Modules {
 				throw new ApplicationException("Uninitialized string.");
 			if(strV.Length == 0)
 				throw new ApplicationException("Empty string.");
-			if(strV.Substring(strV.Length - 1, 1).ToUpper() == "F")
-				strV = strV.Substring(0, strV.Length - 1);
 			StringBuilder strBldr = new StringBuilder();
 			for(int i = 0; i < strV.Length; i += 2) {
 				strBldr.Append(strV.Substring(i + 1, 1));
 				strBldr.Append(strV.Substring(i, 1));
 			}
-			return strBldr.ToString().ToUpper();
+			// An F filler ends up last once the pairs are swapped.
+			return strBldr.ToString().ToUpper().TrimEnd('F');
 		}
 		public static string ConvertToHexString(string strV) {
 			if(strV == null)

@@ -484,19 +484,19 @@ namespace GarveTra
 			try
 			{
 				ProfilesManager objProfile = ProfilesManager.getProfilesManager();
-				ProfilesManager.ProfilesRootPath = strInstallPath + @"\zafari\profiles";
+				ProfilesManager.ProfilesRootPath = strInstallPath + @"\Zafari\profiles";
 
 				string strTemp;
-				strTemp = strInstallPath + @"\zafari\profiles\predefined\GPRS\" + GUIContext.objInstallerConfig[4].PropertyValue.ToString() + ".xml";
+				strTemp = strInstallPath + @"\Zafari\profiles\predefined\GPRS\" + GUIContext.objInstallerConfig[4].PropertyValue.ToString() + ".xml";
 				objProfile.setStdProfile("GPRS", strTemp);
 
-				strTemp = strInstallPath + @"\zafari\profiles\predefined\WLAN\" + GUIContext.objInstallerConfig[8].PropertyValue.ToString() + ".xml";
+				strTemp = strInstallPath + @"\Zafari\profiles\predefined\WLAN\" + GUIContext.objInstallerConfig[8].PropertyValue.ToString() + ".xml";
 				objProfile.setStdProfile("WLAN", strTemp);
 
-				strTemp = strInstallPath + @"\zafari\profiles\predefined\UMTS\" + GUIContext.objInstallerConfig[6].PropertyValue.ToString() + ".xml";
+				strTemp = strInstallPath + @"\Zafari\profiles\predefined\UMTS\" + GUIContext.objInstallerConfig[6].PropertyValue.ToString() + ".xml";
 				objProfile.setStdProfile("UMTS", strTemp);
 
-				strTemp = strInstallPath + @"\zafari\profiles\predefined\LAN\" + GUIContext.objInstallerConfig[32].PropertyValue.ToString() + ".xml";
+				strTemp = strInstallPath + @"\Zafari\profiles\predefined\LAN\" + GUIContext.objInstallerConfig[32].PropertyValue.ToString() + ".xml";
 				objProfile.setStdProfile("LAN", strTemp);
 			}
 			catch(Exception e)

@@ -95,7 +95,7 @@ namespace GarveTra
 			byte[] arrIV;
 			SecurityHandler.SecurityEncoding = Encoding.UTF8.GetType();
 			SecurityHandler.HashEncoding = Encoding.Unicode.GetType();
-			SecurityHandler.SecurityKey = SecurityHandler.generateKeyIV_SHA1("<SECURITY_PASSPHRASE>", "<SECURITY_SALT>", "<SECURITY_APP_ID>", out arrIV);
+			SecurityHandler.SecurityKey = SecurityHandler.generateKeyIV_SHA1("<SECURITY_IV_16>", "<SECURITY_SALT>", "<SECURITY_APP_ID>", out arrIV);
 			SecurityHandler.InitializationVector = arrIV;
 		}
 
@@ -218,12 +218,12 @@ namespace GarveTra
 		/// under the install root, where Uninstall.lst lies) tells a later run of the installer
 		/// that the product is installed. strAppFilePath and the restart choice are not kept.
 		/// </summary>
-		internal static void WriteRegEntries(string strApplicationName, string strInstallRoot, string strVersion, string strAppFilePath, int intRestart)
+		public static void WriteRegEntries(string strApplicationName, string strInstallRoot, string strVersion, string strAppFilePath, int intRestart)
 		{
 			RegistryKey rkProduct = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Zafari\Product");
 			rkProduct.SetValue("Name", strApplicationName);
 			rkProduct.SetValue("Version", strVersion);
-			rkProduct.SetValue("InstallPath", strInstallRoot + "\\Zafari");
+			rkProduct.SetValue("InstallPath", Path.Combine(strInstallRoot, "Zafari"));
 			rkProduct.Close();
 		}
 	}

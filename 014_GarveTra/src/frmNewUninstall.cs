@@ -494,20 +494,24 @@ namespace GarveTra
 
 				objUninstallFileRead=File.OpenText(strInstalledPath+"\\Uninstall.Lst");
 				string strString="";
+				string strLine="";
 		
 				while(blnFlag)
 				{		
 					if((objUninstallFileRead.Peek())!=-1)
 					{
-						strString=objUninstallFileRead.ReadLine().ToLower();
+						// Markers are matched lower-cased; paths are used as written, as file
+						// names keep their case.
+						strLine=objUninstallFileRead.ReadLine();
+						strString=strLine.ToLower();
 			
 						if(blnstart && intDeleteType==1)
 						{
-							if (File.Exists(strString))
+							if (File.Exists(strLine))
 							{
 								try
 								{
-									File.Delete(strString);
+									File.Delete(strLine);
 								}
 								catch
 								{}
@@ -522,7 +526,7 @@ namespace GarveTra
 				        // Folders are buffered as one "~"-joined string because they are deleted
 				        // only after the whole section is read.
 				        if(blnstart && intDeleteType==0 && (strString!="[file]"))
-							strArrayValue=strArrayValue+((strArrayValue.Length==0)?"":"~")+strString;
+							strArrayValue=strArrayValue+((strArrayValue.Length==0)?"":"~")+strLine;
 
 						// Files start after [file] and stop at [end]; folders start after [dir]
 						// and stop at [file], and the [file] marker is kept out of the buffer.
@@ -737,9 +741,9 @@ namespace GarveTra
 		/// <summary>
 		/// Deletes the uninstall entry and the product's key tree under SOFTWARE\Microsoft in HKLM,
 		/// then the desktop and Start-menu shortcuts and the Start-menu folder. Keys are first
-		/// matched by exact name in GetSubKeyNames, because DeleteSubKey and DeleteSubKeyTree throw
-		/// on a missing key. The names come back as an array, so deleting inside the loop does not
-		/// disturb the enumeration.
+		/// matched by name, in any case as registry names are, in GetSubKeyNames, because
+		/// DeleteSubKey and DeleteSubKeyTree throw on a missing key. The names come back as an
+		/// array, so deleting inside the loop does not disturb the enumeration.
 		/// </summary>
 		private void RemoveRegistryEntries()
 		{
@@ -755,7 +759,7 @@ namespace GarveTra
 				{
 					foreach(string strSubKeyName  in objSubValue.GetSubKeyNames())
 					{ 
-						if(strSubKeyName=="Zafari Mobile")
+						if(strSubKeyName.ToLower()=="zafari mobile")
 							objSubValue.DeleteSubKey("Zafari Mobile"); 
 					} 
 					objSubValue.Close();
@@ -767,7 +771,7 @@ namespace GarveTra
 				{ 
 					foreach(string strSubKeyName  in objSubValue.GetSubKeyNames())
 					{ 
-						if(strSubKeyName=="Zafari")
+						if(strSubKeyName.ToLower()=="zafari")
 							objSubValue.DeleteSubKeyTree("Zafari"); 
 					} 
 					objSubValue.Close();

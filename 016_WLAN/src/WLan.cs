@@ -1144,12 +1144,6 @@ namespace WLAN
                     m_arrDevices = null;
                     detectionThread.Start();
                     
-                    do
-                    {
-
-                    }
-                    while (!detectionThread.IsAlive);
-                    
                     // After Join, m_arrDevices holds whatever DetectDevices built.
                     // DeviceDetectSuccess fires even when no adapter was selected.
                     detectionThread.Join();
