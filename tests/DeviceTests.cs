@@ -71,7 +71,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ModemSimTakesThePinListsContactsAndInboxAndSendsAnSms()
+        public void ModemSimTakesThePinListsContactsAndSendsAnSms()
         {
             ConnectionManager cm = Manager();
             string state = Environment.GetEnvironmentVariable("ZMODEM_STATE");
@@ -93,17 +93,39 @@ namespace Tests
             Assert.Equal(new[] { "Anna +491701234567", "Ben +491607654321" },
                 ImportExport.objSIMContact.contacts.Select(c => c.Contact_Name + " " + c.Phone_Number).ToArray());
 
-            int unread = 0;
-            ShortMessage[] inbox = null;
-            Assert.Equal(0, cm.SaveUnreadMails(ref unread, ref inbox));
-            Assert.Equal(1, unread);
-            Assert.Equal("+491701234567", inbox[0].From);
-            Assert.Equal("Meeting at ten?", inbox[0].SMSMessage);
-
             uint refNo = 0;
             Assert.Equal(0, cm.SendSMS("Running late", "+491609999999", ref refNo));
             Assert.Contains("sent " + refNo + "|+491609999999|Running late", File.ReadAllLines(state));
-            Assert.Contains("sms 1|read|+491701234567|26/12/18,09:30:00+04|Meeting at ten?", File.ReadAllLines(state));
+        }
+
+        [Fact]
+        public void SonyEricssonUnreadSmsGoesIntoTheInboxAndOffTheSim()
+        {
+            ConnectionManager cm = Manager();
+            string state = Environment.GetEnvironmentVariable("ZMODEM_STATE");
+            cm.DetectDevices();
+            cm["GPRSModem"].DeviceInitializing += delegate (DeviceInitStatus status, ref bool canContinue)
+            {
+                if (status == DeviceInitStatus.GPRS_SIM_PIN_REQD) canContinue = cm.EnterPin("1234", null) == 0;
+            };
+            Assert.True(cm.ActivateDevice("GPRSModem"));
+            Assert.True(cm.ActiveDevice.InitializeSIM());
+
+            // As FrmMDI.SaveUnReadMails does for a Sony Ericsson card (GUIFuncLib.IsPDUApplicable).
+            Assert.Contains("Sony Ericsson", cm.ActiveDevice.DetectedDevices[cm.ActiveDevice.SelectedHDevIndex].Manufacturer);
+            int unread = 0;
+            ShortMessage[] messages = null;
+            Assert.Equal(0, ((ISMS)cm.ActiveDevice).SaveLSUnreadMails(ref unread, ref messages));
+            SMSManager inbox = new SMSManager();
+            inbox.SMSFolderPath = Directory.CreateDirectory(Path.ChangeExtension(state, ".sms")).FullName;
+            inbox.MessagesFolder = SMSFolderType.INBOX;
+            inbox.SaveMessage(messages);
+
+            Assert.Equal(1, unread);
+            Assert.Equal(new[] { "+491701234567 Meeting at ten? 0" },
+                inbox.GetMessages().ShortMessages.Select(m => m.From + " " + m.SMSMessage + " " + m.Read).ToArray());
+            Assert.Equal(new[] { "sms 2|read|+491607654321|26/12/17,18:02:11+04|See you tomorrow" },
+                File.ReadAllLines(state).Where(l => l.StartsWith("sms ")).ToArray());
         }
 
         [Fact]

@@ -56,16 +56,11 @@ namespace Tests
             // Mono binds an assembly, once loaded, in every later AppDomain: load Autoupdate here
             // first, so that no later domain binds to the copy that Dispose deletes.
             GC.KeepAlive(typeof(AutoUpdateComponent));
+            // The domain is not unloaded: the component's Application.DoEvents starts Windows Forms in it, which
+            // sets the process-wide X error handler to a delegate of the domain, freed by an unload for later X errors.
             AppDomain objDomain = AppDomain.CreateDomain("gui", null, new AppDomainSetup { ApplicationBase = m_strRoot + Path.DirectorySeparatorChar });
-            try
-            {
-                Downloader objDownloader = (Downloader)objDomain.CreateInstanceFromAndUnwrap(typeof(Downloader).Assembly.Location, typeof(Downloader).FullName);
-                Assert.True(objDownloader.Download(strUrl));
-            }
-            finally
-            {
-                AppDomain.Unload(objDomain);
-            }
+            Downloader objDownloader = (Downloader)objDomain.CreateInstanceFromAndUnwrap(typeof(Downloader).Assembly.Location, typeof(Downloader).FullName);
+            Assert.True(objDownloader.Download(strUrl));
             SetKey("ApplyChanges", "True");
 
             Assert.Equal(0, RunLauncher());

@@ -585,13 +585,15 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// <summary>
 		/// Builds the designer controls, then the submenus (Profile Manager before Toolkit, which
 		/// inserts into it, and all of them before the tray menu copies them), the threading timers
-		/// (all idle until a Change arms them) and the auto-update component, and wires the
+		/// (all idle until a Change arms them) and the auto-update component, started on the service
+		/// that KeyAutoUpdateURL names, gives the tray icon the skin's icon, and wires the
 		/// handlers the designer leaves out. No setting holds the connect timeout, so it is fixed
 		/// here in seconds.
 		/// </summary>
 		public FrmMDI()
 		{
 			InitializeComponent();
+			notifyIconMDI.Icon = GUIContext.ActiveSkin.IMAGES_ICON;
 
 			createFileMenus();
 			createEditMenus();
@@ -611,6 +613,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			m_intConTimeout = 60;
 
 			objAutoUpdate = new BraneDor.AutoUpdateComponent();
+			objAutoUpdate.WebServiceURL = AppData.readKey("KeyAutoUpdateURL");
+			objAutoUpdate.Start();
 			objAutoUpdate.InitSession += new BraneDor.InitSessionHandler(ShowUpdates);
 			objAutoUpdate.UpdatesAvailable += new BraneDor.UpdatesAvailableHandler(OnUpdatesAvailable);
 			objAutoUpdate.DownloadingUpdate += new BraneDor.DownloadingUpdateHandler(DownloadingUpdate);

@@ -151,6 +151,14 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void beginProcess(Object state)
 		{
+			// The work below drives the form's controls and dialogs, so the timer's call is passed
+			// on to the form's own thread.
+			if (this.InvokeRequired)
+			{
+				this.m_tmrProc.Change(Timeout.Infinite, Timeout.Infinite);
+				this.BeginInvoke(new TimerCallback(this.beginProcess), new object[] { state });
+				return;
+			}
 			// Stops further ticks before the long-running work. Otherwise a second callback would
 			// start another startup run two seconds later.
 			this.m_tmrProc.Change(Timeout.Infinite, Timeout.Infinite);

@@ -497,28 +497,114 @@ int ReadSMS(unsigned index, char **date, char **num, char **text)
 
 typedef struct { unsigned uintSMSNo; char *strMobileNo, *strData; } SMSRec;
 
+/* The Sony Ericsson cards (PDU mode) and the LightSpeed card ("GPRS+Wireless_LAN") hand back the
+ * raw answer of AT+CMGL=0 instead: one record whose text is "+CMGL: <index>,0,,<length>" and the
+ * SMS-DELIVER PDU, a line each per message, then OK; 002 reads it with SaveLSUnreadMails. */
+typedef struct { char *strData; } SMSListing;
+static int raw_listing(void)
+{
+	const char *m = st_get("maker", "");
+	return strstr(m, "Sony Ericsson") || !strcmp(m, "GPRS+Wireless_LAN");
+}
+
+/* Address digits as semi-octets (each pair swapped, F filler); returns the digit count. */
+static int semi_octets(char *o, const char *s)
+{
+	int n = 0;
+	char d[64];
+	for (; *s && n < 40; s++) if (*s >= '0' && *s <= '9') d[n++] = *s;
+	if (n % 2) d[n] = 'F';
+	for (int i = 0; i < n; i += 2) { *o++ = d[i + 1]; *o++ = d[i]; }
+	*o = 0;
+	return n;
+}
+
+/* The SMS-DELIVER PDU with the service centre in front (hex); *tpdu gets the octets after it.
+ * Text of characters the GSM alphabet has at their ASCII place goes 7-bit, any other as UCS2. */
+static void deliver_pdu(char *o, const char *num, const char *date, const char *text, int *tpdu)
+{
+	char sc[48], a[48];
+	unsigned char ud[200];
+	int n = 0, gsm = 1, yy = 0, mo = 0, dd = 0, hh = 0, mi = 0, ss = 0, tz = 0;
+	char sign = '+';
+	const char *smsc = st_get("smsc", ""), *p;
+	int scd = semi_octets(sc, smsc);
+	if (scd) o += sprintf(o, "%02X%s%s", (scd + 1) / 2 + 1, *smsc == '+' ? "91" : "81", sc);
+	else o += sprintf(o, "00");
+	char *t = o;
+	int ad = semi_octets(a, num);
+	o += sprintf(o, "04%02X%s%s00", ad, *num == '+' ? "91" : "81", a);
+	for (p = text; *p; p++)
+		if (!(*p == '\n' || *p == '\r' || (*p >= ' ' && *p <= 'z' && *p != '$' && *p != '@' && !(*p >= '[' && *p <= '`'))))
+			gsm = 0;
+	o += sprintf(o, "%s", gsm ? "00" : "08");
+	sscanf(date, "%2d/%2d/%2d,%2d:%2d:%2d%c%2d", &yy, &mo, &dd, &hh, &mi, &ss, &sign, &tz);
+	int v[7] = { yy, mo, dd, hh, mi, ss, tz };
+	for (int i = 0; i < 7; i++)
+		o += sprintf(o, "%X%X", v[i] % 10, v[i] / 10 % 10 | (i == 6 && sign == '-' ? 8 : 0));
+	if (gsm) {
+		unsigned acc = 0; int bits = 0, c = 0;
+		for (p = text; *p && c < 160; p++, c++) {
+			acc |= (unsigned)(*p & 0x7F) << bits;
+			for (bits += 7; bits >= 8; bits -= 8, acc >>= 8) ud[n++] = acc & 0xFF;
+		}
+		if (bits) ud[n++] = acc & 0xFF;
+		o += sprintf(o, "%02X", c);
+	} else {
+		const unsigned char *u = (const unsigned char *)text;
+		while (*u && n < 140) {
+			unsigned cp = *u++;
+			int more = cp >= 0xF0 ? 3 : cp >= 0xE0 ? 2 : cp >= 0xC0 ? 1 : 0;
+			cp &= more == 3 ? 0x07 : more == 2 ? 0x0F : more == 1 ? 0x1F : 0x7F;
+			for (; more && (*u & 0xC0) == 0x80; more--) cp = cp << 6 | (*u++ & 0x3F);
+			if (cp > 0xFFFF) {
+				if (n > 136) break;
+				cp -= 0x10000;
+				ud[n++] = 0xD8 | cp >> 18; ud[n++] = cp >> 10 & 0xFF;
+				cp = 0xDC00 | (cp & 0x3FF);
+			}
+			ud[n++] = cp >> 8; ud[n++] = cp & 0xFF;
+		}
+		o += sprintf(o, "%02X", n);
+	}
+	for (int i = 0; i < n; i++) o += sprintf(o, "%02X", ud[i]);
+	*tpdu = (int)(o - t) / 2;
+}
+
 /* The unread messages (as +CMGL "REC UNREAD" lists them, which marks them read); each text is cut
- * to maxData characters. */
+ * to maxData characters, a raw listing (see above) to maxData - 1. */
 int GetUnreadList(SMSRec **list, unsigned maxData, unsigned *count)
 {
-	char b[4096], *f[5], v[4200];
-	int r = sms_ready();
+	char b[4096], *f[5], v[4200], pdu[700];
+	int r = sms_ready(), raw = raw_listing(), len = 0, tl;
 	ar_reset(A_SMS);
 	*count = 0;
 	*list = ar_alloc(A_SMS, sizeof(SMSRec) * (rec_count("sms") + 1));
 	if (r) return r;
+	char *all = ar_alloc(A_SMS, 700 * (rec_count("sms") + 1));
 	for (int i = 0; i < g_n; i++)
 		if (!strcmp(g_key[i], "sms")) {
 			fields(g_val[i], b, sizeof b, f, 5);
 			if (strcmp(f[1], "unread")) continue;
-			SMSRec *s = &(*list)[(*count)++];
-			s->uintSMSNo = strtoul(f[0], NULL, 10);
-			s->strMobileNo = ar_str(A_SMS, f[2]);
-			s->strData = ar_str(A_SMS, f[4]);
-			if (maxData && strlen(s->strData) > maxData) s->strData[maxData] = 0;
+			if (raw) {
+				deliver_pdu(pdu, f[2], f[3], f[4], &tl);
+				len += sprintf(all + len, "+CMGL: %s,0,,%d\r\n%s\r\n", f[0], tl, pdu);
+				(*count)++;
+			} else {
+				SMSRec *s = &(*list)[(*count)++];
+				s->uintSMSNo = strtoul(f[0], NULL, 10);
+				s->strMobileNo = ar_str(A_SMS, f[2]);
+				s->strData = ar_str(A_SMS, f[4]);
+				if (maxData && strlen(s->strData) > maxData) s->strData[maxData] = 0;
+			}
 			snprintf(v, sizeof v, "%s|read|%s|%s|%s", f[0], f[2], f[3], f[4]);
 			free(g_val[i]); g_val[i] = strdup(v);
 		}
+	if (raw) {
+		strcpy(all + len, "\r\nOK\r\n");
+		if (maxData && strlen(all) >= maxData) all[maxData - 1] = 0;
+		((SMSListing *)*list)->strData = all;
+	}
 	if (*count) st_save();
 	return ok();
 }
