@@ -120,7 +120,7 @@ class Start
         public GuiUpdateTests()
         {
             m_strRoot = Path.Combine(m_strDir, "bin");
-            Copy(Bin, m_strRoot);
+            StartTests.Copy(Bin, m_strRoot);
             CompilerResults objResults = new CSharpCodeProvider().CompileAssemblyFromSource(
                 new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll" }, Path.Combine(m_strRoot, "Start.exe"), false) { GenerateExecutable = true },
                 STARTER);
@@ -155,16 +155,6 @@ class Start
             Assert.Contains("ended", strOut);
             Assert.Equal("v2", File.ReadAllText(Path.Combine(m_strRoot, "Notes.txt")));
             Assert.Equal("v1", File.ReadAllText(Path.Combine(m_strRoot, "UpdateArchive", "1", "OriginalFiles", "Notes.txt")));
-        }
-
-        static void Copy(string strFrom, string strTo)
-        {
-            Directory.CreateDirectory(strTo);
-            foreach (string strFile in Directory.GetFiles(strFrom))
-                File.Copy(strFile, Path.Combine(strTo, Path.GetFileName(strFile)));
-            foreach (string strSub in Directory.GetDirectories(strFrom))
-                if (Path.GetFileName(strSub) != "tests")
-                    Copy(strSub, Path.Combine(strTo, Path.GetFileName(strSub)));
         }
 
         void SetKey(string strKey, string strValue)
