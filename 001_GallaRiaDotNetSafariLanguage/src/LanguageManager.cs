@@ -70,6 +70,7 @@ namespace GallaRia.DotNet.Safari.Language
 				// is built once and reused for every key.
 				m_objResMgr= new ResourceManager(this.GetType().Namespace.ToString() + ".Resources.Strings",
 								Assembly.GetExecutingAssembly());
+				m_objResMgr.IgnoreCase = true;
 			}
 
 			// Set the current thread culture to the one selected.

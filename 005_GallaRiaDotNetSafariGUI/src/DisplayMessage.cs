@@ -288,7 +288,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			objRoundForm.BackColor = System.Drawing.Color.White;
 			objRoundForm.Text = strTitle;
 			objRoundForm.TopMost = true;
-			objRoundForm.TopLevel = true;
 			objRoundForm.StartPosition = FormStartPosition.CenterScreen ;
 		}
 
@@ -314,7 +313,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			objRoundForm.BottomImage = GUIContext.ActiveSkin.IMAGES_FORM_BOTTOM;
 			objRoundForm.BackColor = System.Drawing.Color.White;
 			objRoundForm.Text = strTitle;
-			objRoundForm.TopLevel = true;
 			objRoundForm.StartPosition = FormStartPosition.CenterScreen ;
 			return objRoundForm;
 		}

@@ -926,6 +926,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.lblConState.Size = new System.Drawing.Size(96, 16);
 			this.lblConState.TabIndex = 2;
 			this.lblConState.Text = "ConState";
+			this.lblConState.Visible = false;
 			// 
 			// pctbxConState
 			// 

@@ -986,7 +986,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void LoadingContacts()
 		{
 			lblTreeLoading.Visible = true; 
-			Application.DoEvents();
+			if (this.Visible) Application.DoEvents();
 			GUIImportExport.LoadContactsTree(tvwContacts);
 			lblTreeLoading.Visible = false; 
 			tvwContacts.Visible = true; 

@@ -155,7 +155,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.lblSessLogs.Text = GUIContext.ActiveLang.getString(Common.SessionLogs);
 			this.chkSessionLog.Text = GUIContext.ActiveLang.getString(Common.EnableSessionLogs);
 
-			Application.DoEvents();
 
 			// The Free edition only hides Back. Every other edition hides the public Wi‑Fi and
 			// password rows and removes three row heights from the form, moving the buttons up by
@@ -785,7 +784,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			chkPwd.Checked					= GUIContext.TKitPreferences.EnablePassword;
 			GUIContext.AppBugsHandler.Log("FrmToolkitPrefs Constructor", "Loading toolkit preferences done.");
 
-			Application.DoEvents();
 
 			// The VPN checkbox text is set here on load rather than in the constructor with the
 			// other texts.

@@ -277,6 +277,19 @@ namespace GallaRia.DotNet.Safari.GUI
         }
 
         /// <summary>
+        /// The running processes whose names can still be read; one that exits while the list is
+        /// taken is passed over.
+        /// </summary>
+        private static Process[] getProcesses()
+        {
+            return Array.FindAll(Process.GetProcesses(), delegate(Process objProc)
+            {
+                try { return objProc.ProcessName != null; }
+                catch (InvalidOperationException) { return false; }
+            });
+        }
+
+        /// <summary>
         /// Starts an external program from a command string and returns 1 on success, or 0 after
         /// showing an error message. For Email, a mail client that is already running, found by
         /// process name, is brought forward instead of a new one being started. Every failure ends
@@ -347,7 +360,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 }
 
                 // The process list is taken once, and it is scanned only for Email requests.
-                objProcesses = Process.GetProcesses();
+                objProcesses = getProcesses();
                 int intPos = 0;
                 // A case-insensitive substring search of process names for MSIMN or OUTLOOK.
                 // intPos ends equal to the array length when no mail client is running.
@@ -493,7 +506,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
                 // The same MSIMN/OUTLOOK scan as in openApp. If intPos reaches the array length,
                 // no mail client is running.
-                Process[] objProcesses = Process.GetProcesses();
+                Process[] objProcesses = getProcesses();
                 int intPos = 0;
                 intPos = 0;
                 for (intPos = 0; intPos < objProcesses.Length; intPos++)
@@ -510,7 +523,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 // The configured command follows the same path: it either raises a running client
                 // or goes to openApp, which splits it into program and arguments.
-                Process[] objProcesses = Process.GetProcesses();
+                Process[] objProcesses = getProcesses();
                 int intPos = 0;
                 intPos = 0;
                 for (intPos = 0; intPos < objProcesses.Length; intPos++)

@@ -60,6 +60,13 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				}
 			}
 		}
+
+		protected override void OnClosed(EventArgs e)
+		{
+			base.OnClosed(e);
+			if(this.MdiParent != null)
+				this.MdiParent.Resize	-= new EventHandler(this.MdiParent_Resize);
+		}
 		#endregion
 
 		#region Custom Methods

@@ -29,3 +29,12 @@ void *GetWindowDC(void *hwnd)
 {
 	return hwnd != 0 ? hwnd : (void *)1;
 }
+
+/*
+ * BOOL SetForegroundWindow(HWND): the message boxes and the single-instance check bring a window
+ * to the front; under Mono the window manager orders Mono's own windows, so it reports success.
+ */
+int SetForegroundWindow(void *hwnd)
+{
+	return hwnd != 0;
+}
