@@ -27,6 +27,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private System.Windows.Forms.DataGrid dgNetworks;
 		private GallaRia.DotNet.Safari.SafariGUILib.ImgButton imgButtonQuery;
 		private GallaRia.DotNet.Safari.SafariGUILib.ImgButton imgButtonSelect;
+		private GallaRia.DotNet.Safari.SafariGUILib.ImgButton imgButtonAuto;
 		private GallaRia.DotNet.Safari.SafariGUILib.ImgButton imgButtonOk;
 		private System.Windows.Forms.Label lblNetSelMode;
 		/// <summary>
@@ -154,12 +155,14 @@ namespace GallaRia.DotNet.Safari.GUI
 			dgNetworks.Font = lblNetSelMode.Font = lblStatus.Font = GUIContext.ActiveSkin.FONTS_SUB_MESSAGE;
 			GUIFuncLib.initImgButton2(imgButtonQuery);
 			GUIFuncLib.initImgButton2(imgButtonSelect);
+			GUIFuncLib.initImgButton2(imgButtonAuto);
 			GUIFuncLib.initImgButton2(imgButtonOk);
 			GUIFuncLib.initImgButton2(imgButtonCancel);
 			
 			// The leading "&" gives each caption a keyboard access key.
 			imgButtonSelect.Caption = "&" + GUIContext.ActiveLang.getString(Common.Select);
 			imgButtonQuery.Caption = "&" + GUIContext.ActiveLang.getString(Common.Query);
+			imgButtonAuto.Caption = "&" + GUIContext.ActiveLang.getString(Common.Automatic);
 			imgButtonOk.Caption = "&" + GUIContext.ActiveLang.getString(Common.Ok);
 			imgButtonCancel.Caption = "&" + GUIContext.ActiveLang.getString(Common.Cancel);
 			lblNetSelMode.Text = GUIContext.ActiveLang.getString(Common.NetworkSel_ModeIs) + "...";
@@ -195,6 +198,7 @@ namespace GallaRia.DotNet.Safari.GUI
             this.dgNetworks = new System.Windows.Forms.DataGrid();
             this.imgButtonQuery = new GallaRia.DotNet.Safari.SafariGUILib.ImgButton();
             this.imgButtonSelect = new GallaRia.DotNet.Safari.SafariGUILib.ImgButton();
+            this.imgButtonAuto = new GallaRia.DotNet.Safari.SafariGUILib.ImgButton();
             this.imgButtonOk = new GallaRia.DotNet.Safari.SafariGUILib.ImgButton();
             this.lblNetSelMode = new System.Windows.Forms.Label();
             this.imgButtonCancel = new GallaRia.DotNet.Safari.SafariGUILib.ImgButton();
@@ -251,6 +255,16 @@ namespace GallaRia.DotNet.Safari.GUI
             this.imgButtonSelect.Size = new System.Drawing.Size(72, 24);
             this.imgButtonSelect.TabIndex = 6;
             this.imgButtonSelect.Click += new System.EventHandler(this.imgButtonSelect_Click);
+            // 
+            // imgButtonAuto
+            // 
+            this.imgButtonAuto.AutoSize = false;
+            this.imgButtonAuto.Location = new System.Drawing.Point(80, 352);
+            this.imgButtonAuto.Name = "imgButtonAuto";
+            this.imgButtonAuto.ShowFocusRect = true;
+            this.imgButtonAuto.Size = new System.Drawing.Size(96, 24);
+            this.imgButtonAuto.TabIndex = 7;
+            this.imgButtonAuto.Click += new System.EventHandler(this.imgButtonAuto_Click);
             // 
             // imgButtonOk
             // 
@@ -314,6 +328,7 @@ namespace GallaRia.DotNet.Safari.GUI
             this.Controls.Add(this.lblNetSelMode);
             this.Controls.Add(this.imgButtonOk);
             this.Controls.Add(this.imgButtonSelect);
+            this.Controls.Add(this.imgButtonAuto);
             this.Controls.Add(this.imgButtonQuery);
             this.Controls.Add(this.dgNetworks);
             this.DockPadding.Top = 24;
@@ -326,6 +341,7 @@ namespace GallaRia.DotNet.Safari.GUI
             this.Controls.SetChildIndex(this.dgNetworks, 0);
             this.Controls.SetChildIndex(this.imgButtonQuery, 0);
             this.Controls.SetChildIndex(this.imgButtonSelect, 0);
+            this.Controls.SetChildIndex(this.imgButtonAuto, 0);
             this.Controls.SetChildIndex(this.imgButtonOk, 0);
             this.Controls.SetChildIndex(this.lblNetSelMode, 0);
             this.Controls.SetChildIndex(this.imgButtonCancel, 0);
@@ -338,12 +354,12 @@ namespace GallaRia.DotNet.Safari.GUI
 		#endregion
 
 		/// <summary>
-		/// Sets all five controls to blnValue, then recomputes Select on its own from whether rows
+		/// Sets all six controls to blnValue, then recomputes Select on its own from whether rows
 		/// exist and a network has been picked.
 		/// </summary>
 		private void enabledisableAll(bool blnValue)
 		{
-			dgNetworks.Enabled = imgButtonQuery.Enabled = imgButtonOk.Enabled = imgButtonSelect.Enabled = imgButtonCancel.Enabled = blnValue;
+			dgNetworks.Enabled = imgButtonQuery.Enabled = imgButtonOk.Enabled = imgButtonSelect.Enabled = imgButtonAuto.Enabled = imgButtonCancel.Enabled = blnValue;
 			if (m_dtSource != null)
 				imgButtonSelect.Enabled = (m_dtSource.Rows.Count > 0) && (m_objSelNetwork != null);
 		}
