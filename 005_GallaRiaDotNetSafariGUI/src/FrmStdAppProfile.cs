@@ -95,6 +95,7 @@ namespace GallaRia.DotNet.Safari.GUI {
 			// Builds one new bold Font from the sub-message font's name and size and shares it
 			// between the two section headings.
 			lblMessaging.Font = lblApplications.Font = new Font(GUIContext.ActiveSkin.FONTS_SUB_MESSAGE.Name, GUIContext.ActiveSkin.FONTS_SUB_MESSAGE.Size, FontStyle.Bold);
+			lblEmail.Font = lblIM.Font = lblInternet.Font = lblIntranet.Font = lblVPN.Font =
 			lblLocation2.Font =	lblApp2.Font = lblAppName.Font = lblLocation.Font = GUIContext.ActiveSkin.FONTS_SUBTOOLBAR;
 			txtCustom1.Font = txtCustom2.Font = txtCustom3.Font = txtCustom4.Font =
 				txtCustom5.Font = txtCustom6.Font = txtCustom7.Font =
