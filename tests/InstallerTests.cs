@@ -88,6 +88,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FolderPageOffersANonEmptyDefaultFolderAndTakesIt()
+		{
+			new FrmInstall().Dispose();		// reads DefaultValues.XML into the installer config: no folder chosen yet
+			string offered = null;
+			var seen = Drive(() => new FrmInstallFolder().ShowDialog(), (form, name) =>
+			{
+				if (name != "FrmInstallFolder")
+					return false;
+				offered = Field<TextBox>(form, "txtDefault").Text;
+				Press(form, "imgButtonNext_Click");		// with Default checked
+				return true;
+			});
+			Assert.Equal(new[] { "FrmInstallFolder", "FrmSystemCheck" }, seen.Take(2).ToArray());
+			Assert.NotEqual("", offered);
+			Assert.Equal(offered, GUIContext.objInstallerConfig[9].PropertyValue);
+		}
+
+		[Fact]
 		public void InstallCopiesTheListedFilesAndWritesTheLogAndStandardProfiles()
 		{
 			string root = NewRoot();

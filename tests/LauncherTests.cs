@@ -70,10 +70,12 @@ namespace Tests
         }
 
         [Fact]
-        public void WithNothingPendingTheLauncherEndsWithZafariAndKeepsAppDataEncrypted()
+        public void WithoutApplyChangesTheLauncherEndsWithZafariAndKeepsAppDataEncrypted()
         {
             // Zafari runs past two watcher checks (5 s apart), which must not take it for hung.
             CompileZafari("v1", 7000, Path.Combine(m_strRoot, "Zafari.exe"));
+            // No ApplyChanges key: nothing to apply, as with ApplyChanges False.
+            File.WriteAllText(Path.Combine(m_strRoot, "AppData.xml"), "<root><Key Id=\"FlagCleanShutdown\" Value=\"True\" /></root>");
 
             Assert.Equal(0, RunLauncher());
 

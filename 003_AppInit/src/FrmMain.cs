@@ -393,7 +393,9 @@ namespace AppInit
 			}
 			catch(Exception)
 			{
-				m_objZMProc.Kill();
+				// The handler runs once the process has ended, and Kill on an ended process throws.
+				if (!m_objZMProc.HasExited)
+					m_objZMProc.Kill();
 				m_objZMProc = null;
 				Application.Exit( );
 			}

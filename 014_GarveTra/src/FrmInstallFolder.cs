@@ -273,10 +273,13 @@ namespace GarveTra
 			this.CenterToScreen();
 			this.imgButtonBrowse.Enabled = false;
 			txtDefault.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles);
+			// A host without a Program Files folder (Mono on Linux gives "") installs into the user's local application data.
+			if(txtDefault.Text.Length == 0)
+				txtDefault.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
 			rdbDefault.Checked = true;
-			// A saved folder that is non-empty and not Program Files means a custom folder was
+			// A saved folder that is non-empty and not the default means a custom folder was
 			// chosen before, so Other is preselected and shows that path.
-			if(GUIContext.objInstallerConfig[9].PropertyValue.Length > 0 && GUIContext.objInstallerConfig[9].PropertyValue!=System.Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles))
+			if(GUIContext.objInstallerConfig[9].PropertyValue.Length > 0 && GUIContext.objInstallerConfig[9].PropertyValue!=txtDefault.Text)
 			{
 				txtOther.Enabled = true;
 				rdbOther.Checked = true;
