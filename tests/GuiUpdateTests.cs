@@ -1,11 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using Xunit;
 
 namespace Tests
@@ -17,7 +14,6 @@ namespace Tests
     /// </summary>
     public class GuiUpdateTests : IDisposable
     {
-        static readonly string Bin = Path.GetDirectoryName(Path.GetDirectoryName(typeof(GuiUpdateTests).Assembly.Location));
         readonly Zafari m_objZafari = new Zafari();
         readonly string m_strDir, m_strRoot;
         Process m_objStub;
@@ -44,8 +40,10 @@ namespace Tests
             File.WriteAllText(Path.Combine(strUpdates, "1_Notes.txt"), "v2");
             File.WriteAllText(Path.Combine(strUpdates, "Updates.xml"),
                 "<Updates><Update Id=\"1\" Name=\"Release notes\" FileName=\"Notes.txt\" Version=\"2\" Priority=\"1\" SizeOfFile=\"2\" Remarks=\"New notes\" ClientPath=\"\" /></Updates>");
-            SetKey("KeyAutoUpdateURL", StartStub(strUpdates));
-            SetKey("FlagActivated", "True");
+            string strURL;
+            m_objStub = Zafari.StartServices(strUpdates, Path.Combine(m_strDir, "sessions.log"), out strURL);
+            m_objZafari.SetKey("KeyAutoUpdateURL", strURL + "/TalvaRex/AutoUpdate.asmx");
+            m_objZafari.SetKey("FlagActivated", "True");
 
             string strOut = m_objZafari.Job("GuiUpdateTests.UpdateJob");
 
@@ -55,27 +53,6 @@ namespace Tests
             Assert.Contains("ended", strOut);
             Assert.Equal("v2", File.ReadAllText(Path.Combine(m_strRoot, "Notes.txt")));
             Assert.Equal("v1", File.ReadAllText(Path.Combine(m_strRoot, "UpdateArchive", "1", "OriginalFiles", "Notes.txt")));
-        }
-
-        void SetKey(string strKey, string strValue)
-        {
-            string strPath = Path.Combine(m_strRoot, "AppData.xml");
-            XmlDocument objDoc = new XmlDocument();
-            objDoc.Load(strPath);
-            ((XmlElement)objDoc.SelectSingleNode("//Key[@Id='" + strKey + "']")).SetAttribute("Value", strValue);
-            objDoc.Save(strPath);
-        }
-
-        string StartStub(string strUpdates)
-        {
-            TcpListener objFree = new TcpListener(IPAddress.Loopback, 0);
-            objFree.Start();
-            int intPort = ((IPEndPoint)objFree.LocalEndpoint).Port;
-            objFree.Stop();
-            m_objStub = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebServicesStub.exe") + "\" " + intPort + " \"" + strUpdates + "\" \"" + Path.Combine(m_strDir, "sessions.log") + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            m_objStub.StandardOutput.ReadLine();
-            return "http://127.0.0.1:" + intPort + "/TalvaRex/AutoUpdate.asmx";
         }
 
         /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Xml;
 using BraneDor;
 using Microsoft.CSharp;
@@ -49,7 +47,9 @@ namespace Tests
             CompileZafari("v2", 0, Path.Combine(strUpdates, "1_Zafari.exe"));
             File.WriteAllText(Path.Combine(strUpdates, "Updates.xml"),
                 "<Updates><Update Id=\"1\" FileName=\"Zafari.exe\" Version=\"2\" Priority=\"1\" ClientPath=\"\" /></Updates>");
-            string strUrl = StartStub(strUpdates);
+            string strUrl;
+            m_objStub = Zafari.StartServices(strUpdates, Path.Combine(m_strDir, "sessions.log"), out strUrl);
+            strUrl += "/TalvaRex/AutoUpdate.asmx";
 
             // The GUI's part: download through the component in an AppDomain based in the copy of
             // bin/, as Zafari.exe runs there, then ask for the changes to be applied on exit.
@@ -61,7 +61,7 @@ namespace Tests
             AppDomain objDomain = AppDomain.CreateDomain("gui", null, new AppDomainSetup { ApplicationBase = m_strRoot + Path.DirectorySeparatorChar });
             Downloader objDownloader = (Downloader)objDomain.CreateInstanceFromAndUnwrap(typeof(Downloader).Assembly.Location, typeof(Downloader).FullName);
             Assert.True(objDownloader.Download(strUrl));
-            SetKey("ApplyChanges", "True");
+            Zafari.SetKey(Path.Combine(m_strRoot, "AppData.xml"), "ApplyChanges", "True");
 
             Assert.Equal(0, RunLauncher());
 
@@ -109,15 +109,6 @@ namespace Tests
             }
         }
 
-        void SetKey(string strKey, string strValue)
-        {
-            string strPath = Path.Combine(m_strRoot, "AppData.xml");
-            XmlDocument objDoc = new XmlDocument();
-            objDoc.Load(strPath);
-            ((XmlElement)objDoc.SelectSingleNode("//Key[@Id='" + strKey + "']")).SetAttribute("Value", strValue);
-            objDoc.Save(strPath);
-        }
-
         int RunLauncher()
         {
             Process objLauncher = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(m_strRoot, "ZmInit.exe") + "\"") { UseShellExecute = false, WorkingDirectory = m_strDir });
@@ -126,18 +117,6 @@ namespace Tests
                 objLauncher.Kill();
             Assert.True(blnEnded, "the launcher did not end");
             return objLauncher.ExitCode;
-        }
-
-        string StartStub(string strUpdates)
-        {
-            TcpListener objFree = new TcpListener(IPAddress.Loopback, 0);
-            objFree.Start();
-            int intPort = ((IPEndPoint)objFree.LocalEndpoint).Port;
-            objFree.Stop();
-            m_objStub = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebServicesStub.exe") + "\" " + intPort + " \"" + strUpdates + "\" \"" + Path.Combine(m_strDir, "sessions.log") + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            m_objStub.StandardOutput.ReadLine();
-            return "http://127.0.0.1:" + intPort + "/TalvaRex/AutoUpdate.asmx";
         }
 
         /// <summary>A "Zafari.exe" that notes its start in runs.txt beside it, runs for intMilliseconds and notes its end.</summary>

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -17,7 +15,6 @@ namespace Tests
     /// </summary>
     public class SimTests : IDisposable
     {
-        static readonly string Bin = Path.GetDirectoryName(Path.GetDirectoryName(typeof(SimTests).Assembly.Location));
         readonly Zafari m_objZafari = new Zafari();
         readonly string m_strPath = Environment.GetEnvironmentVariable("PATH");
         Process m_objStub;
@@ -55,38 +52,19 @@ namespace Tests
         [Fact]
         public void AdminPasswordTrialUpgradeBuyNowAndHelpTopics()
         {
-            SetKey("KeyWSURL", StartStub());
+            string strURL;
+            m_objStub = Zafari.StartServices(m_objZafari.Dir, Path.Combine(m_objZafari.Dir, "sessions.log"), out strURL);
+            m_objZafari.SetKey("KeyWSURL", strURL + "/ZMKeyHandler/ProductKey.asmx");
             // a trial with 30 days left, as an activation by date writes it
-            SetKey("KeyDT", TimeSpan.FromDays(30).Ticks.ToString());
-            SetKey("KeyBuyURL", "http://shop.example/buy?email=");
-            SetKey("KeyUserEmail", "anna@example.com");
+            m_objZafari.SetKey("KeyDT", TimeSpan.FromDays(30).Ticks.ToString());
+            m_objZafari.SetKey("KeyBuyURL", "http://shop.example/buy?email=");
+            m_objZafari.SetKey("KeyUserEmail", "anna@example.com");
             m_objZafari.Job("SimTests.AdminTrialBrowserJob");
             m_objStub.Kill();
             Assert.Contains("/UpgradeTrial", m_objStub.StandardOutput.ReadToEnd());
             string strLog = File.ReadAllText(Path.Combine(m_objZafari.Dir, "browser.log"));
             Assert.Contains("Iexplore.exe http://shop.example/buy?email=anna@example.com\n", strLog);
             Assert.Contains("xdg-open " + Path.Combine(m_objZafari.Root, "Help", "enZM_Help.chm") + "\n", strLog);
-        }
-
-        void SetKey(string strKey, string strValue)
-        {
-            string strPath = Path.Combine(m_objZafari.Root, "AppData.xml");
-            XmlDocument objDoc = new XmlDocument();
-            objDoc.Load(strPath);
-            ((XmlElement)objDoc.SelectSingleNode("//Key[@Id='" + strKey + "']")).SetAttribute("Value", strValue);
-            objDoc.Save(strPath);
-        }
-
-        string StartStub()
-        {
-            TcpListener objFree = new TcpListener(IPAddress.Loopback, 0);
-            objFree.Start();
-            int intPort = ((IPEndPoint)objFree.LocalEndpoint).Port;
-            objFree.Stop();
-            m_objStub = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebServicesStub.exe") + "\" " + intPort + " \"" + m_objZafari.Dir + "\" \"" + Path.Combine(m_objZafari.Dir, "sessions.log") + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            m_objStub.StandardOutput.ReadLine();
-            return "http://127.0.0.1:" + intPort + "/ZMKeyHandler/ProductKey.asmx";
         }
 
         // ---- jobs, in Zafari's process ----
