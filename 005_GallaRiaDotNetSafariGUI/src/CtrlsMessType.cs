@@ -314,14 +314,16 @@ namespace GallaRia.DotNet.Safari.GUI
 			DataGrid value)
 		{
 			base.SetDataGrid(value);
-			value.Scroll += new EventHandler(DataGrid_Scroll);
+			if (value != null)
+				value.Scroll += new EventHandler(DataGrid_Scroll);
 		}
 
 		protected override void SetDataGridInColumn(
 			DataGrid value)
 		{
 			base.SetDataGridInColumn (value);
-			value.Scroll += new EventHandler (DataGrid_Scroll);
+			if (value != null)
+				value.Scroll += new EventHandler (DataGrid_Scroll);
 		}
 		#endregion
 

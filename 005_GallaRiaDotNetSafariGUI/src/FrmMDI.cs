@@ -431,10 +431,6 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// Label to display logo booster
 		/// </summary>
 		private System.Windows.Forms.Label lblConState;
-		/// <summary>
-		/// Its OriginalCaption is what logSessionBeginning records as the home network, both
-		/// locally and in the data sent to the session service.
-		/// </summary>
 		private GallaRia.DotNet.Safari.SafariGUILib.Indicator indicatorGPRS;
 		private GallaRia.DotNet.Safari.SafariGUILib.Indicator indicatorWLAN;
 		private GallaRia.DotNet.Safari.SafariGUILib.Indicator indicatorDialup;
@@ -895,7 +891,8 @@ namespace GallaRia.DotNet.Safari.GUI
                     GUISessionLog objSessionLog = objSessionLogData.Sessions[objSessionLogData.Sessions.LastKey];
                     objSessionLog.BeganOn = DateTime.Now;
 
-                    objSessionLog.HomeNetwork = indicatorGPRS.OriginalCaption;
+                    Device objGPRS = GUIFuncLib.getDevWrapper("GPRS");
+                    objSessionLog.HomeNetwork = objGPRS == null ? "" : SearchNetwork.GetNetworkName(((INetworkSelection)objGPRS).ActiveNetwork, false);
 
                     ZMSessionClient objSessionClient = ZMSessionClient.SessionClient;
                     // The session client is a shared instance; its service URL is refreshed from
@@ -908,7 +905,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     objSessData.AlternateKey = AppData.readKey("KeyAltKey");
 
                     //added for bugid 12966 -- to log the home network
-                    objSessionLog.HomeNetwork = objSessData.HomeNetwork = indicatorGPRS.OriginalCaption; 
+                    objSessData.HomeNetwork = objSessionLog.HomeNetwork;
 
                     objSessData.MachineHash = AppData.readKey("KeyMachineHashKey");
                     objSessData.NetworkType = objSessionLogData.NetworkType;

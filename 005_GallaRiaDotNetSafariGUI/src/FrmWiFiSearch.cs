@@ -726,7 +726,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			flexComboBoxProvider.BeginUpdate();
 			flexComboBoxProvider.Items.Clear();
 
-			for ( int xyz=0; xyz < provArr.Length; xyz++)
+			for ( int xyz=0; provArr != null && xyz < provArr.Length; xyz++)
 			{
 				if ( provArr[xyz] != string.Empty )
 					flexComboBoxProvider.Items.Add(new FlexListItem(provArr[xyz], 

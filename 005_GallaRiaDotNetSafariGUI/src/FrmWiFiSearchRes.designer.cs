@@ -521,6 +521,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void FrmWiFiSearchRes_Load(object sender, System.EventArgs e)
 		{
 			GUIContext.IsWiFiSearchOn = false;
+			// Mono's DataGrid needs a bound list when it loses the focus, even before the results come.
+			dgResults.DataSource = new DataTable();
 			tmrResults.Enabled = true;
 			this.Cursor = Cursors.WaitCursor;
 		}
