@@ -623,7 +623,11 @@ namespace GallaRia.DotNet.Safari.Security
 						cert.IssuedTo = getNameString(pCertContext, CertName.INT_CERT_NAME_SIMPLE_DISPLAY_TYPE, 0);
 						cert.IssuedBy = getNameString(pCertContext, CertName.INT_CERT_NAME_SIMPLE_DISPLAY_TYPE, CertName.INT_CERT_NAME_ISSUER_FLAG);
 						cert.FriendlyName = getNameString(pCertContext, CertName.INT_CERT_NAME_FRIENDLY_DISPLAY_TYPE, 0);
-						cert.ExpiryOn = new X509Certificate2(pCertContext).NotAfter;
+						// From the context's encoded bytes (CERT_CONTEXT pbCertEncoded, cbCertEncoded):
+						// Mono builds no certificate from a context handle.
+						byte[] bytarrCert = new byte[Marshal.ReadInt32(pCertContext, 2 * IntPtr.Size)];
+						Marshal.Copy(Marshal.ReadIntPtr(pCertContext, IntPtr.Size), bytarrCert, 0, bytarrCert.Length);
+						cert.ExpiryOn = new X509Certificate2(bytarrCert).NotAfter;
 						Certificates.Add(cert);
 					}
 				}
