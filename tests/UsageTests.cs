@@ -3,10 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
-using System.Xml;
 using WiFiDBUtil;
 using Xunit;
 
@@ -20,7 +17,6 @@ namespace Tests
     /// </summary>
     public class UsageTests : IDisposable
     {
-        static readonly string Bin = Path.GetDirectoryName(Path.GetDirectoryName(typeof(UsageTests).Assembly.Location));
         readonly Zafari m_objZafari = new Zafari();
         Process m_objStub;
 
@@ -39,18 +35,9 @@ namespace Tests
                 "<ToolkitPreferences><AutoUpdates /><EnableLog>true</EnableLog><LogFrequency>Daily</LogFrequency><EnableSessionLog>true</EnableSessionLog></ToolkitPreferences>");
             File.WriteAllText(Path.Combine(m_objZafari.Root, "Logs", "D1_2_2026.txt"), "");
             string strLog = Path.Combine(m_objZafari.Dir, "sessions.log");
-            TcpListener objFree = new TcpListener(IPAddress.Loopback, 0);
-            objFree.Start();
-            int intPort = ((IPEndPoint)objFree.LocalEndpoint).Port;
-            objFree.Stop();
-            m_objStub = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebServicesStub.exe") + "\" " + intPort + " \"" + m_objZafari.Dir + "\" \"" + strLog + "\"")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            m_objStub.StandardOutput.ReadLine();
-            string strPath = Path.Combine(m_objZafari.Root, "AppData.xml");
-            XmlDocument objDoc = new XmlDocument();
-            objDoc.Load(strPath);
-            ((XmlElement)objDoc.SelectSingleNode("//Key[@Id='KeySessionURL']")).SetAttribute("Value", "http://127.0.0.1:" + intPort + "/zmSessionLogs/SessionLogs.asmx");
-            objDoc.Save(strPath);
+            string strURL;
+            m_objStub = Zafari.StartServices(m_objZafari.Dir, strLog, out strURL);
+            m_objZafari.SetKey("KeySessionURL", strURL + "/zmSessionLogs/SessionLogs.asmx");
 
             string strOut = m_objZafari.Job("UsageTests.ViewJob");
 
