@@ -141,7 +141,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// <summary>
 		/// The last message shown by the connect thread
 		/// </summary>
-		private string m_strConAttr;
+		private string m_strConAttr = "";
 		
 		/// <summary>
 		/// Current SSID string, this is NOT SSID

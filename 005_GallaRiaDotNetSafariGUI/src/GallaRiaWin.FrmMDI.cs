@@ -638,7 +638,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 if (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS")
                     if (GUIContext.AppConManager.ActiveDevice.IsDeviceEnabled)
-                        if (((ISIM)GUIContext.AppConManager.ActiveDevice).GetSIMStatus() == SIMStatus.SIM_STATUS_UNKNOWN)
+                        if (((ISIM)GUIContext.AppConManager.ActiveDevice).GetSIMStatus() == SIMStatus.SIM_OK)
                             if (((INetworkSelection)GUIContext.AppConManager.ActiveDevice).ActiveNetwork != string.Empty)
                                 indicatorGPRS.Dots = (int)e.SignalStrength;
                             else
@@ -708,9 +708,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				if (GUIContext.AppConManager.IsNetworkConnected)
 				{
 					// While a connection is up, Disconnect runs when the wired wrapper reports
-					// LAN_Status.LAN_Plugged.
+					// LAN_Status.LAN_Disconnected (cable pulled).
 					Device dev = GUIFuncLib.getDevWrapper("LAN");
-					if(dev != null && ((ILANStats)dev).LanStatus == LAN_Status.LAN_Plugged)
+					if(dev != null && ((ILANStats)dev).LanStatus == LAN_Status.LAN_Disconnected)
 						Disconnect();
 				}
 			}
