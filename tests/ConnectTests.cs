@@ -26,7 +26,7 @@ namespace Tests
         /// <summary>Connect, then one of the connection buttons of its sub-bar; waits for the link.</summary>
         static void Connect(string strButton)
         {
-            Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return ((Control)Zafari.Get(Zafari.Main, strButton)).Enabled; }); }, 30);
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return ((Control)Zafari.Get(Zafari.Main, strButton)).Enabled; }); }, 30), strButton + " stays disabled");
             Zafari.Click(Zafari.Get(Zafari.Main, "imgButtonConnect"));
             System.Threading.Thread.Sleep(1000);
             Zafari.Click(Zafari.Get(Zafari.Main, strButton));
@@ -142,6 +142,89 @@ namespace Tests
             Assert.True(Zafari.Until(delegate { return !VpnUp(); }, 20), "VPN still connected");
             Assert.DoesNotContain("ZafariVPN", Pbk());
             Disconnect();
+        }
+
+        [Fact]
+        public void DialupProfileDialsThroughRasAndHangsUp()
+        {
+            z.Job("ConnectTests.DialupJob");
+        }
+
+        /// <summary>Sets a bound text box as typing and leaving it would.</summary>
+        static void Type(Form objForm, string strControl, string strText)
+        {
+            TextBox txt = (TextBox)Zafari.Get(objForm, strControl);
+            txt.Text = strText;
+            foreach (Binding b in txt.DataBindings)
+                b.WriteValue();
+        }
+
+        static void Select(object objCombo, string strValue)
+        {
+            System.Collections.IList items = (System.Collections.IList)Zafari.Get(objCombo, "Items");
+            for (int i = 0; i < items.Count; i++)
+                if ((string)Zafari.Get(items[i], "ItemValue") == strValue || (string)Zafari.Get(items[i], "ItemText") == strValue)
+                    Zafari.Set(objCombo, "SelectedIndex", i);
+        }
+
+        public static void DialupJob()
+        {
+            // Profile Manager: a new profile of the DIALUP bearer under User-Defined
+            Zafari.Handler(Zafari.Main, "menuCommandConProfMgr_Click");
+            Form objProfiles = Zafari.WaitForm("FrmProfiles", 10);
+            TreeView tvw = (TreeView)Zafari.Get(objProfiles, "tvwProfiles");
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return tvw.Nodes.Count > 0 && tvw.Nodes[0].Nodes.Count > 1; }); }, 10));
+            Zafari.Ui(delegate
+            {
+                TreeNode objUser = tvw.Nodes[0].Nodes[1];
+                foreach (TreeNode n in objUser.Nodes)
+                    if (n.Text == "DIALUP") { tvw.SelectedNode = n; return; }
+                // The tree takes bearer folder names after a backslash (issue 15): until that is
+                // mended, add the DIALUP bearer node as addBearerNodes makes it.
+                string strDir = Path.Combine(Path.Combine((string)Zafari.Get(objProfiles, "m_strProfilesPath"), "UserDefined"), "DIALUP");
+                Directory.CreateDirectory(strDir);
+                Type typ = ((Type[])Zafari.Call(Zafari.Get(Zafari.Context, "AppConManager"), "GetProfileType", "DIALUP"))[0];
+                Assert.Equal("Dialup.DialupProfile", typ.FullName);
+                TreeNode objNode = objUser.Nodes.Add("DIALUP");
+                objNode.Tag = Activator.CreateInstance(objProfiles.GetType().GetNestedType("ProfileData", Zafari.ANY), strDir, typ);
+                tvw.SelectedNode = objNode;
+            });
+            Zafari.Click(Zafari.Get(objProfiles, "imgButtonNew"));
+            Form objDialog = Zafari.WaitForm("FrmDialupProf", 10);
+            Zafari.Ui(delegate { Type(objDialog, "txtProfName", "Office line"); });
+            // no phone number: refused
+            Zafari.Click(Zafari.Get(objDialog, "imgButtonOk"));
+            Assert.StartsWith("Enter mandatory", Zafari.WaitMessage(10));
+            Zafari.Press("Ok");
+            Assert.True(Zafari.Until(delegate { return Zafari.MessageText() == null; }, 10), "message stays");
+            Zafari.Ui(delegate
+            {
+                Type(objDialog, "txtPhone", "0301234567");
+                Type(objDialog, "txtUserName", "anna");
+                Type(objDialog, "txtPassword", "secret");
+                ((CheckBox)Zafari.Get(objDialog, "chkSetAsDefault")).Checked = true;
+            });
+            Zafari.Click(Zafari.Get(objDialog, "imgButtonOk"));
+            Assert.True(Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objDialog.Visible; }); }, 10), "profile dialog still open: " + Zafari.MessageText());
+            Zafari.Click(Zafari.Get(objProfiles, "imgButtonOK"));
+            Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objProfiles.Visible; }); }, 10);
+
+            // Location Profile Manager: the profile for the office
+            Zafari.Handler(Zafari.Main, "menuCommandLocProfMgr_Click");
+            Form objLocations = Zafari.WaitForm("FrmLocProfile", 10);
+            Zafari.Ui(delegate
+            {
+                Select(Zafari.Get(objLocations, "flexComboBoxOB1"), "DIALUP");
+                Select(Zafari.Get(objLocations, "flexComboBoxOP1"), "Office line");
+            });
+            Zafari.Click(Zafari.Get(objLocations, "imgButtonOk"));
+            Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objLocations.Visible; }); }, 10);
+
+            Connect("imgButtonDialUp");
+            Assert.Contains("Office line", Text("lblProfileValue"));
+            Assert.Contains("[ZafariDialup]\nType=1\nPhoneNumber=0301234567\nDeviceType=modem\nDeviceName=Sony Ericsson GC75 GPRS Modem\n", Pbk());
+            Disconnect();
+            Assert.DoesNotContain("ZafariDialup", Pbk());
         }
     }
 }

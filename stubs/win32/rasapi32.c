@@ -5,7 +5,9 @@
  * Phone book: a plain INI-style file, one "[entry]" section per entry with its phone number, type,
  * device, framing protocol, options, protocols, VPN strategy and encryption. A call that names no
  * phone book uses the file named by the environment variable ZAFARI_RAS_PBK, by default
- * /tmp/zafari-ras.pbk. RasEnumDevices lists the devices the entries of that default phone book name.
+ * /tmp/zafari-ras.pbk. RasEnumDevices lists the stand-in modem (stubs/modem: the file named by
+ * ZMODEM_STATE, unless it says "present 0") as a device of type "modem" named by its model, then the
+ * devices the entries of that default phone book name.
  *
  * Dial (RasDialA with a RasDialFunc1 notifier): an entry that is not in the phone book fails at once
  * with ERROR_CANNOT_FIND_PHONEBOOK_ENTRY. Otherwise RasDial returns a connection handle and a thread
@@ -278,6 +280,28 @@ DWORD RasDeleteEntryA(const char *pbk, const char *entry)
 	return ret;
 }
 
+/* The stand-in modem as a RAS modem device; 0 when there is none. */
+static int ras_modem(ras_entry *e)
+{
+	char line[512];
+	int present = 1;
+	const char *path = getenv("ZMODEM_STATE");
+	FILE *f = path ? fopen(path, "r") : NULL;
+	if (!f)
+		return 0;
+	memset(e, 0, sizeof *e);
+	ras_copy(e->devtype, sizeof e->devtype, "modem");
+	while (fgets(line, sizeof line, f)) {
+		line[strcspn(line, "\r\n")] = 0;
+		if (!strcmp(line, "present 0"))
+			present = 0;
+		else if (!strncmp(line, "model ", 6))
+			ras_copy(e->devname, sizeof e->devname, line + 6);
+	}
+	fclose(f);
+	return present;
+}
+
 DWORD RasEnumDevicesA(RASDEVINFOA *info, DWORD *lpcb, DWORD *lpcDevices)
 {
 	static ras_entry e[RAS_MAXENTRIES];
@@ -287,7 +311,8 @@ DWORD RasEnumDevicesA(RASDEVINFOA *info, DWORD *lpcb, DWORD *lpcDevices)
 		return ERROR_INVALID_PARAMETER;
 	pthread_mutex_lock(&g_ras_lock);
 	ras_pbk_path(NULL, path, sizeof path);
-	n = ras_pbk_read(path, e, RAS_MAXENTRIES);
+	n = ras_modem(e);
+	n += ras_pbk_read(path, e + n, RAS_MAXENTRIES - n);
 	/* keep the first entry of each distinct device */
 	for (i = 0; i < n; i++) {
 		for (j = 0; j < count; j++)

@@ -1,6 +1,6 @@
 /*
  * One dial-up or VPN connection. Connect dials the entry EntryName of Phonebook (null for the
- * default phone book) with PhoneNumber, UserName and Password, without waiting: every step of the
+ * default phone book) with PhoneNumber, UserName, Password and Domain, without waiting: every step of the
  * dial raises DialNotify1, the end of it Connected, and a failure Error (the line is then hung
  * up). Disconnect hangs up a connection and raises Disconnected; AbortConnect hangs up a dial
  * still in progress. GetStats gives the statistics of the connection, null when there is none.
@@ -26,6 +26,7 @@ namespace GallaRia.DotNet.Safari.Management.Ras
 		private string m_strPhoneNumber = "";
 		private string m_strUserName = "";
 		private string m_strPassword = "";
+		private string m_strDomain = "";
 
 		public event RasErrorEventHandler Error;
 		public event EventHandler Connected;
@@ -90,6 +91,12 @@ namespace GallaRia.DotNet.Safari.Management.Ras
 			set { m_strPassword = value; }
 		}
 
+		public string Domain
+		{
+			get { return m_strDomain; }
+			set { m_strDomain = value; }
+		}
+
 		public void Connect()
 		{
 			RASDIALPARAMS objParams = new RASDIALPARAMS();
@@ -98,6 +105,7 @@ namespace GallaRia.DotNet.Safari.Management.Ras
 			objParams.szPhoneNumber = m_strPhoneNumber;
 			objParams.szUserName = m_strUserName;
 			objParams.szPassword = m_strPassword;
+			objParams.szDomain = m_strDomain;
 
 			IntPtr hRasConn;
 			uint uintRet = Ras.RasDial(IntPtr.Zero, m_strPhonebook, ref objParams, NOTIFIER_RASDIALFUNC1, m_objDialFunc, out hRasConn);
