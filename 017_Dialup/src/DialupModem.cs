@@ -124,6 +124,8 @@ namespace Dialup
 						HardwareDevice objHDev = new HardwareDevice();
 						objHDev.Bearer = STR_BEARER;
 						objHDev.DeviceDesc = objInfo.DeviceName;
+						// the diagnostics window shows it as the device type
+						objHDev.Manufacturer = objInfo.DeviceType;
 						arrDevices.Add(objHDev);
 					}
 				}
