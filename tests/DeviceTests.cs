@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The device plug-ins (GPRS, WLAN, LAN) as ConnectionManager loads them from the plug-in
+    /// The device plug-ins (GPRS, WLAN, LAN, dial-up) as ConnectionManager loads them from the plug-in
     /// folder bin/Bearers, on the stand-in modem and wireless card (stubs/modem, stubs/wlan) and this
     /// machine's wired adapter.
     /// </summary>
@@ -58,7 +58,7 @@ namespace Tests
             ConnectionManager cm = Manager();
             cm.DetectDevices();
 
-            Assert.Equal(new[] { "GPRSModem", "LANModem", "WLANModem" }, cm.DeviceWrappers.Keys.Cast<string>().OrderBy(k => k).ToArray());
+            Assert.Equal(new[] { "DialupModem", "GPRSModem", "LANModem", "WLANModem" }, cm.DeviceWrappers.Keys.Cast<string>().OrderBy(k => k).ToArray());
             HardwareDevice modem = cm["GPRSModem"].DetectedDevices.Single();
             Assert.Equal("GPRS", modem.Bearer);
             Assert.Equal("Sony Ericsson GC75 GPRS Modem", modem.DeviceDesc);
@@ -67,7 +67,9 @@ namespace Tests
             Assert.Equal("WLAN", wlan.DetectedDevices[wlan.SelectedHDevIndex].Bearer);
             Assert.Equal("TI ACX100 WLAN Adapter", wlan.DetectedDevices[wlan.SelectedHDevIndex].DeviceDesc);
             Assert.Equal(WiredCard(), cm["LANModem"].DetectedDevices.Single().DeviceDesc);
-            Assert.Equal(3, cm.Devices.Count);
+            // the dial-up plug-in finds the same modem as RAS lists it
+            Assert.Equal("Sony Ericsson GC75 GPRS Modem", cm["DialupModem"].DetectedDevices.Single().DeviceDesc);
+            Assert.Equal(4, cm.Devices.Count);
         }
 
         [Fact]
