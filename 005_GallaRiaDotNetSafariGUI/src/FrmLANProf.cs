@@ -454,13 +454,13 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				 txtProfName.DataBindings.Add("Text", m_objProf, "ProfileName");
 
-				chkAutoDNS.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "AutoDNS");
-				txtPrimaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "PrimaryDNS");
-				txtSecondaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "SecondaryDNS");
-				chkDHCP.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "DHCPEnabled");
-				txtIPAddr.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "IPAddress");
-				txtSubnet.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "SubnetMask");
-				txtGateway.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "DefaultGateway");
+				chkAutoDNS.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "AutoDNS");
+				txtPrimaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "PrimaryDNS");
+				txtSecondaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "SecondaryDNS");
+				chkDHCP.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "DHCPEnabled");
+				txtIPAddr.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "IPAddress");
+				txtSubnet.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "SubnetMask");
+				txtGateway.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "DefaultGateway");
 
 				// The combo is filled before the lookup so that the profile's current VPN type can
 				// be found and selected by its enum name.

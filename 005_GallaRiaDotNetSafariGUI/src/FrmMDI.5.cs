@@ -232,7 +232,7 @@ namespace GallaRia.DotNet.Safari.GUI
     /// </summary>
     public void setLocationProfileMenus()
     {
-      if(GUIContext.ZafariEdition == ZMEdition.Standard)
+      if(GUIContext.ZafariEdition == ZMEdition.Professional)
       {
         // The Switch Locations menu is hidden while its three submenus are cleared and refilled.
         menuCommandSwitchLocs.Visible = false;
@@ -245,9 +245,9 @@ namespace GallaRia.DotNet.Safari.GUI
       }
       //notify icon para
       setNotifyLocMenus();
-      // In non-Standard editions the tray menus are copied from the menu commands as they stand,
+      // Only Professional shows the location menus; the others copy their tray menus as they stand,
       // with no default item chosen here.
-      if(GUIContext.ZafariEdition == ZMEdition.Standard)
+      if(GUIContext.ZafariEdition == ZMEdition.Professional)
         selectLocationMenu(this.menuItemHome);
       Application.DoEvents();
       checkDeviceButtons();

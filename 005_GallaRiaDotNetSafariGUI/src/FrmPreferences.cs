@@ -468,9 +468,9 @@ namespace GallaRia.DotNet.Safari.GUI
 			try
 			{
 				RegistryKey rk = Registry.CurrentUser; 
-				// Opening the key with writable set to true lets the Zafari value under the
-				// current user's Run key be set or deleted.
-				RegistryKey rsk = rk.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);   
+				// CreateSubKey opens the current user's Run key writable, and makes it where it is
+				// missing (as in Mono's registry), so the Zafari value can be set or deleted.
+				RegistryKey rsk = rk.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");   
 			
 				//Set value
 				if(strNewValue != string.Empty)
@@ -486,7 +486,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			}
 			catch(Exception exp)
 			{
-				// Any failure, such as a missing Run key, is logged and not rethrown, so savePrefs
+				// Any failure is logged and not rethrown, so savePrefs
 				// goes on saving the other settings.
 				GUIContext.AppBugsHandler.Log(exp, false);
 			}

@@ -262,9 +262,9 @@ namespace GallaRia.DotNet.Safari.GUI
 					{
 						// Applies the same LightSpeed exclusions to the folder's last path
 						// segment.
-						if(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf("\\")+1).ToUpper() == "LAN"
-							|| strBearerNames[k].Substring(strBearerNames[k].LastIndexOf("\\")+1).ToUpper() == "DIALUP"
-							|| strBearerNames[k].Substring(strBearerNames[k].LastIndexOf("\\")+1).ToUpper() == "UMTS")
+						if(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf(Path.DirectorySeparatorChar)+1).ToUpper() == "LAN"
+							|| strBearerNames[k].Substring(strBearerNames[k].LastIndexOf(Path.DirectorySeparatorChar)+1).ToUpper() == "DIALUP"
+							|| strBearerNames[k].Substring(strBearerNames[k].LastIndexOf(Path.DirectorySeparatorChar)+1).ToUpper() == "UMTS")
 							strBearerNames[k] = "";
 					}
 					if(strBearerNames[k] != string.Empty )
@@ -281,7 +281,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							for(;i < GUIContext.AppConManager.Bearers.Length;i++)
 							{
 								strBearer  = strBearerNames[k];
-								strBearer  = strBearer.Substring(strBearer.LastIndexOf("\\")+1);
+								strBearer  = strBearer.Substring(strBearer.LastIndexOf(Path.DirectorySeparatorChar)+1);
 								if(strBearer.ToUpper() == GUIContext.AppConManager.Bearers[i].ToUpper())
 								{
 									break;
@@ -293,7 +293,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							{
 								if(strBearer == "UMTS")
 								{
-									tnodeNew = tnodeParent.Nodes.Add(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf("\\")+1).ToUpper()) ;//Get the Bearer
+									tnodeNew = tnodeParent.Nodes.Add(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf(Path.DirectorySeparatorChar)+1).ToUpper()) ;//Get the Bearer
 									// UMTS profiles use the GPRS profile type.
 									typs = GUIContext.AppConManager.GetProfileType("GPRS");
 									// With no registered type, the node gets a null TypeOfProfile,
@@ -305,7 +305,7 @@ namespace GallaRia.DotNet.Safari.GUI
 								}
 								else
 								{	
-									tnodeNew = tnodeParent.Nodes.Add(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf("\\")+1).ToUpper()) ;//Get the Bearer
+									tnodeNew = tnodeParent.Nodes.Add(strBearerNames[k].Substring(strBearerNames[k].LastIndexOf(Path.DirectorySeparatorChar)+1).ToUpper()) ;//Get the Bearer
 									typs = GUIContext.AppConManager.GetProfileType(tnodeNew.Text);
 									if(typs.Length > 0)
 										pdat = new ProfileData(strBearerNames[k],typs[0]);
@@ -544,7 +544,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 
 				File.Delete(strPath);
-				tvwProfiles.Nodes.Remove(m_tnodeLast);
+				m_tnodeLast.Remove();
 
 				// Delete passes an empty new path.
 				updateLocProfileMenus(strPath,"",ProfileAction.Deleted);

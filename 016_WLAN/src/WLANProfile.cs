@@ -89,5 +89,13 @@ namespace WLAN
 				m_objEncryptionInfo.Key = value.KeyValue;
 			}
 		}
+
+		/// <summary>
+		/// Looked up by name and called static by the profile dialogs before a save, as LANProfile's;
+		/// the dialog has already checked the name and SSID, so it adds no rule of its own.
+		/// </summary>
+		public static void validateProfile(SafariProfile objProfile)
+		{
+		}
 	}
 }
