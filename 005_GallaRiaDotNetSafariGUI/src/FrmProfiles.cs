@@ -511,9 +511,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				// are cleared and written to disk.
 				if(AppData.readKey("KeyLastProfile") == strPath)
 				{
-					AppData.writeKey("LastBearer","");
-					AppData.writeKey("LastLocation","");
-					AppData.writeKey("LastProfile","");
+					AppData.writeKey("KeyLastBearer","");
+					AppData.writeKey("KeyLastLocation","");
+					AppData.writeKey("KeyLastProfile","");
 					AppData.saveDataFile();
 				}
 

@@ -308,8 +308,8 @@ namespace GallaRia.DotNet.Safari.GUI
                 }
 
 			// initialize profile admin settings
-			ProfilesManager.ProfilesRootPath = Application.StartupPath + "\\"
-											   + ConfigurationSettings.AppSettings["FolderProfile"].ToString();
+			ProfilesManager.ProfilesRootPath = Path.Combine(Application.StartupPath,
+											   ConfigurationSettings.AppSettings["FolderProfile"].ToString());
 			ProfilesManager.Encrypt = true;
 			// initialize preferences
 			GUIContext.m_objPrefs = Preferences.loadPreferences(Application.StartupPath);
