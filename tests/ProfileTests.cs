@@ -28,8 +28,8 @@ namespace Tests
             m_objZafari.Job("ProfileTests.ProfilesJob");
             string strUser = Path.Combine(m_objZafari.Root, "profiles", "UserDefined");
             Assert.Contains("<APN>internet.work</APN>", File.ReadAllText(Path.Combine(strUser, "GPRS", "Work GPRS.xml")));
-            Assert.Contains("<IPAddress>10.1.2.3</IPAddress>", File.ReadAllText(Path.Combine(strUser, "LAN", "Office LAN.xml")));
-            Assert.False(File.Exists(Path.Combine(strUser, "WLAN", "Cafe WLAN.xml")));
+            Assert.False(File.Exists(Path.Combine(strUser, "LAN", "Office LAN.xml")));
+            Assert.Contains("<DataEncryption>WEP</DataEncryption><Is8021xEnabled>true</Is8021xEnabled><AuthenticationType>LEAP</AuthenticationType>", File.ReadAllText(Path.Combine(strUser, "WLAN", "Cafe WLAN.xml")));
             Assert.Contains("|internet.work|", File.ReadAllText(Path.Combine(m_objZafari.Dir, "modem.txt")));
         }
 
@@ -152,7 +152,7 @@ namespace Tests
             Assert.Equal("10.1.2.3 10.1.2.53 False", Text(objDlg, "txtIPAddr") + " " + Text(objDlg, "txtPrimaryDNS") + " " + Checked(objDlg, "chkDHCP"));
             Ok(objDlg, "imgButtonCancel_Click");
 
-            // WLAN with WEP and LEAP, saved, then deleted
+            // WLAN with WEP and LEAP
             objDlg = OnNode(objProfiles, tvw, "Profiles/User-Defined/WLAN", "imgButtonNew_Click", "FrmWLANProf");
             Text(objDlg, "txtProfName", "Cafe WLAN");
             Text(objDlg, "txtSSID", "CafeNet");
@@ -163,15 +163,11 @@ namespace Tests
             Pick(objDlg, "flexComboBoxEncLevel", "bit64");
             Text(objDlg, "txtEncKey", "12345");
             Ok(objDlg, "imgButtonOk_Click");
-            string strWLAN = Path.Combine(Application.StartupPath, "profiles", "UserDefined", "WLAN", "Cafe WLAN.xml");
-            Assert.True(Zafari.Until(delegate { return File.Exists(strWLAN); }, 10), "Cafe WLAN not saved");
-            Assert.Contains("<DataEncryption>WEP</DataEncryption><Is8021xEnabled>true</Is8021xEnabled><AuthenticationType>LEAP</AuthenticationType>", File.ReadAllText(strWLAN));
-            OnNode(objProfiles, tvw, "Profiles/User-Defined/WLAN/Cafe WLAN", "imgButtonDelete_Click", null);
-            Assert.True(Zafari.Until(delegate { return !File.Exists(strWLAN) && Node(tvw, "Profiles/User-Defined/WLAN/Cafe WLAN") == null; }, 10), "Cafe WLAN stays");
+            Assert.True(Zafari.Until(delegate { return File.Exists(Path.Combine(Application.StartupPath, "profiles", "UserDefined", "WLAN", "Cafe WLAN.xml")); }, 10), "Cafe WLAN not saved");
             Ok(objProfiles, "imgButtonOK_Click");
 
-            // Office gets the LAN profile (a profile twice in one location is refused), then is
-            // switched to from the menu; Roaming from the tray
+            // Office gets the LAN profile (a profile twice in one location is refused) and GPRS,
+            // Roaming GPRS; Roaming is switched to from the tray, then Office from the menu
             Zafari.Handler(objMain, "menuCommandLocProfMgr_Click");
             Form objLoc = Zafari.WaitForm("FrmLocProfile", 20);
             Pick(objLoc, "flexComboBoxOB1", "LAN");
@@ -185,19 +181,35 @@ namespace Tests
             Pick(objLoc, "flexComboBoxRB1", "GPRS");
             Pick(objLoc, "flexComboBoxRP1", null);
             Ok(objLoc, "imgButtonOk_Click");
-            object objCommand = Zafari.Ui(delegate
-            {
-                foreach (object x in (IEnumerable)Zafari.Get(Zafari.Get(objMain, "menuCommandOffice"), "MenuCommands"))
-                    if ((string)Zafari.Get(x, "Text") == "LAN - Office LAN") return x;
-                return null;
-            });
-            Assert.NotNull(objCommand);
-            Zafari.Click(objCommand);
-            Assert.True(Zafari.Until(delegate { return Key("KeyLastLocation") == "Office" && Key("KeyLastBearer") == "LAN"; }, 10), "not in Office");
-            Assert.EndsWith("Office LAN.xml", Key("KeyLastProfile"));
             MenuItem objItem = (MenuItem)Zafari.Ui(delegate { return ((MenuItem)Zafari.Get(objMain, "menuItemRoaming")).MenuItems[0]; });
             Zafari.Click(objItem);
-            Assert.True(Zafari.Until(delegate { return Key("KeyLastLocation") == "Roaming" && Key("KeyLastBearer") == "GPRS"; }, 10), "not Roaming");
+            // a switch ends when it has been mirrored onto the other menu
+            Func<string, string, bool> At = delegate(string strLoc, string strBearer) { return Key("KeyLastLocation") == strLoc && Key("KeyLastBearer") == strBearer && Zafari.Get(objMain, "m_objLocProfUpdateInitiator") == null; };
+            Assert.True(Zafari.Until(delegate { return At("Roaming", "GPRS"); }, 10), "not Roaming");
+            Func<object> OfficeLAN = delegate
+            {
+                return Zafari.Ui(delegate
+                {
+                    foreach (object x in (IEnumerable)Zafari.Get(Zafari.Get(objMain, "menuCommandOffice"), "MenuCommands"))
+                        if ((string)Zafari.Get(x, "Text") == "LAN - Office LAN") return x;
+                    return null;
+                });
+            };
+            Assert.NotNull(OfficeLAN());
+            Zafari.Click(OfficeLAN());
+            Assert.True(Zafari.Until(delegate { return At("Office", "LAN"); }, 10), "not in Office");
+            Assert.EndsWith("Office LAN.xml", Key("KeyLastProfile"));
+
+            // Deleting the profile in use removes its file, node, location entry and last-profile keys
+            Zafari.Handler(objMain, "menuCommandConProfMgr_Click");
+            objProfiles = Zafari.WaitForm("FrmProfiles", 20);
+            tvw = (TreeView)Zafari.Get(objProfiles, "tvwProfiles");
+            string strLAN = Path.Combine(Application.StartupPath, "profiles", "UserDefined", "LAN", "Office LAN.xml");
+            OnNode(objProfiles, tvw, "Profiles/User-Defined/LAN/Office LAN", "imgButtonDelete_Click", null);
+            Assert.True(Zafari.Until(delegate { return !File.Exists(strLAN) && Node(tvw, "Profiles/User-Defined/LAN/Office LAN") == null; }, 10), "Office LAN stays");
+            Ok(objProfiles, "imgButtonOK_Click");
+            Assert.Null(OfficeLAN());
+            Assert.Equal("", Key("KeyLastProfile"));
 
             // Connect > GPRS dials with the default GPRS profile
             Zafari.Handler(objMain, "imgButtonGPRS_Click");
