@@ -441,8 +441,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// Binds each control to a profile property by name. The DNS and IP objects come from
-		/// invoking the profile's non-public instance methods DNSInformation and
-		/// IPAddressInformation through reflection. WinForms bindings are two-way, so edits reach
+		/// the profile's public properties DNSInformation and IPAddressInformation, read
+		/// through reflection. WinForms bindings are two-way, so edits reach
 		/// the profile as each control validates, not only on OK. Setting Checked through the
 		/// binding raises the CheckedChanged handlers, which brings the enabled state of the
 		/// address fields in line with the loaded values. Any exception is logged and stops the
