@@ -178,16 +178,8 @@ namespace Tests
             {
                 TreeNode objUser = tvw.Nodes[0].Nodes[1];
                 foreach (TreeNode n in objUser.Nodes)
-                    if (n.Text == "DIALUP") { tvw.SelectedNode = n; return; }
-                // The tree takes bearer folder names after a backslash (issue 15): until that is
-                // mended, add the DIALUP bearer node as addBearerNodes makes it.
-                string strDir = Path.Combine(Path.Combine((string)Zafari.Get(objProfiles, "m_strProfilesPath"), "UserDefined"), "DIALUP");
-                Directory.CreateDirectory(strDir);
-                Type typ = ((Type[])Zafari.Call(Zafari.Get(Zafari.Context, "AppConManager"), "GetProfileType", "DIALUP"))[0];
-                Assert.Equal("Dialup.DialupProfile", typ.FullName);
-                TreeNode objNode = objUser.Nodes.Add("DIALUP");
-                objNode.Tag = Activator.CreateInstance(objProfiles.GetType().GetNestedType("ProfileData", Zafari.ANY), strDir, typ);
-                tvw.SelectedNode = objNode;
+                    if (n.Text == "DIALUP") tvw.SelectedNode = n;
+                Assert.Equal("DIALUP", tvw.SelectedNode.Text);
             });
             Zafari.Click(Zafari.Get(objProfiles, "imgButtonNew"));
             Form objDialog = Zafari.WaitForm("FrmDialupProf", 10);

@@ -441,8 +441,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// Binds each control to a profile property by name. The DNS and IP objects come from
-		/// invoking the profile's non-public instance methods DNSInformation and
-		/// IPAddressInformation through reflection. WinForms bindings are two-way, so edits reach
+		/// the profile's public properties DNSInformation and IPAddressInformation, read
+		/// through reflection. WinForms bindings are two-way, so edits reach
 		/// the profile as each control validates, not only on OK. Setting Checked through the
 		/// binding raises the CheckedChanged handlers, which brings the enabled state of the
 		/// address fields in line with the loaded values. Any exception is logged and stops the
@@ -454,13 +454,13 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				 txtProfName.DataBindings.Add("Text", m_objProf, "ProfileName");
 
-				chkAutoDNS.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "AutoDNS");
-				txtPrimaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "PrimaryDNS");
-				txtSecondaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "SecondaryDNS");
-				chkDHCP.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "DHCPEnabled");
-				txtIPAddr.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "IPAddress");
-				txtSubnet.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "SubnetMask");
-				txtGateway.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, m_objProf, null), "DefaultGateway");
+				chkAutoDNS.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "AutoDNS");
+				txtPrimaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "PrimaryDNS");
+				txtSecondaryDNS.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("DNSInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "SecondaryDNS");
+				chkDHCP.DataBindings.Add("Checked", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "DHCPEnabled");
+				txtIPAddr.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "IPAddress");
+				txtSubnet.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "SubnetMask");
+				txtGateway.DataBindings.Add("Text", m_objProf.GetType().InvokeMember("IPAddressInformation", BindingFlags.GetProperty | BindingFlags.Public | BindingFlags.Instance, null, m_objProf, null), "DefaultGateway");
 
 				// The combo is filled before the lookup so that the profile's current VPN type can
 				// be found and selected by its enum name.
