@@ -80,7 +80,7 @@ namespace Tests
             Console.WriteLine("downloaded: " + string.Join(",", strarrFiles));
             Console.Out.Flush();
             Zafari.Click(Zafari.Get(objForm, "imgOK"));
-            Thread.Sleep(60000);
+            Thread.Sleep(180000);
         }
     }
 }
