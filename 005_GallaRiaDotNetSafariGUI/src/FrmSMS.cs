@@ -941,9 +941,9 @@ namespace GallaRia.DotNet.Safari.GUI
 			objSMSManager.MessagesFolder = FolderType;
 			objSMSManager.SMSFolderPath = MessageFolderPath;
 
-			// The data source is dropped before the styles are cleared, so the old column styles
-			// are never applied to the new table.
-			dgFolder.DataSource = null;
+			// The data source becomes an empty view before the styles are cleared, so the old column
+			// styles are never applied to the new table (a null source makes Mono's OnLeave throw).
+			dgFolder.DataSource = new DataView(new DataTable());
 			((Control)this.dgFolder).Refresh();
 			if (dgFolder.TableStyles.Count > 0)
 				dgFolder.TableStyles.Clear();
@@ -1002,7 +1002,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.dgtabStyleFolder.RowHeadersVisible = false;
 			this.dgtabStyleFolder.SelectionBackColor = Color.LightSkyBlue;
 			if (dgFolder.TableStyles.Count > 0) return;
-			dgFolder.TableStyles.Add(this.dgtabStyleFolder);
 			this.dgtabStyleFolder.GridColumnStyles.Clear ();
 			// The fourth column is always the ID. ReturnMessageRowNumber reads grid column 3, so
 			// this order must stay. The inbox and Deleted folders show From and the received time;
@@ -1054,6 +1053,8 @@ namespace GallaRia.DotNet.Safari.GUI
 					break;
 				}
 			}
+			// Added once its columns are in: Mono's grid reads the columns of a style as it is added.
+			dgFolder.TableStyles.Add(this.dgtabStyleFolder);
 			this.dgFolder.BackgroundColor = Color.White;
 			this.dgFolder.AllowNavigation = false;
 			this.dgFolder.ColumnHeadersVisible = true;
@@ -1115,7 +1116,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void dgftColumn_FormatCellEvent(object sender, DataGridFlatTextBoxEventArgs e)
 		{
 			string strReadStatusCheck="";
-			if(objSMSType == SMSFolderType.INBOX)
+			if(objSMSType == SMSFolderType.INBOX && e.Row < ((DataView)dgFolder.DataSource).Table.Rows.Count)
 			{
 				objSMSManager.MessagesFolder = objSMSType;
 				objSMSManager.GetMessageReadStatus(((DataView)dgFolder.DataSource).Table.Rows[e.Row].ItemArray[5].ToString(),ref strReadStatusCheck);

@@ -297,9 +297,9 @@ namespace GallaRia.DotNet.Safari.Modules {
 				strharVal.Append(SMSUtil.ConvertToHexString(intMsgRefNo.ToString()));
 				strharVal.Append(SMSUtil.ConvertToHexString(intTotalMsgs.ToString()));
 				strharVal.Append(SMSUtil.ConvertToHexString(intMsgSeqNo.ToString()));
-				strharVal.Append(SMSUtil.ConvertToHexString("0"));
-				strChars = SMSUtil.ConvertTo7BitOctets(strMessage.ToCharArray(), out intCharLen);
-				intCharLen += 8;
+				// The text follows the header's 6 octets and one fill bit: it is packed behind 7
+				// blank septets (49 bits), whose first 6 octets the header takes.
+				strChars = SMSUtil.ConvertTo7BitOctets(("\0\0\0\0\0\0\0" + strMessage).ToCharArray(), out intCharLen).Substring(12);
 			}
 			
 			strBldr.Append(SMSUtil.ConvertToHexString(intCharLen.ToString()));
@@ -403,9 +403,9 @@ namespace GallaRia.DotNet.Safari.Modules {
 				strharVal.Append(SMSUtil.ConvertToHexString(intMsgRefNo.ToString()));
 				strharVal.Append(SMSUtil.ConvertToHexString(intTotalMsgs.ToString()));
 				strharVal.Append(SMSUtil.ConvertToHexString(intMsgSeqNo.ToString()));
-				strharVal.Append(SMSUtil.ConvertToHexString("0"));
-				strChars = SMSUtil.ConvertTo7BitOctets(strMessage.ToCharArray(), out intCharLen);
-				intCharLen += 8;
+				// The text follows the header's 6 octets and one fill bit: it is packed behind 7
+				// blank septets (49 bits), whose first 6 octets the header takes.
+				strChars = SMSUtil.ConvertTo7BitOctets(("\0\0\0\0\0\0\0" + strMessage).ToCharArray(), out intCharLen).Substring(12);
 			}
 			
 			strBldr.Append(SMSUtil.ConvertToHexString(intCharLen.ToString()));

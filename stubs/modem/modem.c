@@ -628,16 +628,61 @@ int DeleteAllSMS(int *indexes, int len)
 	return ok();
 }
 
+/* The Sony Ericsson cards send the SMS-SUBMIT PDU (hex, service centre first) as the text with an
+ * empty address: the number and the text (7-bit, 8-bit or UCS2, after the user data header of a
+ * part of a concatenated message) come from it, UTF-8 in num/out. 0 when it is no valid PDU. */
+static int submit_pdu(const char *hex, char *num, char *out)
+{
+	unsigned char b[200], *p;
+	int n = 0, l = strlen(hex), k, hs = 0;
+	if (l % 2 || l / 2 > (int)sizeof b) return 0;
+	for (; n < l / 2; n++) if (sscanf(hex + 2 * n, "%2hhx", &b[n]) != 1) return 0;
+	p = b + 1 + b[0];
+	int fo = p[0], ad = p[2], vpf = fo >> 3 & 3;
+	if ((fo & 3) != 1 || p + 4 + (ad + 1) / 2 >= b + n) return 0;
+	num += sprintf(num, "%s", p[3] == 0x91 ? "+" : "");
+	for (k = 0; k < ad; k++) *num++ = '0' + (p[4 + k / 2] >> (k % 2 * 4) & 0xF);
+	*num = 0;
+	p += 4 + (ad + 1) / 2;
+	int dcs = p[1], alpha = (dcs & 0xC0) ? 0 : dcs >> 2 & 3, udl = p[vpf == 2 ? 3 : vpf ? 9 : 2];
+	unsigned char *ud = p + (vpf == 2 ? 4 : vpf ? 10 : 3);
+	if (fo & 0x40) hs = ud[0] + 1;
+	if (alpha == 0) {
+		if (udl > 160) return 0;
+		for (k = (hs * 8 + 6) / 7; k < udl; k++) {
+			int bit = k * 7;
+			*out++ = (ud[bit / 8] | ud[bit / 8 + 1] << 8) >> bit % 8 & 0x7F;
+		}
+	} else if (alpha == 2) {
+		if (udl > 140) return 0;
+		for (k = hs; k + 1 < udl; k += 2) {
+			unsigned cp = ud[k] << 8 | ud[k + 1];
+			if (cp >= 0xD800 && cp < 0xDC00 && k + 3 < udl) { cp = 0x10000 + ((cp & 0x3FF) << 10 | ((ud[k + 2] << 8 | ud[k + 3]) & 0x3FF)); k += 2; }
+			if (cp < 0x80) *out++ = cp;
+			else if (cp < 0x800) { *out++ = 0xC0 | cp >> 6; *out++ = 0x80 | (cp & 0x3F); }
+			else if (cp < 0x10000) { *out++ = 0xE0 | cp >> 12; *out++ = 0x80 | (cp >> 6 & 0x3F); *out++ = 0x80 | (cp & 0x3F); }
+			else { *out++ = 0xF0 | cp >> 18; *out++ = 0x80 | (cp >> 12 & 0x3F); *out++ = 0x80 | (cp >> 6 & 0x3F); *out++ = 0x80 | (cp & 0x3F); }
+		}
+	} else {
+		if (udl > 140) return 0;
+		for (k = hs; k < udl; k++) *out++ = ud[k];
+	}
+	*out = 0;
+	return 1;
+}
+
 /* Sending needs a ready SIM and a network; the message goes to the "sent" records with its
- * reference number, and with delivery reports on (SetSMSValidity) a report waits for GetRcptNo. */
+ * reference number, and with delivery reports on (SetSMSValidity) a report waits for GetRcptNo.
+ * A part of a concatenated message is a record of its own, as the network takes it. */
 int SendSMS(const char *text, const char *addr, unsigned *refno)
 {
-	char v[4200];
+	char v[4200], pnum[48], ptext[700];
 	int r = sms_ready();
 	if (r) return r;
 	if (!registered()) return cms(331);
+	if (addr && !*addr && text && submit_pdu(text, pnum, ptext)) { addr = pnum; text = ptext; }
+	else if (!text || strlen(text) > 160) return cms(304);
 	if (!addr || !*addr) return cms(304);
-	if (!text || strlen(text) > 160) return cms(304);
 	unsigned ref = (st_int("sms_ref", 0) + 1) & 0xFF;
 	st_setint("sms_ref", ref);
 	snprintf(v, sizeof v, "%u|%s|%s", ref, addr, text);
