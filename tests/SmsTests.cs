@@ -148,5 +148,125 @@ namespace Tests
             Zafari.Handler(objSend, "imgButtonSend_Click");
             Assert.True(Zafari.Until(delegate { return Messages("SentItems").Split(new[] { "<ShortMessage>" }, StringSplitOptions.None).Length == 5; }, 120), Messages("Outbox"));
         }
+
+        [Fact]
+        public void ContactsAreImportedKeptInThePhoneBookAndExported()
+        {
+            File.AppendAllLines(Path.Combine(m_objZafari.Dir, "modem.txt"), new[] {
+                "contact 1|+491701234567|Anna", "contact 2|+491607654321|Ben", "pb_namelen 14" });
+            File.WriteAllLines(Path.Combine(m_objZafari.Dir, "contacts.csv"), new[] {
+                "eve@example.com,ACME,Eve,+4917022222", ",,Maximilian Mustermann,+4917033333" });
+            File.WriteAllLines(Path.Combine(m_objZafari.Dir, "bad.csv"), new[] { "Eve;+4917022222" });
+
+            m_objZafari.Job("SmsTests.ContactsJob");
+
+            string strPhoneBook = File.ReadAllText(Path.Combine(m_objZafari.Root, "Contacts", "PhoneBook.xml"));
+            Assert.Contains("ContactName=\"Carl\" Phone=\"+4917099999\"", strPhoneBook);
+            Assert.DoesNotContain("Dora", strPhoneBook);
+            Assert.Equal(new[] { "eve@example.com,ACME,Eve,+4917022222", ",,Maximilian Mustermann,+4917033333", ",,Carl,+4917099999" },
+                File.ReadAllLines(Path.Combine(m_objZafari.Dir, "out.csv")).Where(s => !s.Contains("Anna") && !s.Contains("Ben")).ToArray());
+            string strModem = File.ReadAllText(Path.Combine(m_objZafari.Dir, "modem.txt"));
+            Assert.Contains("|+4917022222|Eve", strModem);
+            Assert.Contains("|+4917099999|Carl", strModem);
+            Assert.DoesNotContain("Maximilian", strModem);
+        }
+
+        /// <summary>Fills the open file dialog (Mono's) with the path and clicks Open or Save.</summary>
+        static void ChooseFile(string strPath)
+        {
+            Form objDialog = Zafari.WaitForm("DialogForm", 20);
+            Assert.NotNull(objDialog);
+            Zafari.Ui(delegate
+            {
+                foreach (Control c in objDialog.Controls)
+                    if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
+                        c.Text = strPath;
+            });
+            Zafari.Press(Path.GetFileName(strPath) == "out.csv" ? "Save" : "Open");
+        }
+
+        static void Import(string strMenu, string strFile)
+        {
+            Assert.True(Zafari.Until(delegate { return Zafari.WaitForm("FrmImportStatus", 0) == null; }, 20));
+            Zafari.Click(Zafari.Get(Zafari.Main, strMenu));
+            if (strFile != null)
+                ChooseFile(strFile);
+            Form objImport = Zafari.WaitForm("FrmImportStatus", 20);
+            Zafari.Handler(objImport, "imgButtonStart_Click");
+        }
+
+        static TreeNode Node(TreeView objTree, string strText)
+        {
+            return (TreeNode)Zafari.Ui(delegate
+            {
+                objTree.ExpandAll();
+                return objTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).FirstOrDefault(n => n.Text == strText);
+            });
+        }
+
+        /// <summary>
+        /// Import from the SIM and from a file (a malformed one refused); the phone book lists them,
+        /// adds two contacts, refuses one without a name, edits and deletes one; export to a file and
+        /// to the SIM, where a name too long for the SIM is reported.
+        /// </summary>
+        public static void ContactsJob()
+        {
+            string strDir = Path.GetDirectoryName(Application.StartupPath);
+            Import("menuCommandImpFromSIM", null);
+            Answer("2", "Ok");
+            Import("menuCommandImpFromFile", Path.Combine(strDir, "bad.csv"));
+            Answer("failed", "Ok");
+            Import("menuCommandImpFromFile", Path.Combine(strDir, "contacts.csv"));
+            Answer("2", "Ok");
+
+            Zafari.Handler(Zafari.Main, "imgButtonSMS_Click");
+            Form objSMS = Zafari.WaitForm("FrmSMS", 20);
+            Zafari.Handler(objSMS, "flexButtonPhonebook_Click");
+            Form objBook = Zafari.WaitForm("FrmPhoneBook", 20);
+            TreeView objTree = (TreeView)Zafari.Get(objBook, "tvwContacts");
+            Assert.Equal("SIM", (string)Zafari.Ui(delegate { return Node(objTree, "Ben").Parent.Text; }));
+            Assert.NotNull(Node(objTree, "Eve"));
+            foreach (string strName in new[] { "Carl", "Dora", " " })
+            {
+                Zafari.Handler(objBook, "imgButtonExport_Click");
+                Thread.Sleep(500);
+                Zafari.Ui(delegate
+                {
+                    System.Data.DataTable dt = (System.Data.DataTable)Zafari.Get(objBook, "dtContact");
+                    dt.Rows[5][1] = strName;
+                    dt.Rows[7][1] = "+4917012345";
+                });
+                Zafari.Handler(objBook, "imgButtonDone_Click");
+                Answer(strName == " " ? "name" : "success", "Ok");
+                Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return ((Control)Zafari.Get(objBook, "imgButtonExport")).Enabled; }) != (strName == " "); }, 10));
+            }
+            Assert.True((bool)Zafari.Get(objBook, "m_bNewContact"));
+            Zafari.Ui(delegate { objTree.SelectedNode = Node(objTree, "Carl"); });
+            Zafari.Ui(delegate { ((System.Data.DataTable)Zafari.Get(objBook, "dtContact")).Rows[7][1] = "+4917099999"; });
+            Zafari.Handler(objBook, "imgButtonDone_Click");
+            Answer("", "Ok");
+            Zafari.Ui(delegate { objTree.SelectedNode = Node(objTree, "Dora"); });
+            Zafari.Handler(objBook, "menuCommandDelete_Click");
+            Assert.True(Zafari.Until(delegate { return Node(objTree, "Dora") == null; }, 10));
+            Zafari.Handler(objBook, "imgButtonCancel_Click");
+
+            Zafari.Click(Zafari.Get(Zafari.Main, "menuCommandExpToFile"));
+            Form objExport = Zafari.WaitForm("FrmExportContacts", 20);
+            objTree = (TreeView)Zafari.Get(objExport, "tvwContacts");
+            Zafari.Ui(delegate { objTree.Nodes[0].Checked = true; });
+            Zafari.Handler(objExport, "imgButtonExport_Click");
+            ChooseFile(Path.Combine(strDir, "out.csv"));
+            Answer("", "Ok");
+            Zafari.Handler(objExport, "imgButtonCancel_Click");
+
+            Zafari.Click(Zafari.Get(Zafari.Main, "menuCommandExpToSIM"));
+            objExport = Zafari.WaitForm("FrmExportContacts", 20);
+            objTree = (TreeView)Zafari.Get(objExport, "tvwContacts");
+            Zafari.Ui(delegate { Node(objTree, "FILE").Checked = true; Node(objTree, "Carl").Checked = true; });
+            Zafari.Handler(objExport, "imgButtonExport_Click");
+            Answer("", "Ok");
+            Form objStatus = Zafari.WaitForm("FrmShowSIMContactsStatus", 20);
+            Assert.Contains("Maximilian", Text(objStatus, "txtErrorString"));
+        }
     }
 }

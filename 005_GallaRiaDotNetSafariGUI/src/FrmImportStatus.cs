@@ -233,7 +233,11 @@ namespace GallaRia.DotNet.Safari.GUI
 			objIFile.Path = GUIImportExport.FilePath;
 			objIFile.ColumnSeparator = GUIImportExport.TEXTFILEDATASEPARATOR.ToCharArray();
 			if(!objIFile.CanImport())
+			{
+				// Ends the worker after the message, as the SIM path does, so no success follows.
 				ImportFailed(GUIImportExport.IMPORTFAILED);
+				GUIImportExport.ImportContactsThread.Abort();
+			}
 			else
 			{
 				// Source contacts are read first, then the existing phonebook through
