@@ -51,6 +51,12 @@ namespace Tests
             Zafari.Until(delegate { return Zafari.MessageText() == null; }, 10);
         }
 
+        /// <summary>Waits until the form has closed (a form closes after its own message box).</summary>
+        static void Closed(Form objForm)
+        {
+            Assert.True(Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objForm.Visible; }); }, 20));
+        }
+
         [Fact]
         public void TheSmsManagerReadsMovesDeletesSendsAndKeepsItsSettings()
         {
@@ -122,6 +128,7 @@ namespace Tests
             });
             Zafari.Handler(objSettings, "imgButtonOk_Click");
             Answer("", "Ok");
+            Closed(objSettings);
             Zafari.Click(Zafari.Get(objMain, "menuCommandSMS"));
             objSettings = Zafari.WaitForm("FrmSMSSettings", 20);
             Thread.Sleep(1000);
@@ -257,7 +264,11 @@ namespace Tests
             Zafari.Handler(objExport, "imgButtonExport_Click");
             ChooseFile(Path.Combine(strDir, "out.csv"));
             Answer("", "Ok");
+            // Cancel aborts an export still running: wait for it to end, as a user does.
+            Thread objWorker = (Thread)Zafari.Get(Zafari.Context.Assembly.GetType("GallaRia.DotNet.Safari.GUI.GUIImportExport"), "ExportContactsThread");
+            Assert.True(Zafari.Until(delegate { return !objWorker.IsAlive; }, 20));
             Zafari.Handler(objExport, "imgButtonCancel_Click");
+            Closed(objExport);
 
             Zafari.Click(Zafari.Get(Zafari.Main, "menuCommandExpToSIM"));
             objExport = Zafari.WaitForm("FrmExportContacts", 20);

@@ -83,6 +83,9 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			// A new System.Timers.Timer starts disabled, so nothing scrolls until beginScroll.
 			this.m_tmrFooter = new System.Timers.Timer(this.m_lngInterval);
 			this.m_tmrFooter.Elapsed += new ElapsedEventHandler(this.Timer_Elapsed);
+			// Ticks on the control's own thread: under Mono a label set and DoEvents from the
+			// timer's pool thread crash the program.
+			this.m_tmrFooter.SynchronizingObject = this;
 
 			this.lblFooter.TextAlign = ContentAlignment.MiddleCenter;
 			// Replaces the Verdana font set by InitializeComponent with the control's font, then
