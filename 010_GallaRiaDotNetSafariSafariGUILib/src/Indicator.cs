@@ -84,7 +84,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			this.m_tmrFooter = new System.Timers.Timer(this.m_lngInterval);
 			this.m_tmrFooter.Elapsed += new ElapsedEventHandler(this.Timer_Elapsed);
 			// Ticks on the control's own thread: under Mono a label set and DoEvents from the
-			// timer's pool thread crash the program.
+			// timer's pool thread crash the program (the tick repaints the label alone).
 			this.m_tmrFooter.SynchronizingObject = this;
 
 			this.lblFooter.TextAlign = ContentAlignment.MiddleCenter;
@@ -409,11 +409,11 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		private void Timer_Elapsed(object sender, ElapsedEventArgs e)
 		{
 			// Disabling the timer for the tick keeps the next Elapsed from overlapping this one
-			// while the label updates and DoEvents runs.
+			// while the label updates and repaints.
 			this.m_tmrFooter.Enabled = false;
 
 			this.lblFooter.Text = this.m_strCaption;
-			System.Windows.Forms.Application.DoEvents();
+			this.lblFooter.Update();
 			// Shows the current text, then moves its first character to the end: "Safari" is shown
 			// and becomes "afariS" for the next tick.
 			this.m_strCaption = this.m_strCaption.Substring(1) + this.m_strCaption.Substring(0, 1);
