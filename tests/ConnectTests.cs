@@ -159,12 +159,17 @@ namespace Tests
                 b.WriteValue();
         }
 
-        static void Select(object objCombo, string strValue)
+        /// <summary>Selects the item; false while the combo does not hold it.</summary>
+        static bool Select(object objCombo, string strValue)
         {
             System.Collections.IList items = (System.Collections.IList)Zafari.Get(objCombo, "Items");
             for (int i = 0; i < items.Count; i++)
                 if ((string)Zafari.Get(items[i], "ItemValue") == strValue || (string)Zafari.Get(items[i], "ItemText") == strValue)
+                {
                     Zafari.Set(objCombo, "SelectedIndex", i);
+                    return true;
+                }
+            return false;
         }
 
         public static void DialupJob()
@@ -173,14 +178,14 @@ namespace Tests
             Zafari.Handler(Zafari.Main, "menuCommandConProfMgr_Click");
             Form objProfiles = Zafari.WaitForm("FrmProfiles", 10);
             TreeView tvw = (TreeView)Zafari.Get(objProfiles, "tvwProfiles");
-            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return tvw.Nodes.Count > 0 && tvw.Nodes[0].Nodes.Count > 1; }); }, 10));
-            Zafari.Ui(delegate
+            // the User-Defined bearers are added after the Pre-Defined ones
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate
             {
-                TreeNode objUser = tvw.Nodes[0].Nodes[1];
-                foreach (TreeNode n in objUser.Nodes)
-                    if (n.Text == "DIALUP") tvw.SelectedNode = n;
-                Assert.Equal("DIALUP", tvw.SelectedNode.Text);
-            });
+                if (tvw.Nodes.Count > 0 && tvw.Nodes[0].Nodes.Count > 1)
+                    foreach (TreeNode n in tvw.Nodes[0].Nodes[1].Nodes)
+                        if (n.Text == "DIALUP") { tvw.SelectedNode = n; return true; }
+                return false;
+            }); }, 20), "no DIALUP bearer under User-Defined");
             Zafari.Click(Zafari.Get(objProfiles, "imgButtonNew"));
             Form objDialog = Zafari.WaitForm("FrmDialupProf", 10);
             Zafari.Ui(delegate { Type(objDialog, "txtProfName", "Office line"); });
@@ -204,11 +209,10 @@ namespace Tests
             // Location Profile Manager: the profile for the office
             Zafari.Handler(Zafari.Main, "menuCommandLocProfMgr_Click");
             Form objLocations = Zafari.WaitForm("FrmLocProfile", 10);
-            Zafari.Ui(delegate
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate
             {
-                Select(Zafari.Get(objLocations, "flexComboBoxOB1"), "DIALUP");
-                Select(Zafari.Get(objLocations, "flexComboBoxOP1"), "Office line");
-            });
+                return Select(Zafari.Get(objLocations, "flexComboBoxOB1"), "DIALUP") && Select(Zafari.Get(objLocations, "flexComboBoxOP1"), "Office line");
+            }); }, 10), "the office's dial-up profile is not offered");
             Zafari.Click(Zafari.Get(objLocations, "imgButtonOk"));
             Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objLocations.Visible; }); }, 10);
 
