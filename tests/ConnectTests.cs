@@ -203,6 +203,13 @@ namespace Tests
             });
             Zafari.Click(Zafari.Get(objDialog, "imgButtonOk"));
             Assert.True(Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objDialog.Visible; }); }, 10), "profile dialog still open: " + Zafari.MessageText());
+            // the Profile Manager saves the profile after its dialog closes: it shows it under DIALUP
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate
+            {
+                foreach (TreeNode n in tvw.Nodes[0].Nodes[1].Nodes)
+                    if (n.Text == "DIALUP" && n.Nodes.Count > 0) return true;
+                return false;
+            }); }, 20), "the new profile is not listed");
             Zafari.Click(Zafari.Get(objProfiles, "imgButtonOK"));
             Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objProfiles.Visible; }); }, 10);
 
@@ -211,6 +218,8 @@ namespace Tests
             Form objLocations = Zafari.WaitForm("FrmLocProfile", 10);
             Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate
             {
+                // a new pick of the bearer reloads its profiles
+                Zafari.Set(Zafari.Get(objLocations, "flexComboBoxOB1"), "SelectedIndex", -1);
                 return Select(Zafari.Get(objLocations, "flexComboBoxOB1"), "DIALUP") && Select(Zafari.Get(objLocations, "flexComboBoxOP1"), "Office line");
             }); }, 10), "the office's dial-up profile is not offered");
             Zafari.Click(Zafari.Get(objLocations, "imgButtonOk"));
