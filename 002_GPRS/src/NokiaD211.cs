@@ -177,7 +177,7 @@ namespace GPRS
         /// <para>Return              : 0 = Success </para>
         ///</summary>
         [DllImport("ZM008.dll")]
-        public static extern int GetRssi(ref long lngRssi, ref long lngBer);
+        public static extern int GetRssi(ref int lngRssi, ref int lngBer);
         ///<summary>
         /// <para>Function            : GetSessionStatus</para>
         /// <para>Prototype           : int GetSessionStatus (boolPisActive, boolPvalidQOS, int puintMeanThroughPut, int puintPeakThroughPut, int puintInactivityReason)                    </para>
