@@ -152,7 +152,10 @@ namespace AppInit
 						xelemKey.SetAttribute("Id", strKey);
 						xelemKey.SetAttribute("Value", strValue);
 
-						m_xdocData.AppendChild(xelemKey);
+						if (m_xdocData.DocumentElement != null)
+							m_xdocData.DocumentElement.AppendChild(xelemKey);
+						else
+							m_xdocData.AppendChild(xelemKey);
 					}
 				}
 				catch (Exception) 
