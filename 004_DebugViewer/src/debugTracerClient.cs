@@ -41,7 +41,11 @@ namespace DebugViewer
 			string strError;
 		
 			//Init the tracer
-			m_objTracer.Initialize(out strError);
+			if (!m_objTracer.Initialize(out strError))
+			{
+				Console.WriteLine(strError);
+				return;
+			}
 			//set the event delagate
 			DebugTracer.DebugTraceEvent += new DebugTraceEventHandler(DebugTracer_DebugTraceEvent);
 			//star reading
