@@ -181,14 +181,15 @@ namespace GallaRia.DotNet.Safari.GUI
 		public static string readKey(string strKey)
 		{
 			string strRetVal = "";
-			if(m_xdocData == null)
+			XmlDocument xdocLock = m_xdocData;
+			if(xdocLock == null)
 				return strRetVal;
 			try
 			{
 				// Locks on the document object that writeKey also locks on. A missing key makes
 				// findKeyNode return null and the dereference throw; that exception is logged and
 				// the empty string is returned, as happens for a missing Value attribute.
-				Monitor.Enter(m_xdocData);
+				Monitor.Enter(xdocLock);
 				if(m_xdocData != null)
 					strRetVal = findKeyNode(strKey).Attributes["Value"].Value;
 			}
@@ -198,7 +199,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			}
 			finally
 			{
-				Monitor.Exit(m_xdocData);
+				Monitor.Exit(xdocLock);
 			}
 			return strRetVal;
 		}
@@ -211,11 +212,12 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// <param name="strValue">value of the key</param>
 		public static void writeKey(string strKey, string strValue)
 		{
-			if(m_xdocData != null)
+			XmlDocument xdocLock = m_xdocData;
+			if(xdocLock != null)
 			{
 				try
 				{
-					Monitor.Enter(m_xdocData);
+					Monitor.Enter(xdocLock);
 					// Updates the first matching Key in place; only the in-memory document
 					// changes.
 					XmlElement xnodeKeyFound = findKeyNode(strKey);
@@ -242,7 +244,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 				finally
 				{
-					Monitor.Exit(m_xdocData);
+					Monitor.Exit(xdocLock);
 				}
 			}
 		}
