@@ -111,6 +111,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			{	 
 				System.Diagnostics.Debug.WriteLine(exp.StackTrace);         
 			}
+			finally
+			{
+				if (objXtrWriter != null) objXtrWriter.Close();
+			}
 		}
 		#endregion
 
@@ -122,7 +126,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// <returns>Collection of Bespoke apps</returns>
 		public static BespokeApps loadBespokeConfig(string strPath)
 		{
-			XmlTextReader objXMLReader;
+			XmlTextReader objXMLReader = null;
 			BespokeApps objApps = null;
 			XmlSerializer objXSerSerializer;
 			try 
@@ -138,6 +142,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			catch (Exception exp)
 			{
 				System.Diagnostics.Debug.WriteLine(exp.StackTrace);
+				if (objXMLReader != null) objXMLReader.Close();
 				// objApps is still null here unless the failure came after deserializing, so
 				// callers must expect null.
 				return objApps;
