@@ -63,10 +63,10 @@ namespace GallaRia.DotNet.Safari.GUI
 		protected override void Paint ( Graphics g, Rectangle bounds, CurrencyManager source, int rowNum, Brush backBrush, Brush foreBrush, bool alignToRight)
 		{
 			// The args start with the grid's default font, this row and column, and a prefix space
-			// of zero. At least one handler must be attached before the grid paints, since the
-			// event is raised without a null check.
+			// of zero. With no handler attached, these defaults are used.
 			DataGridFlatTextBoxEventArgs objFlatEvent = new DataGridFlatTextBoxEventArgs (DataGrid.DefaultFont,rowNum, m_intCol,0);
-			FormatCellEvent (this,objFlatEvent);
+			if (FormatCellEvent != null)
+				FormatCellEvent (this,objFlatEvent);
 			// Bold cells are drawn by hand with the handler's font at the cell's top-left corner
 			// and skip the base painting, so they get no border and alignToRight is ignored.
 			if (objFlatEvent.CellFont.Bold == true)
@@ -286,13 +286,21 @@ namespace GallaRia.DotNet.Safari.GUI
 			object objVal = GetColumnValueAtRow (source, rowNum);
 			string strText = ((objVal != null) && (objVal != System.DBNull.Value)) ? 
 				objVal.ToString() : this.NullText;
-			// An existing label is only moved and made visible again. Its text was fixed when it
-			// was created, so a later change to the row's value does not update it. A row painted
+			// An existing label is moved and made visible again, and its text and link data are
+			// refreshed when the row's value or item has changed. A row painted
 			// for the first time gets a new label whose link data records the row, the column and
 			// source.List[rowNum].
 			if (m_htLinks.Contains(rowNum))
 			{
 				LinkLabel objLInk = (LinkLabel) m_htLinks[rowNum];
+				object objItem = source.List[rowNum];
+				GridLinkData objOld = objLInk.Links.Count > 0 ? objLInk.Links[0].LinkData as GridLinkData : null;
+				if (objLInk.Text != strText || objOld == null || objOld.Value != objItem)
+				{
+					objLInk.Text = strText;
+					objLInk.Links.Clear();
+					objLInk.Links.Add (0, strText.Length, new GridLinkData(rowNum,m_intCol,objItem));
+				}
 				if (objLInk.Bounds != bounds)
 				{
 					objLInk.Bounds = bounds;
