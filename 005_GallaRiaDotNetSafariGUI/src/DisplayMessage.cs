@@ -163,10 +163,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
                 objLanguageManager = GallaRia.DotNet.Safari.Language.LanguageManager.getLanguageManager();
                 
-				// The due time is intDispTime milliseconds and the period is -1, so the callback
-				// fires at most once. CloseTimeBasedDialog receives this same TimerState object,
-				// which is filled in on the following lines.
-				roundTimer = new System.Threading.Timer(new TimerCallback(CloseTimeBasedDialog),state,intDispTime,-1);
+				// The timer starts unarmed and is set to intDispTime milliseconds with period -1
+				// once the form is built, so the callback fires at most once. CloseTimeBasedDialog
+				// receives this same TimerState object, which is filled in on the following lines.
+				roundTimer = new System.Threading.Timer(new TimerCallback(CloseTimeBasedDialog),state,Timeout.Infinite,-1);
 				objRoundForm = InstInitializeRoundForm(strTitle);
 				state.TimerForm = objRoundForm;
 				state.TimerOriginator = roundTimer;
@@ -182,7 +182,10 @@ namespace GallaRia.DotNet.Safari.GUI
                 // has a real window before ShowDialog displays it.
                 IntPtr pCurHwnd = objRoundForm.Handle;
                 WIN32_API.SetForegroundWindow(pCurHwnd);
+				roundTimer.Change(intDispTime,-1);
 				returnValue = objRoundForm.ShowDialog();
+				roundTimer.Dispose();
+				objRoundForm.Dispose();
 			}
 			catch(Exception exception)
 			{
@@ -193,7 +196,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// Timer callback that runs on a thread-pool thread. It disables further ticks with
-		/// Change(-1, -1), disposes the timer and then closes the form, which ends the ShowDialog
+		/// Change(-1, -1), disposes the timer and then closes the form on its own UI thread, which ends the ShowDialog
 		/// call in InstCallShow. Each state field is checked for null first, and errors are logged,
 		/// not rethrown.
 		/// </summary>
@@ -213,7 +216,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					}
 					
 					if(ts.TimerForm != null)
-						ts.TimerForm.Close();
+						ts.TimerForm.BeginInvoke(new MethodInvoker(ts.TimerForm.Close));
 				}
 			}
 			catch(Exception exception)
@@ -245,7 +248,9 @@ namespace GallaRia.DotNet.Safari.GUI
 
             IntPtr pCurHwnd = objRoundForm.Handle;
             WIN32_API.SetForegroundWindow(pCurHwnd);
-			return objRoundForm.ShowDialog();
+			DialogResult result = objRoundForm.ShowDialog();
+			objRoundForm.Dispose();
+			return result;
 		}
 		
 		
