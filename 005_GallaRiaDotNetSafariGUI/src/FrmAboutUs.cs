@@ -334,6 +334,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			FrmSystemInfo fl = new FrmSystemInfo();
 			fl.ShowDialog();
+			fl.Dispose();
 		}
 	}
 }
