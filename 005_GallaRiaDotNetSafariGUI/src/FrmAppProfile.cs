@@ -174,6 +174,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			FrmStdAppProfile frm = new FrmStdAppProfile();
 			// Blocks until the editor closes; the owner is the main form, not this dialog.
 			frm.ShowDialog(GUIContext.SafariMainForm);
+			frm.Dispose();
 
 		}
 
@@ -181,6 +182,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			FrmEditBespokApp frm = new FrmEditBespokApp(true);
 			frm.ShowDialog(GUIContext.SafariMainForm);
+			frm.Dispose();
 		}
 	}
 }
