@@ -223,7 +223,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
         private void chkEnablePwd_CheckedChanged(object sender, EventArgs e)
         {
-            txtOld.Enabled = txtNew.Enabled = txtConfNew.Enabled = chkEnablePwd.Checked;
+            txtNew.Enabled = txtConfNew.Enabled = chkEnablePwd.Checked;
+            txtOld.Enabled = chkEnablePwd.Checked || Boolean.Parse(AppData.readKey("FlagsAdminPassword"));
             txtOld.Text = txtNew.Text = txtConfNew.Text = "";
         }
 
@@ -284,6 +285,13 @@ namespace GallaRia.DotNet.Safari.GUI
             }
             else
             {
+                if (Boolean.Parse(AppData.readKey("FlagsAdminPassword")) && txtOld.Text != AppData.readKey("KeyAdminPassword"))
+                {
+                    DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.InvalidOldPwd) + ". " + sMsg, caption, MessageBoxButtons.OK,
+                                        MessageBoxIcon.Error);
+                    txtOld.Focus();
+                    return;
+                }
                 // Disable passwords 
                 AppData.writeKey("KeyAdminPassword", "");
                 AppData.writeKey("FlagsAdminPassword", "False");
