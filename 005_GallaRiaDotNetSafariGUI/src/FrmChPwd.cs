@@ -400,7 +400,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if (chkEnablePwd.Checked == false)
 			{
 				emptyAppData();
-				txtUsername.Enabled = txtOld.Enabled = txtNew.Enabled = 
+				txtUsername.Enabled = txtNew.Enabled = 
 					txtConfNew.Enabled = txtA1.Enabled =	txtA2.Enabled = false;
 				flexComboBoxQ1.SelectedItem = flexComboBoxQ2.SelectedItem = null;
 				flexComboBoxQ1.Enabled = flexComboBoxQ2.Enabled = false;
@@ -487,6 +487,12 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void saveSecurityInfo()
 		{
 			if (chkEnablePwd.Checked && !IsValidToSave()) return;
+			if (!chkEnablePwd.Checked && AppData.readKey("KeyPassword") != string.Empty && txtOld.Text != AppData.readKey("KeyPassword"))
+			{
+				DisplayMessage.Show(GUIContext.ActiveLang.getString(GallaRia.DotNet.Safari.Language.Common.PleaseEnterPwd), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				txtOld.Focus();
+				return;
+			}
 			if (chkEnablePwd.Checked)
 			{
 				AppData.writeKey("FlagUserPassword", chkEnablePwd.Checked.ToString());
@@ -594,7 +600,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			if (chkEnablePwd.Checked == false)
 			{
 				emptyAppData();
-				txtUsername.Enabled = txtOld.Enabled = txtNew.Enabled = 
+				txtOld.Enabled = true;
+				txtUsername.Enabled = txtNew.Enabled = 
 					txtConfNew.Enabled = txtA1.Enabled =	txtA2.Enabled = false;
 				flexComboBoxQ1.SelectedItem = flexComboBoxQ2.SelectedItem = null;
 				flexComboBoxQ1.Enabled = flexComboBoxQ2.Enabled = false;
