@@ -261,7 +261,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void imgButtonOk_Click(object sender, System.EventArgs e)
 		{
 			// The result is stored before activation. An exception while selecting devices is
-			// logged and leaves IsDevSelected true.
+			// logged and sets IsDevSelected to false.
 			m_blnDevSelected	= validateSelection();
 			try
 			{
@@ -277,6 +277,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			catch ( Exception exc )
 			{
 				GUIContext.AppBugsHandler.Log( exc, false );
+				m_blnDevSelected	= false;
 			}
 			// The form closes whether or not validation passed, so callers must read
 			// IsDevSelected.
