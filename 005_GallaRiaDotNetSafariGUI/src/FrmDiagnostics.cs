@@ -322,10 +322,6 @@ namespace GallaRia.DotNet.Safari.GUI
 
 				// Despite the variable name, this is the current user's desktop folder.
 				dInfoAllUserApplicationData = new System.IO.DirectoryInfo(System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory));
-				// A file with the default name is deleted before the dialog opens, whatever the
-				// user then chooses.
-				if (System.IO.File.Exists(System.IO.Path.Combine(dInfoAllUserApplicationData.FullName, dgBearer.CaptionText + "_Diagnostics.xml")))
-					System.IO.File.Delete(System.IO.Path.Combine(dInfoAllUserApplicationData.FullName, dgBearer.CaptionText + "_Diagnostics.xml"));
 				saveFileDialogDiagnostics.InitialDirectory = dInfoAllUserApplicationData.FullName;
 				saveFileDialogDiagnostics.FileName = dgBearer.CaptionText + "_Diagnostics.xml";
 				result = saveFileDialogDiagnostics.ShowDialog();
@@ -333,14 +329,17 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					try
 					{
-						// A failed write is only logged, so the user sees no success message and
-						// no error.
+						// The file chosen and confirmed in the dialog is replaced; a failed write is
+						// logged and reported to the user.
+						if (System.IO.File.Exists(saveFileDialogDiagnostics.FileName))
+							System.IO.File.Delete(saveFileDialogDiagnostics.FileName);
 						Diagnostics.saveDiagnosticsInfo(saveFileDialogDiagnostics.FileName, objDiag);
 						DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.DiagInfoSaved), Text, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					}
 					catch (Exception ex)
 					{
 						GUIContext.AppBugsHandler.Log(ex, false);
+						DisplayMessage.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
 			}
@@ -373,23 +372,28 @@ namespace GallaRia.DotNet.Safari.GUI
 		private string getBrowser()
 		{
 			string osVersion = "";
+			Microsoft.Win32.RegistryKey key = null, subKey = null, subKey2 = null, subKey3;
 
 			try
 			{
-				Microsoft.Win32.RegistryKey key, subKey, subKey2, subKey3;
-
 				key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE");
 				subKey = key.OpenSubKey("Microsoft");
 				subKey2 = subKey.OpenSubKey("Internet Explorer");
 				osVersion = "Internet Explorer " + (String)subKey2.GetValue("Version");
 				osVersion = osVersion.Substring(0, (osVersion.IndexOf(".") + 2));
-				subKey2.Close();
-				subKey.Close();
-				key.Close();
 			}
 			catch (Exception ex)
 			{
 				osVersion = "";
+			}
+			finally
+			{
+				if (subKey2 != null)
+					subKey2.Close();
+				if (subKey != null)
+					subKey.Close();
+				if (key != null)
+					key.Close();
 			}
 
 			return osVersion;
@@ -678,9 +682,6 @@ namespace GallaRia.DotNet.Safari.GUI
 				dgBearer.SetDataBinding(m_dtSource, "");
 
 				setGridStyle();
-
-				tvwBearers.EndUpdate();
-				lblStatus.Text = "";
 			}
 			catch (Exception ex)
 			{
@@ -691,6 +692,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				this.Cursor = Cursors.Default;
 				imgButtonOK.Enabled = imgButtonSave.Enabled = true;
+				tvwBearers.EndUpdate();
+				lblStatus.Text = "";
 			}
 		}
 
