@@ -119,9 +119,9 @@ namespace GallaRia.DotNet.Safari.GUI
 			}
 			catch(Exception ex)
 			{
-				// The exception is logged and not rethrown. The OK handler still rebuilds the
-				// shortcut bar and closes the form.
+				// The exception is logged and rethrown, so the OK handler keeps the form open.
 				GUIContext.AppBugsHandler.Log(ex,false);
+				throw;
 			}
 		}
 		private void addAppControls(int intIndex,bool blnShortCut,string strId,string strLocation,bool blnIsMandatory)
@@ -407,9 +407,16 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void imgButtonOk_Click(object sender, System.EventArgs e)
 		{
-			saveApps();
-            // The bar is rebuilt after saving so that it reflects the new entries. This also
-            // happens when saving failed.
+			try
+			{
+				saveApps();
+			}
+			catch(Exception ex)
+			{
+				DisplayMessage.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+            // The bar is rebuilt after saving so that it reflects the new entries.
             GUIContext.SafariMainForm.createShortCutBar();
 			Close();			
 		}
