@@ -58,10 +58,11 @@ namespace GallaRia.DotNet.Safari.GUI
         private GallaRia.DotNet.Safari.SafariGUILib.ImgButton imgButtonDone;
         private System.ComponentModel.Container components = null;
         /// <summary>
-        /// Appended to by MakeContactError and never reset in this form, so rejections from earlier
-        /// SIM exports in the same dialog remain in the list EndProcess shows.
+        /// Appended to by MakeContactError and cleared when each export starts, so the list
+        /// EndProcess shows holds only the current export's rejections.
         /// </summary>
         private string strSIMExportErrorString ="";
+        private bool bExportSucceeded = false;
         public FrmExportContacts()
 		{
             InitializeComponent();
@@ -486,6 +487,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
         private void FrmExportContacts_Closed(object sender, System.EventArgs e)
         {
+            if(GUIImportExport.ExportContactsThread!=null && GUIImportExport.ExportContactsThread.IsAlive)
+                GUIImportExport.ExportContactsThread.Abort();
             GUIContext.AppConStatus.Resume();
         }
     #endregion
@@ -510,10 +513,16 @@ namespace GallaRia.DotNet.Safari.GUI
         /// </summary>
 		private void EndProcess()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ExportContactAsync(EndProcess));
+                return;
+            }
             lblMessage.Visible = false;
             this.imgButtonExport.Enabled = true;
             this.imgButtonDone.Enabled = true;
-            DisplayMessage.Show(GUIImportExport.EXPORTSUCCESS, GUIImportExport.IMPORTEXPORTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+            if (bExportSucceeded)
+                DisplayMessage.Show(GUIImportExport.EXPORTSUCCESS, GUIImportExport.IMPORTEXPORTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             if (FrmExportContacts.Category == ImportExportContactCategory.FROMSIM)
             {
                 if (strSIMExportErrorString.ToString().Trim() != "")
@@ -523,6 +532,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     objSIMContactsStatus.txtErrorString.Text = strSIMExportErrorString;
                     objSIMContactsStatus.StartPosition = FormStartPosition.CenterParent;
                     objSIMContactsStatus.ShowDialog();
+                    objSIMContactsStatus.Dispose();
                     objSIMContactsStatus = null;
                 }            
             }
@@ -530,6 +540,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		
         private void ImplementSaveContactAsync()
         {
+            strSIMExportErrorString = "";
+            bExportSucceeded = false;
             GUIImportExport.ExportContactsThread = new Thread(new ThreadStart(StartProcess));
             GUIImportExport.ExportContactsThread.Start();
         }
@@ -578,6 +590,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 }
                 if (bIsExportSuccess)
                 {
+                    bExportSucceeded = true;
                     EndProcess();
                     return;
                 }
@@ -694,9 +707,9 @@ namespace GallaRia.DotNet.Safari.GUI
                 strErrorName = strErrorName + "," + GUIContext.ActiveLang.getString(Common.ExportContacts_CP_Overflow);
                 iret = 1;
             }
-            // The contact is rejected when the running slot count exceeds the SIM's total
+            // The contact is rejected when the running slot count reaches the SIM's total
             // capacity.
-            if (uintMaxContactsSupported > ImportExport.uintTotalContactsSIMHas)//No More Contacts space
+            if (uintMaxContactsSupported >= ImportExport.uintTotalContactsSIMHas)//No More Contacts space
             {
                 strErrorName = strErrorName + "," + GUIContext.ActiveLang.getString(Common.ExportContacts_SIM_Overflow);
                 iret = 1;
