@@ -1,7 +1,7 @@
 /*
  * Shows local HTML help pages in a hosted web browser. The constructor builds the folder path once
  * from the FolderHelp app setting under the startup directory. Every page load goes through
- * ShowHelp, which appends a file name to that path and navigates. Activation loads default.htm,
+ * ShowHelp, which appends a file name to that path and navigates. The first activation loads default.htm,
  * and resizing stretches the browser over the whole form.
  */
 using System;
@@ -31,6 +31,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// </summary>
 		private object objParam = null;
 		private string strHelpPath;
+		private bool blnDefaultShown = false;
 		private AxSHDocVw.AxWebBrowser axWebBrowserUser;
 
 		public FrmGUIHelp()
@@ -158,19 +159,23 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void FrmGUIHelp_Resize(object sender, System.EventArgs e)
 		{
-			// Uses the form's outer Width and Height, so the browser covers the whole form after
+			// Uses the form's client area, so the browser covers the whole form after
 			// every resize.
 			this.axWebBrowserUser.Top = 0;
 			this.axWebBrowserUser.Left = 0;
-			this.axWebBrowserUser.Width = this.Width;
-			this.axWebBrowserUser.Height = this.Height;
+			this.axWebBrowserUser.Width = this.ClientSize.Width;
+			this.axWebBrowserUser.Height = this.ClientSize.Height;
 		}
 
 		private void FrmGUIHelp_Activated(object sender, System.EventArgs e)
 		{
-			// Runs on every activation, so returning to the form reloads default.htm over whatever
-			// page was open.
-			ShowHelp("default.htm");
+			// Loads default.htm on the first activation only, so returning to the form keeps
+			// whatever page was open.
+			if (!blnDefaultShown)
+			{
+				blnDefaultShown = true;
+				ShowHelp("default.htm");
+			}
 		}
 
 	}
