@@ -1,6 +1,6 @@
 /*
  * Shows local IT support pages in a hosted web browser. The constructor builds the folder path
- * from the FolderSupport app setting under the startup directory. Each activation loads
+ * from the FolderSupport app setting under the startup directory. The first activation loads
  * default.htm through ShowHelp, and each resize stretches the browser over the whole form.
  */
 using System;
@@ -29,6 +29,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// Null placeholder passed by reference for each optional argument of Navigate.
 		/// </summary>
 		private object objParam = null;
+		private bool blnHelpShown = false;
 
 		public FrmITSupport()
 		{
@@ -94,20 +95,24 @@ namespace GallaRia.DotNet.Safari.GUI
 		#endregion
 
 			/// <summary>
-			/// Uses the form's outer size, so the browser covers the whole form after every resize.
+			/// Uses the form's client size, so the browser covers the whole client area after every resize.
 			/// </summary>
 			private void FrmITSupport_Resize(object sender, System.EventArgs e)
 		{
 			this.axWebBrowserUser.Top = 0;
 			this.axWebBrowserUser.Left = 0;
-			this.axWebBrowserUser.Width = this.Width;
-			this.axWebBrowserUser.Height = this.Height;
+			this.axWebBrowserUser.Width = this.ClientSize.Width;
+			this.axWebBrowserUser.Height = this.ClientSize.Height;
 		}
 
 		private void FrmITSupport_Activated(object sender, System.EventArgs e)
 		{
-			// Runs on every activation, so coming back to the form reloads default.htm.
-			ShowHelp("default.htm");
+			// Loads default.htm on the first activation only, so coming back keeps the current page.
+			if (!blnHelpShown)
+			{
+				blnHelpShown = true;
+				ShowHelp("default.htm");
+			}
 		}
 
 		private void ShowHelp(string strFileName)
