@@ -119,7 +119,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// IsValid test Enabled, so they still work on them.
 			if(m_enAction == UserAction.View)
 			{
-				txtGateway.ReadOnly  = txtIPAddr.ReadOnly  = txtPrimaryDNS.ReadOnly  = txtSecondaryDNS.ReadOnly  = txtProfName.ReadOnly = true;
+				txtGateway.ReadOnly  = txtIPAddr.ReadOnly  = txtSubnet.ReadOnly  = txtPrimaryDNS.ReadOnly  = txtSecondaryDNS.ReadOnly  = txtProfName.ReadOnly = true;
 				chkAutoDNS.Enabled = chkDHCP.Enabled = false;
 				flexComboBoxVPN.Enabled = chkSetAsDefault.Enabled  = false;
             }
