@@ -767,12 +767,12 @@ namespace GallaRia.DotNet.Safari.GUI
 
 	    /// <summary>
 	    /// Returns the index of the first item whose ItemValue equals strValue and selects it when
-	    /// blnSelAlso is true; with values A, B, C and strValue B it returns 1. On an empty list it
-	    /// returns 0 and selects nothing, because 0 is not less than Count.
+	    /// blnSelAlso is true; with values A, B, C and strValue B it returns 1. When no item matches,
+	    /// as on an empty list, it returns Count and selects nothing.
 	    /// </summary>
 	    private int findByValueInFlexCombo( FlexComboBox flCombo, string strValue, bool blnSelAlso)
         {
-			int nInx = 0 ;
+			int nInx = flCombo.Items.Count ;
 			for (int i = 0 ; i < flCombo.Items.Count ; i++)
 			{
 				FlexListItem	fItem	= (FlexListItem) flCombo.Items [i] ;
