@@ -291,7 +291,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     emailTo = AppData.readKey("KeyEmailITManager");
                 else
                     emailTo = AppData.readKey("KeySupportEmail");
-				GUIFuncLib.openEmail(emailTo, AppData.readKey("KeyEmail_ServiceProvider"), "", "Zafari Log", "", strPath);
+				GUIFuncLib.openEmail(emailTo, AppData.readKey("KeyEmail_ServiceProvider"), "", "Zafari Log", "", Path.Combine(sourceDir.FullName, "ZafariLog.txt"));
 			}
 			catch(Exception ex) {
 				// A failure in the copy or in opening the e-mail is logged and reported, and the
