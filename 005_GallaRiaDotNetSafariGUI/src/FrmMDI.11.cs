@@ -119,8 +119,7 @@ namespace GallaRia.DotNet.Safari.GUI
                         // that handler takes its disconnect path because the caption then reads
                         // Disconnect.
                         m_enSwitchingDev = DeviceSwitchingState.Disabling;
-                        if (GUIContext.AppConManager.ActiveDevice != null)
-                            if ((GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS") && GUIContext.AppConManager.IsNetworkConnected)
+                            if (GUIContext.AppConManager.ActiveDevice != null && (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS") && GUIContext.AppConManager.IsNetworkConnected)
                             {
                                 // Because this flag is set, the finally block skips its restore.
                                 // m_enSwitchingDev stays Disabling, and the menus and polling are
