@@ -290,6 +290,7 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             StringFormat sfControlText = new StringFormat(StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.FitBlackBox);
             sfControlText.Alignment = StringAlignment.Far;
+            sfControlText.Dispose();
         }
 
         /// <summary>
@@ -339,6 +340,7 @@ namespace GallaRia.DotNet.Safari.GUI
             }
             catch (Exception ex)
             {
+                intAdHoc = 0;
                 GUIContext.AppBugsHandler.Log(ex, false);
                 DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.ErrorWhileConWLAN), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }			
@@ -625,13 +627,15 @@ namespace GallaRia.DotNet.Safari.GUI
         private void SearchWLANExplorer()
         {
 
-            Process objWLANProcess = new Process();
-            objWLANProcess.StartInfo.FileName = Application.StartupPath + "\\OpenWlanExplorer.exe";
-            objWLANProcess.StartInfo.UseShellExecute = true;
-            objWLANProcess.Start();
+            using (Process objWLANProcess = new Process())
+            {
+                objWLANProcess.StartInfo.FileName = Application.StartupPath + "\\OpenWlanExplorer.exe";
+                objWLANProcess.StartInfo.UseShellExecute = true;
+                objWLANProcess.Start();
 
-            Thread.Sleep(10000);
-            objWLANProcess.Kill();
+                Thread.Sleep(10000);
+                objWLANProcess.Kill();
+            }
         }
        
         /// <summary>
@@ -640,7 +644,14 @@ namespace GallaRia.DotNet.Safari.GUI
         private void EndSearching(IAsyncResult iAResult)
         {
             ExecuteWLANExplorer _ExecuteWLANExplorer = (ExecuteWLANExplorer)((System.Runtime.Remoting.Messaging.AsyncResult)iAResult).AsyncDelegate;
-            _ExecuteWLANExplorer.EndInvoke(iAResult);
+            try
+            {
+                _ExecuteWLANExplorer.EndInvoke(iAResult);
+            }
+            catch (Exception ex)
+            {
+                GUIContext.AppBugsHandler.Log(ex, false);
+            }
         }
 
         #endregion
@@ -757,13 +768,26 @@ namespace GallaRia.DotNet.Safari.GUI
         /// </summary>
         private void DoneGPRS(IAsyncResult iAResult)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new AsyncCallback(DoneGPRS), iAResult);
+                return;
+            }
+
             Device objGPRSDev1 = null;
 
-            // EndInvoke rethrows any exception from ProcessGPRS. Because it sits outside the try
-            // block, such an exception skips MDILoadTasks and leaves m_blnGPRSDone false.
+            // EndInvoke rethrows any exception from ProcessGPRS; such an exception is logged and
+            // the load tasks still run.
             InitializeGPRS _InitializeGPRS = (InitializeGPRS)((System.Runtime.Remoting.Messaging.AsyncResult)iAResult).AsyncDelegate;
 
-            _InitializeGPRS.EndInvoke(iAResult);
+            try
+            {
+                _InitializeGPRS.EndInvoke(iAResult);
+            }
+            catch (Exception ex)
+            {
+                GUIContext.AppBugsHandler.Log(ex, false);
+            }
             
 
             try
@@ -859,16 +883,16 @@ namespace GallaRia.DotNet.Safari.GUI
 
             // Auto-connect needs the flag, no existing network connection, an enabled Connect
             // button and GPRS as the stored last bearer. Each unhook comes before its hook, so
-            // repeated calls leave one subscription. If the first three conditions hold but the
-            // last bearer is not GPRS, neither branch re-hooks the events.
+            // repeated calls leave one subscription. If the first three conditions hold, the
+            // events are hooked whatever the last bearer is.
             if (m_blnAutoConnect && !GUIContext.AppConManager.IsNetworkConnected && imgButtonConnect.Enabled)
             {
+                unhookFromStatusEvents();
+                hookToStatusEvents();
+                unHookFromSMSEvents();
+                hookToSMSEvents();
                 if (AppData.readKey("KeyLastBearer") == "GPRS")
                 {
-                    unhookFromStatusEvents();
-                    hookToStatusEvents();
-                    unHookFromSMSEvents();
-                    hookToSMSEvents();
                     blnShowAnimation = false;
                     OnAutoConnect(null);
                 }
