@@ -64,9 +64,9 @@ namespace GallaRia.DotNet.Safari.GUI
                         // matching name throws and ends the whole pass through the outer catch.
                         // That throw counts as an error and triggers the retry.
                         objNetSessions = GUIContext.GUINetSessions[(GallaRia.DotNet.Safari.Security.ZMSessionService.TypeOfNetwork)Enum.Parse(typeof(GallaRia.DotNet.Safari.Security.ZMSessionService.TypeOfNetwork), ((GallaRia.DotNet.Safari.Management.Device)GUIContext.AppConManager.DeviceWrappers[objDevKey]).Bearer, true)];
-                        GUIContext.AppBugsHandler.TraceMessage("FrmMDI checkForUnsentLogs", "Checking for bearer: " + objNetSessions.NetworkType.ToString());
                         if (objNetSessions != null)
                         {
+                            GUIContext.AppBugsHandler.TraceMessage("FrmMDI checkForUnsentLogs", "Checking for bearer: " + objNetSessions.NetworkType.ToString());
                             GUIContext.AppBugsHandler.TraceMessage("FrmMDI checkForUnsentLogs", "Sessions found: " + objNetSessions.Sessions.Count.ToString());
                             int intSessionKey;
                             foreach (object objKey in objNetSessions.Sessions.Keys)
@@ -204,7 +204,7 @@ namespace GallaRia.DotNet.Safari.GUI
                         objSessionProfile.Network = m_strSSID;
                 else
                     objSessionProfile.Network = objDevice.SessionDetails.Network;
-                objSessionProfile.Network = System.Text.RegularExpressions.Regex.Replace(objSessionProfile.Network.ToUpper(), @"\[c", "");
+                objSessionProfile.Network = System.Text.RegularExpressions.Regex.Replace(objSessionProfile.Network.ToUpper(), @"\[c", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 // This comparison is case-sensitive, so only a bearer spelled exactly "WLAN" is
                 // checked. The session counts as roaming when the upper-cased network name is not
                 // one of the predefined SSIDs for this edition and profile type.
@@ -298,8 +298,13 @@ namespace GallaRia.DotNet.Safari.GUI
                         objSessionEndData.SessionId = objGUISessionLog.SessionId;
                         objSessionEndData.VolumeReceived = (int)objGUISessionLog.VolumeRecd;
                         objSessionEndData.VolumeSent = (int)objGUISessionLog.VolumeSent;
-                        objSessionEndData.UsedApplications = new string[objGUISessionLog.LaunchedApps.Count];
-                        objGUISessionLog.LaunchedApps.CopyTo(objSessionEndData.UsedApplications);
+                        if (objGUISessionLog.LaunchedApps != null)
+                        {
+                            objSessionEndData.UsedApplications = new string[objGUISessionLog.LaunchedApps.Count];
+                            objGUISessionLog.LaunchedApps.CopyTo(objSessionEndData.UsedApplications);
+                        }
+                        else
+                            objSessionEndData.UsedApplications = new string[0];
                         // Without a service id there is nothing to end on the service, so nothing
                         // is sent. The session stays unlogged, and checkForUnsentLogs can later
                         // send both its begin and end records.
@@ -438,6 +443,7 @@ namespace GallaRia.DotNet.Safari.GUI
             {
                 hideLastMDIClient();
                 FrmWebInsideZM objFrmWebInsideZM = new FrmWebInsideZM(strPath);
+                m_objLastMDIClient = objFrmWebInsideZM;
                 objFrmWebInsideZM.MdiParent = this;
                 objFrmWebInsideZM.GetDimensions += new GallaRia.DotNet.Safari.SafariGUILib.MDIClientGetDimensionsHandler(OnGetDimensions);
                 objFrmWebInsideZM.Closing += new System.ComponentModel.CancelEventHandler(OnMDIClientClosing);
