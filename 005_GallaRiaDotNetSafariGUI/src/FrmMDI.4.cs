@@ -377,13 +377,13 @@ namespace GallaRia.DotNet.Safari.GUI {
 		}
 
 		/// <summary>
-		/// Sets the GPRS switch pair from the connection manager's active device, whatever its
-		/// bearer. Both items are enabled only when that device exists, has a selected hardware
+		/// Sets the GPRS switch pair from the GPRS device wrapper. Both items are enabled only
+		/// when that device exists, has a selected hardware
 		/// index and IsInternetConnected returns false; a missing device or index -1 disables both.
 		/// </summary>
 		private void checkForGPRSRadio()
 		{
-			GallaRia.DotNet.Safari.Management.Device objDev = GUIContext.AppConManager.ActiveDevice;
+			GallaRia.DotNet.Safari.Management.Device objDev = GUIFuncLib.getDevWrapper("GPRS");
 			if (objDev != null)
 			{
 				if (objDev.SelectedHDevIndex != -1)
