@@ -172,6 +172,11 @@ namespace GallaRia.DotNet.Safari.GUI
     /// </summary>
     private void moveSubToolBar(Object state)
     {
+      if (this.InvokeRequired)
+      {
+        this.BeginInvoke(new TimerCallback(moveSubToolBar), new object[] { state });
+        return;
+      }
       if (m_blnDown)
       {
         // Going down, the target is Top equal to the toolbar's bottom. Example: a 30-pixel panel
