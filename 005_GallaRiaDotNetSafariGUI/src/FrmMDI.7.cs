@@ -178,6 +178,7 @@ namespace GallaRia.DotNet.Safari.GUI
             }
             catch(Exception exc)
             {
+                m_tmrConTimeout.Change(-1,-1);
                 // Rollback restores the state text and menus, drops any link, re-enables the LAN
                 // button only when a button started the attempt, and resumes status monitoring or
                 // starts it if it never ran.
@@ -531,10 +532,9 @@ namespace GallaRia.DotNet.Safari.GUI
                         GUIContext.GUINetSessions = NetworkSessions.LoadSessions(strPath,true, SecurityHandler.SecurityKey, SecurityHandler.InitializationVector);
                     NetworkSessions theSessions;
                     Hashtable objDevWrappers=GUIContext.AppConManager.DeviceWrappers;
-                    // Entries are added only when there are fewer stored networks than device
-                    // wrappers: 3 entries and 4 devices adds the missing bearers, while 4 and 4
-                    // adds nothing even if the bearers differ.
-                    if(GUIContext.GUINetSessions.Count<objDevWrappers.Count)
+                    // Entries are added for every device wrapper bearer that has no stored
+                    // network yet, whatever the number of stored networks.
+                    if(objDevWrappers.Count>0)
                     {
                         theSessions = GUIContext.GUINetSessions;
                         foreach(Object objKey in objDevWrappers.Keys)
