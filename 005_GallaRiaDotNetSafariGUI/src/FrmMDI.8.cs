@@ -140,7 +140,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// here reaches the caller.
 			int intTotalWidth = 0;
 			int intCurrentLeft = MAXSSIDSTORAGE;
-			flexPanelSubApplications.Width = 0;
+			flexPanelSubConnect.Width = 0;
 
 			// GPRS, WLAN and WiFi are placed in every edition; only dial-up and LAN depend on the
 			// edition.
@@ -646,7 +646,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			// This follows the same device-present rule that hookToSMSEvents uses when it adds the
 			// handler.
 			if (GUIContext.AppConManager.ActiveDevice != null)
+			{
 				GUIContext.AppConStatus.SMSArrived -= new ZafariEventHandler(OnSMSReceived);
+				GUIContext.AppConStatus.SMSSend -= new GallaRia.DotNet.Safari.Management.ZafariEventHandler(this.OnSMSSend);
+			}
 		}
 		#endregion _ending previously hooked events.
 
