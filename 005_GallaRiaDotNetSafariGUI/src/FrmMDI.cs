@@ -729,10 +729,10 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// Starts a VPN of the type a profile asks for, and does nothing at all when the type is
-		/// NONE. Any previous manager's Connected, Disconnected and Error handlers are detached
-		/// before it is dropped, so its later events no longer reach this form. The new manager
-		/// gets all four handlers before Connect is called, so the first state change is not
-		/// missed. The delay sleeps the calling thread for the value from
+		/// NONE. Any previous manager's Connected, Disconnected, Error and VPNStateChanged handlers
+		/// are detached before it is dropped, so its later events no longer reach this form. The
+		/// new manager gets all four handlers before Connect is called, so the first state change
+		/// is not missed. The delay sleeps the calling thread for the value from
 		/// getVPNAutoPreConnectDelay, 4001 ms on WLAN and 2000 ms otherwise.
 		/// </summary>
 		private void connectVPNViaProfile( VPNConnectionType enVPNType ) 
@@ -746,6 +746,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						m_objVPNMgr.Connected -= new EventHandler ( OnVPNConnected );
 						m_objVPNMgr.Disconnected -= new EventHandler ( OnVPNDisconnected );
 						m_objVPNMgr.Error -= new DeviceErrorEventHandler ( OnVPNError );
+						m_objVPNMgr.VPNStateChanged -= new ConnectionStateChangeHandler ( OnVPNStateChanged );
                         m_objVPNMgr = null;
 					}
 					
@@ -783,6 +784,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     m_objVPNMgr.Connected -= new EventHandler(OnVPNConnected);
                     m_objVPNMgr.Disconnected -= new EventHandler(OnVPNDisconnected);
                     m_objVPNMgr.Error -= new DeviceErrorEventHandler(OnVPNError);
+                    m_objVPNMgr.VPNStateChanged -= new ConnectionStateChangeHandler(OnVPNStateChanged);
                     m_objVPNMgr = null;
                 }
 
