@@ -93,6 +93,7 @@ namespace GallaRia.DotNet.Safari.GUI
             }
             catch (Exception e)
             {
+                m_tmrConTimeout.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
                 drawGPRSConStateChange("");
                 enabledisableMenus(true);
                 // Drops any link the failed attempt may already have opened before the UI goes
