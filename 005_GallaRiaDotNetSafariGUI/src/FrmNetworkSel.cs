@@ -374,10 +374,10 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					if (m_dtSource.Rows.Count > 0) 
 					{		
-						// The current cell's row number indexes m_dtSource directly; any failure
-						// here, such as a bad index or cast, is logged and the previous selection
-						// is kept.
-						DataRow dr = m_dtSource.Rows[dgNetworks.CurrentCell.RowNumber]; 
+						// The current cell's row number indexes the table's sorted default view;
+						// any failure here, such as a bad index or cast, is logged and the
+						// previous selection is kept.
+						DataRow dr = m_dtSource.DefaultView[dgNetworks.CurrentCell.RowNumber].Row; 
 
 						m_objSelNetwork = (BearerNetwork)dr.ItemArray[5];
 				
@@ -393,7 +393,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		}
 
 		/// <summary>
-		/// Controls stay disabled until the timer tick confirms an active device.
+		/// Controls stay disabled until the timer tick; without an active device only Ok and Cancel
+		/// are enabled.
 		/// </summary>
 		private void FrmNetworkSel_Load(object sender, System.EventArgs e)
 		{
@@ -653,7 +654,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.Cursor = Cursors.WaitCursor;
 			// Stopping the timer first makes the tick run only once.
 			tmrGetDetails.Enabled = false;
-			// With no active device, controls stay disabled and polling is never suspended.
+			// With no active device, only Ok and Cancel are enabled and polling is never suspended.
 			if (GUIContext.AppConManager.ActiveDevice != null)
 			{		
 				enabledisableAll(true);
@@ -675,6 +676,8 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Runs even if reading the mode failed, and then shows the mode held from before.
 				lblNetSelMode.Text = GUIContext.ActiveLang.getString(Common.NetworkSel_ModeIs) + " " + GUIContext.ActiveLang.getString(m_enNetSelMode.ToString()); 
 			}
+			else
+				imgButtonOk.Enabled = imgButtonCancel.Enabled = true;
 			this.Cursor = Cursors.Default;
 		}
 	}
