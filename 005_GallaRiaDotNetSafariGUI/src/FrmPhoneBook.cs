@@ -323,6 +323,8 @@ namespace GallaRia.DotNet.Safari.GUI
 				dgExportContacts.DataSource = null; 
 				return ;
 			}
+			// Stops the bound view from offering an extra new row below the contact fields.
+			dtContact.DefaultView.AllowNew = false;
 			if(dgExportContacts.TableStyles.Count > 0 ) return ;
 			DataGridTableStyle  TextStyle = new DataGridTableStyle ();
 			TextStyle.MappingName = strCaption;
@@ -353,8 +355,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			txtboxColumn.TextBox.KeyPress  += new KeyPressEventHandler (TextBox_KeyPress);
 			TextStyle.GridColumnStyles.Add(txtboxColumn);
 			dgExportContacts.TableStyles.Add(TextStyle);
-			// Stops the bound view from offering an extra new row below the contact fields.
-			dtContact.DefaultView.AllowNew = false;
 		}
 
 		private void TextBox_KeyDown(object sender,System.Windows.Forms.KeyEventArgs e)
@@ -561,8 +561,8 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// Delete, update and save-new follow the same cycle: deserialize the whole stored list,
-		/// change one collection, then hand the list to IsImportSuccessfull. Only an exception
-		/// gives false; the result of IsImportSuccessfull does not change the return value.
+		/// change one collection, then hand the list to IsImportSuccessfull. An exception or a
+		/// false result from IsImportSuccessfull gives false.
 		/// </summary>
 		private bool DeleteContact(Contact objContact)
 		{
@@ -582,7 +582,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				return false; 
 			}
-			return true; 
+			return false; 
 		}	
 
 		private bool UpdateContact(Contact objContact)
@@ -603,7 +603,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				return false; 
 			}
-			return true; 
+			return false; 
 		}		
 		private bool SaveNewContact(Contact objContact)
 		{
@@ -623,7 +623,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				return false; 
 			}
-			return true; 
+			return false; 
 		}		
 		/// <summary>
 		/// Puts the grid into new-contact mode with an empty Contact, and swaps the enabled states
@@ -782,14 +782,17 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		/// <summary>
 		/// On a right-click the menu offers Delete for a contact node and New for the USER-DEFINED
-		/// group node. It looks at the tree's SelectedNode rather than the node at the click
-		/// position.
+		/// group node. It first selects the node at the click position, if any, and then looks at
+		/// the tree's SelectedNode.
 		/// </summary>
 		private void tvwContacts_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			menuCommandDelete.Enabled = false ;
 			if(e.Button ==  MouseButtons.Right )
 			{
+				TreeNode tnodeClicked = tvwContacts.GetNodeAt(e.X, e.Y);
+				if(tnodeClicked != null)
+					tvwContacts.SelectedNode = tnodeClicked;
 				if(tvwContacts.SelectedNode != null)
 				{
 					Contact objSelContact = (Contact) tvwContacts.SelectedNode.Tag ;
@@ -797,15 +800,15 @@ namespace GallaRia.DotNet.Safari.GUI
 					{
 						menuCommandDelete.Enabled = true ;
 						menuCommandNew.Enabled = false ; 
-						// Turns the click position into a screen point by adding the form's
-						// position, then lifts it 10 pixels.
-						popMenuContacts.TrackPopup(new Point(e.X + this.Left , e.Y+ this.Top-10), true);
+						// Turns the click position into a screen point relative to the tree,
+						// then lifts it 10 pixels.
+						popMenuContacts.TrackPopup(tvwContacts.PointToScreen(new Point(e.X , e.Y-10)), true);
 					}
 					if(tvwContacts.SelectedNode.Text == "USER-DEFINED")
 					{
 						menuCommandDelete.Enabled = false ;
 						menuCommandNew.Enabled = true ;
-						popMenuContacts.TrackPopup(new Point(e.X + this.Left , e.Y+ this.Top-10),  true);
+						popMenuContacts.TrackPopup(tvwContacts.PointToScreen(new Point(e.X , e.Y-10)),  true);
 					}
 				}
 			}
@@ -1008,10 +1011,11 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					// MakeContactError returns true when the contact passes, and false when it was
 					// rejected and logged.
-					if(MakeContactError(objSelContact, uintMaxContactNumber))
+					if(MakeContactError(objSelContact, uintMaxContactNumber + 1))
 					{
 						uintMaxContactNumber+=1;
 						int iResult = (objDevice as GallaRia.DotNet.Safari.Management.IContacts).SaveContact(uintMaxContactNumber, objSelContact.Phone_Number.Replace(" ","").ToString(), objSelContact.Contact_Name);					
+						if(iResult != 0) return false ;
 					}
 				}
 			}
