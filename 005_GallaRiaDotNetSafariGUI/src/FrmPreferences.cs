@@ -568,6 +568,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						// Modal with the main form as owner. This dialog is not closed, so the
 						// user returns to it after the toolkit dialog.
 						frmTkPrefs.ShowDialog(GUIContext.SafariMainForm);
+						frmTkPrefs.Dispose();
                         
 					}
 				}
@@ -578,8 +579,10 @@ namespace GallaRia.DotNet.Safari.GUI
 		#region Event Handlers
 		private void imgButtonOK_Click(object sender, System.EventArgs e)
 		{
-			// Saves without opening the toolkit dialog, then closes this form.
+			// Saves without opening the toolkit dialog, then closes this form unless validation stopped the save.
 			savePrefs(false);
+			if(chkAppStartup.Checked && flexComboBoxApps.SelectedItem == null)
+				return;
 			Close();
 		}
 
