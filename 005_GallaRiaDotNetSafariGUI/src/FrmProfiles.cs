@@ -386,7 +386,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						ctMenuProfile.Show(tvwProfiles, new System.Drawing.Point(e.X, e.Y));
 					}
 				}
-				else if (tnode.GetNodeCount(true) == 0 || Int32.Parse(tnode.Tag.ToString()) > 0)
+				else if (tnode.Tag is SpecProfileData && (tnode.GetNodeCount(true) == 0 || Int32.Parse(tnode.Tag.ToString()) > 0))
 				{
 					m_tnodeLast = tnode;
 
