@@ -413,11 +413,12 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			if(dev != null)
 			{
+				bool blnSuspended = m_strOption == Common.Enable || m_strOption == Common.Disable || m_strOption == Common.Change;
 				try
 				{
 					// Connection status handling is suspended only for the lock-changing modes.
 					// The finally block resumes it, or starts it if it never started.
-					if(m_strOption == Common.Enable || m_strOption == Common.Disable || m_strOption == Common.Change)
+					if(blnSuspended)
 						GUIContext.AppConStatus.Suspend();
 
 					if(intPinCtr < 3)
@@ -436,8 +437,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						else
 							intStatus	= 0;
 
-						// A nonzero status means the device rejected the PIN. Only this path and
-						// the outer catch advance intPinCtr.
+						// A nonzero status means the device rejected the PIN. This path, the failed
+						// lock operations below and the outer catch advance intPinCtr.
 						if(intStatus !=0)
 						{
 							DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_Ivalid_Pin) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
@@ -457,6 +458,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									{
 										GUIContext.AppBugsHandler.Log("FrmSIMPin imgButtonOptionClick" , GUIContext.AppConManager.GetError().ToString());
 										DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_En_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+										intPinCtr++;
 									}
 									else
 									{
@@ -473,6 +475,7 @@ namespace GallaRia.DotNet.Safari.GUI
 								{
 									GUIContext.AppBugsHandler.Log( ex , false);
 									DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_En_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+									intPinCtr++;
 								}
 							}
 							else if(m_strOption == Common.Disable)
@@ -485,6 +488,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									{
 										GUIContext.AppBugsHandler.Log("FrmSIMPin imgButtonOptionClick" , GUIContext.AppConManager.GetError().ToString());
 										DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_Ds_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+										intPinCtr++;
 									}
 									else
 									{
@@ -500,6 +504,7 @@ namespace GallaRia.DotNet.Safari.GUI
 								{
 									GUIContext.AppBugsHandler.Log( ex , false);
 									DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_Ds_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+									intPinCtr++;
 								}
 							}
 							else if(m_strOption == Common.Change)
@@ -513,6 +518,7 @@ namespace GallaRia.DotNet.Safari.GUI
 									{
 										GUIContext.AppBugsHandler.Log("FrmSIMPin imgButtonOptionClick" , GUIContext.AppConManager.GetError().ToString());
 										DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_CH_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+										intPinCtr++;
 									}
 									else
 									{
@@ -528,6 +534,7 @@ namespace GallaRia.DotNet.Safari.GUI
 								{
 									GUIContext.AppBugsHandler.Log("FrmSIMPin imgButtonOptionClick" , GUIContext.AppConManager.GetError().ToString());
 									DisplayMessage.Show( GUIContext.ActiveLang.getString(Common.SIM_PIN_CH_Error) , Text , MessageBoxButtons.OK , MessageBoxIcon.Error );
+									intPinCtr++;
 								}
 							}
 							else if(m_strOption == Common.Enter)
@@ -558,11 +565,10 @@ namespace GallaRia.DotNet.Safari.GUI
 							lblSIMPin.Text	= GUIContext.ActiveLang.getString(Common.EnterSimPin);
 							imgButtonCancel.Visible = false;
 
-							// The title is built from the old m_strOption, before the next line
-							// replaces it.
+							// The title names PUK entry, the mode the next line switches to.
 							this.Text	= GUIContext.ActiveLang.getString(Common.SIM_Pin) + 
 											" " + 
-											GUIContext.ActiveLang.getString(m_strOption);
+											GUIContext.ActiveLang.getString(Common.Enter_PUK);
 
 							m_strOption = Common.Enter_PUK;
 						}
@@ -606,7 +612,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 						this.Text	= GUIContext.ActiveLang.getString(Common.SIM_Pin) + 
 										" " + 
-										GUIContext.ActiveLang.getString(m_strOption);
+										GUIContext.ActiveLang.getString(Common.Enter_PUK);
 
 						m_strOption = Common.Enter_PUK;
 					}
@@ -618,7 +624,7 @@ namespace GallaRia.DotNet.Safari.GUI
 					// Runs after every device call in the lock-changing modes, including after
 					// success paths that already resumed or started the status handling before
 					// closing.
-					if(m_strOption == Common.Enable || m_strOption == Common.Disable || m_strOption == Common.Change)
+					if(blnSuspended)
 						if(GUIContext.AppConStatus.HasStarted)
 							GUIContext.AppConStatus.Resume();
 						else
