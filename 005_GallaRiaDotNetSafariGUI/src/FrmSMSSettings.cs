@@ -1,10 +1,10 @@
 /*
  * Shows a dialog that loads saved text-message preferences from AppData into its controls and, on
  * OK, sends validity, class, status request and an optional service-centre number to the "GPRS"
- * device through ISIM, then writes every value back. Load fills the combos and text boxes. The
+ * device through ISIM, then writes every value back unless a device call fails. Load fills the combos and text boxes. The
  * first activation starts a one-shot timer whose tick restores the default-centre checkbox, and
  * that change can query the device for the centre number. Device calls run between AppConStatus
- * Suspend and Resume, and failures are logged through AppBugsHandler rather than shown.
+ * Suspend and Resume, and failures are logged through AppBugsHandler; device setting failures are also shown.
  */
 using System;
 using System.Drawing;
@@ -64,7 +64,7 @@ namespace GallaRia.DotNet.Safari.GUI
 													});
 			GUIFuncLib.findByValueInFlexCombo(flexComboBoxMsgValid, l_strValidity , true ) ;
             // Caption and value are the same digit here, so the combo's Text equals the selected
-            // value, which the OK handler relies on.
+            // value.
             flexComboBoxMsgClass.Items.AddRange(new object[]
 												{
 													new FlexListItem("0","0",null),
@@ -440,16 +440,15 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							GUIContext.AppConStatus.Suspend();
 							
-							// The class is taken from the combo's Text, which equals the item
-							// value because caption and value match.
+							// The class is the value parsed from the selected item above.
 							if ( chkReqStatus .Checked  )
-								l_intRes = ((ISIM) l_devData ) .SetSMSValidity ( l_intValidity , true ,int.Parse (flexComboBoxMsgClass .Text )  );
+								l_intRes = ((ISIM) l_devData ) .SetSMSValidity ( l_intValidity , true , intClass );
 							else
-								l_intRes = ((ISIM) l_devData ).SetSMSValidity ( l_intValidity , false , int.Parse (flexComboBoxMsgClass .Text )  );
+								l_intRes = ((ISIM) l_devData ).SetSMSValidity ( l_intValidity , false , intClass );
 							
-							// A nonzero result throws, and the catch below logs it. The centre
-							// number is then not sent, but the remaining keys are still saved and
-							// the success message still shows.
+							// A nonzero result throws, and the catch below logs and shows it. The
+							// centre number is then not sent, the remaining keys are not saved and
+							// the dialog stays open.
 							if ( l_intRes == 0 )
 							{
 								AppData.writeKey("KeySMSValidity" , l_intValidity .ToString() );
@@ -477,6 +476,9 @@ namespace GallaRia.DotNet.Safari.GUI
 						catch ( Exception l_err )
 						{
 							GUIContext.AppBugsHandler.Log(l_err, false);
+							Cursor = Cursors.Default;
+							DisplayMessage.Show( l_err.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							return;
 						}
 						finally
 						{
@@ -485,7 +487,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						}
 					}
 					
-					// These keys are written whatever the device calls returned.
+					// These keys are written only when the device calls succeeded or were not made.
 					AppData.writeKey( "KeySMSClass" ,  intClass.ToString () ) ;
 					AppData.writeKey( "KeySIMSignature" ,  txtSig.Text.Trim ()) ;
 					AppData.writeKey( "FlagUseDefaultSMSC" , chkDefSMSC.Checked.ToString() ) ;
