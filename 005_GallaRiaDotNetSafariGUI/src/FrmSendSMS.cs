@@ -414,6 +414,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.Closed += new System.EventHandler(this.FrmSendSMS_Closed);
 			this.Activated += new System.EventHandler(this.FrmSendSMS_Activated);
 			this.Paint += new System.Windows.Forms.PaintEventHandler(this.FrmSendSMS_Paint);
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmSendSMS_KeyDown);
 			this.Controls.SetChildIndex(this.txtMessage, 0);
 			this.Controls.SetChildIndex(this.lblMessage, 0);
 			this.Controls.SetChildIndex(this.imgButtonNew, 0);
@@ -842,7 +843,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// </summary>
 		private void ChangeSMSButtonsStatus()
 		{
-			if(this.txtPhoneNo.Text.Trim().Length>0 && txtMessage.Text.Trim().Length>0)
+			if(this.txtPhoneNo.Text.Trim().Length>0 && txtMessage.Text.Trim().Length>0 && !this.lblStatus.Visible)
 			{
 				this.imgButtonSend.Enabled = true;
 				this.imgButtonSave.Enabled = true;
@@ -893,7 +894,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if(e.KeyChar == (char)13)
 			{
 				TreeView objTre = (TreeView)sender;
-				if(objTre.SelectedNode.Tag != null)
+				if(objTre.SelectedNode != null && objTre.SelectedNode.Tag != null)
 				{
 					Contact objCont = (Contact) objTre.SelectedNode.Tag;
 					strPhone = FormatPhoneNumber(objCont.Phone_Number);
@@ -996,13 +997,28 @@ namespace GallaRia.DotNet.Safari.GUI
 		}
 
 		/// <summary>
-		/// Completion callback on the worker's thread. EndInvoke rethrows anything StartProcess
-		/// threw; otherwise the status is hidden and the dialog closes after every send or save.
+		/// Completion callback on the worker's thread. If StartProcess threw, only the status is
+		/// hidden; otherwise the status is hidden and the dialog closes after every send or save.
+		/// Both are done on the UI thread while the dialog has its window; a draft sent from the
+		/// SMS window never shows one.
 		/// </summary>
 		private void EndProcess(IAsyncResult iAResult)
 		{
+			if(this.InvokeRequired && this.IsHandleCreated)
+			{
+				this.BeginInvoke(new AsyncCallback(this.EndProcess), new object[] { iAResult });
+				return;
+			}
 			FrmSendSMS.SendSMS delSMS = (FrmSendSMS.SendSMS)((AsyncResult)iAResult).AsyncDelegate;
-			delSMS.EndInvoke(iAResult);
+			try
+			{
+				delSMS.EndInvoke(iAResult);
+			}
+			catch(Exception)
+			{
+				HideStatus();
+				return;
+			}
 			HideStatus();
 			this.Close();
 		}
