@@ -340,8 +340,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						gSessionLogsData.Sessions.RefreshLastKey();
 						
 						// The flag passed to GetLastSessionKey depends on whether a connection is
-						// up on the active device's bearer.
-						if(GUIContext.AppConManager.IsNetworkConnected && GUIContext.AppConManager.ActiveDevice.Bearer.ToUpper() == vtNetwork.ToString().ToUpper())
+						// up on this bar's network.
+						if(GUIContext.AppConManager.IsNetworkConnected && vtNetwork == (Security.ZMSessionService.TypeOfNetwork)cVBar.Tag)
 							iDefaultSession = gSessionLogsData.Sessions.GetLastSessionKey(true);
 						else
 							iDefaultSession = gSessionLogsData.Sessions.GetLastSessionKey(false);
