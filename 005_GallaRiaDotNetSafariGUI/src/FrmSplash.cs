@@ -37,8 +37,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// </summary>
 		private bool m_blnShown;
 		/// <summary>
-		/// Runs beginProcess on a thread-pool thread. It is held in a field so beginProcess can
-		/// stop it before doing its work.
+		/// Calls beginProcess on a thread-pool thread, which hands the work to the UI thread. It is
+		/// held in a field so beginProcess can stop it before doing its work.
 		/// </summary>
 		private System.Threading.Timer m_tmrProc;
 
@@ -194,7 +194,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.EnumDevs);
 
 			// Added later to take care of manual detection of device
-			if (GUIDevThread.IsThreadRunning) {
+			while (GUIDevThread.IsThreadRunning) {
 				Thread.Sleep(1000);
 				Application.DoEvents();
 			}
@@ -213,6 +213,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     {
                         FrmAskLoc frmLoc = new FrmAskLoc();
                         frmLoc.ShowDialog(this);
+                        frmLoc.Dispose();
                         Application.DoEvents();
                     }
                 }
@@ -254,6 +255,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 							// Device for Default list not present
 							blnIsMultiDevice = !frmDevList.IsDevSelected;
+							frmDevList.Dispose();
 						}
 						catch(Exception exc)
 						{
@@ -404,10 +406,13 @@ namespace GallaRia.DotNet.Safari.GUI
                                         else
                                             blnDevActivated = GUIContext.AppConManager.ActivateDevice(wrapper.Name, objProfile);
 
-                                        this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.DevActivated);
                                         // The status text and AutoConnect are set after either
-                                        // path, whatever blnDevActivated holds.
-                                        GUIContext.SafariMainForm.AutoConnect = true;
+                                        // path, only when blnDevActivated is true.
+                                        if (blnDevActivated == true)
+                                        {
+                                            this.lblStatus.Text = GUIContext.ActiveLang.getString(Common.DevActivated);
+                                            GUIContext.SafariMainForm.AutoConnect = true;
+                                        }
                                     }
                                 }
 							}
@@ -489,6 +494,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			        // Enter_PUK in the PUK case.
 			        frmSIMPin = new FrmSIMPin(Common.Enter);
 			        enDlgRes = frmSIMPin.ShowDialog(this);
+			        frmSIMPin.Dispose();
 
 			        if(enDlgRes == DialogResult.OK)
 						blnCanContinue = true;
@@ -500,6 +506,7 @@ namespace GallaRia.DotNet.Safari.GUI
 
 					frmSIMPin = new FrmSIMPin(Common.Enter_PUK);
 					enDlgRes = frmSIMPin.ShowDialog(this);
+					frmSIMPin.Dispose();
 					
 					if(enDlgRes == DialogResult.OK)
 						blnCanContinue = true;
