@@ -310,11 +310,13 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			try
 			{
-				FrmSendSMS smsTowin4a = new FrmSendSMS();
+				using (FrmSendSMS smsTowin4a = new FrmSendSMS())
+				{
 				// The phone number is set before ShowDialog, which blocks until the user closes
 				// the SMS form.
 				smsTowin4a.txtPhoneNo.Text = AppData.readKey("KeySupportSMSNo");
 				smsTowin4a.ShowDialog();
+				}
 			}
 			catch(Exception Ex)
 			{
