@@ -879,7 +879,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// checks already applied. The list is still shown.
 				GUIContext.AppBugsHandler.Log(ex, false);
 			}
-			checkedListBoxProvs.Sorted = true;
+			checkedListBoxProvs.Sorted = false;
 		}
 
 		/// <summary>
