@@ -85,11 +85,12 @@ namespace GallaRia.DotNet.Safari.GUI
 			try
 			{
 				// The same null objParam fills every optional navigation argument, and any
-				// exception is swallowed, so a bad path raises no error.
+				// exception is reported to the user in a message box.
 				axWebBrowserUser.Navigate(strHelpPath + strFileName, ref objParam, ref objParam, ref objParam, ref objParam);
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				DisplayMessage.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -101,9 +102,9 @@ namespace GallaRia.DotNet.Safari.GUI
 		{			
 			this.axWebBrowserUser.Top = 0;
 			this.axWebBrowserUser.Left = 0;
-			// Sized from the form's outer Width and Height, not its client area.
-			this.axWebBrowserUser.Width = this.Width;
-			this.axWebBrowserUser.Height = this.Height;
+			// Sized from the form's client area.
+			this.axWebBrowserUser.Width = this.ClientSize.Width;
+			this.axWebBrowserUser.Height = this.ClientSize.Height;
 		}
 
 		private void FrmUserGuide_Activated(object sender, System.EventArgs e)
