@@ -368,6 +368,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			// The CA list is rebuilt on Load, after the constructor has set captions and fonts.
 			GetCAs();
+			chkValidCert_CheckedChanged(this, System.EventArgs.Empty);
+			chkDomains_CheckedChanged(this, System.EventArgs.Empty);
 		}
 	}
 }
