@@ -408,7 +408,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			chkCHAP.Enabled = optProtocolAllowed.Checked;
 			chkMSCHAP.Enabled = optProtocolAllowed.Checked;
 			chkMSCHAPV2.Enabled = optProtocolAllowed.Checked;
-			chkolderMSCHAP.Enabled = optProtocolAllowed.Checked;
+			chkolderMSCHAP.Enabled = optProtocolAllowed.Checked && chkMSCHAP.Checked;
 			chkPAP.Enabled = optProtocolAllowed.Checked;
 			chkSPAP.Enabled = optProtocolAllowed.Checked;
 			chkUserWindowsLogon.Enabled = optProtocolAllowed.Checked;
@@ -421,14 +421,14 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// </summary>
 		private void chkMSCHAP_CheckedChanged(object sender, System.EventArgs e)
 		{
-			chkolderMSCHAP.Enabled = chkMSCHAP.Checked;
-			chkUserWindowsLogon.Enabled = true;
+			chkolderMSCHAP.Enabled = optProtocolAllowed.Checked && chkMSCHAP.Checked;
+			chkUserWindowsLogon.Enabled = optProtocolAllowed.Checked;
 			if (!chkMSCHAP.Checked && !chkMSCHAPV2.Checked)
 				chkUserWindowsLogon.Enabled = false;
 		}
 		private void chkMSCHAPV2_CheckedChanged(object sender, System.EventArgs e)
 		{
-			chkUserWindowsLogon.Enabled = true;
+			chkUserWindowsLogon.Enabled = optProtocolAllowed.Checked;
 			if (!chkMSCHAP.Checked && !chkMSCHAPV2.Checked)
 				chkUserWindowsLogon.Enabled = false;
 		}
