@@ -665,12 +665,14 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void chkExtShortCut_CheckedChanged(object sender, System.EventArgs e)
 		{
-			chkMSVPNShortCut.Checked = !chkExtShortCut.Checked;
+			if (chkExtShortCut.Checked)
+				chkMSVPNShortCut.Checked = false;
 		}
 
 		private void chkMSVPNShortCut_CheckedChanged(object sender, System.EventArgs e)
 		{
-			chkExtShortCut.Checked = ! chkMSVPNShortCut.Checked;
+			if (chkMSVPNShortCut.Checked)
+				chkExtShortCut.Checked = false;
 		}
 
 		private void imgSave_Click(object sender, System.EventArgs e)
@@ -710,6 +712,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			FrmVPNMoreSettings oFrmMSSettings = new FrmVPNMoreSettings(this);
 			oFrmMSSettings.ShowDialog();
+			oFrmMSSettings.Dispose();
 		}
 		
 		private void FillSecurityOptions()
@@ -796,7 +799,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				AppData.writeKey("MSCHAPRequired","True");
 				AppData.writeKey("olderMSCHAPRequired","False");
 				AppData.writeKey("MSCHAPv2Required","True");
-				AppData.writeKey("UseWindowLogon","False");
+				AppData.writeKey("UseWindowLogon",chkUseWindows.Checked.ToString());
 				
 			}
 			else
