@@ -454,7 +454,7 @@ namespace GallaRia.DotNet.Safari.GUI {
 				// Convert.ToBoolean maps any nonzero index to true, so hex gives true and ASCII
 				// gives false.
 				frmWLanScan.KeyType=Convert.ToBoolean(this.flexComboBoxKeyType.SelectedIndex);
-				frmWLanScan.KeyValue=this.txtWEPKeyValue.Text;
+				frmWLanScan.KeyValue=this.txtWEPKeyValue.Text.Trim();
 				frmWLanScan.AuthMode=this.flexComboBoxAuthType.SelectedIndex;
 				intFormClose=1;
 				this.DialogResult=DialogResult.OK;
