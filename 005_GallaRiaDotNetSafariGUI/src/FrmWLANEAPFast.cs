@@ -188,6 +188,7 @@ namespace GallaRia.DotNet.Safari.GUI
             this.txtPassword.Location = new System.Drawing.Point(192, 140);
             this.txtPassword.MaxLength = 50;
             this.txtPassword.Name = "txtPassword";
+            this.txtPassword.PasswordChar = '*';
             this.txtPassword.Size = new System.Drawing.Size(192, 26);
             this.txtPassword.TabIndex = 30;
             this.txtPassword.Text = "";
