@@ -275,6 +275,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.txtPassword.Location = new System.Drawing.Point(192, 144);
 			this.txtPassword.MaxLength = 50;
 			this.txtPassword.Name = "txtPassword";
+			this.txtPassword.PasswordChar = '*';
 			this.txtPassword.Size = new System.Drawing.Size(192, 22);
 			this.txtPassword.TabIndex = 17;
 			this.txtPassword.Text = "";
@@ -595,6 +596,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// dialog closes.
 			FrmDigCerts frmDigCerts = new FrmDigCerts();
 			frmDigCerts.ShowDialog(this);
+			frmDigCerts.Dispose();
 		}
 
 		private void chkClientCert_CheckedChanged(object sender, System.EventArgs e)
