@@ -411,8 +411,10 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void imgButtonSel_Click(object sender, System.EventArgs e)
 		{
-			FrmDigCerts frmDigCert = new FrmDigCerts();
-			frmDigCert.ShowDialog(this);
+			using (FrmDigCerts frmDigCert = new FrmDigCerts())
+			{
+				frmDigCert.ShowDialog(this);
+			}
 		}
 
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
