@@ -293,6 +293,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.txtPassword.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((System.Byte)(0)));
 			this.txtPassword.Location = new System.Drawing.Point(192, 144);
 			this.txtPassword.MaxLength = 50;
+			this.txtPassword.PasswordChar = '*';
 			this.txtPassword.Name = "txtPassword";
 			this.txtPassword.Size = new System.Drawing.Size(192, 22);
 			this.txtPassword.TabIndex = 17;
@@ -597,6 +598,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// Modal and owned by this dialog, so this dialog is blocked until the certificate
 			// dialog closes.
 			frmDigCerts.ShowDialog(this);
+			frmDigCerts.Dispose();
 		}
 
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
