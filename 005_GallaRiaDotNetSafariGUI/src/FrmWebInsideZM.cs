@@ -18,6 +18,7 @@ namespace GallaRia.DotNet.Safari.GUI
         private System.ComponentModel.Container components = null;
         private AxWebBrowser axWebBrowserUser;
         private string m_strPath;
+        private bool m_bLoaded = false;
         /// <summary>
         /// Stays null and is passed by reference for all four optional navigation arguments.
         /// </summary>
@@ -73,17 +74,20 @@ namespace GallaRia.DotNet.Safari.GUI
         {      
             axWebBrowserUser.Top=0;
             axWebBrowserUser.Left=0;
-            axWebBrowserUser.Width=this.Width;
-            axWebBrowserUser.Height=this.Height;
+            axWebBrowserUser.Width=this.ClientSize.Width;
+            axWebBrowserUser.Height=this.ClientSize.Height;
         }
 
         private void FrmSalesForm_Activated(object sender, System.EventArgs e)
         {
             try
             {
-                // Runs on every activation, so returning to this window reloads the page and loses
-                // its in-page state.
+                // Loads the page on the first successful activation only, so returning to this
+                // window keeps its in-page state.
+                if (m_bLoaded)
+                    return;
                 axWebBrowserUser.Navigate(m_strPath, ref objParam, ref objParam, ref objParam, ref objParam); 
+                m_bLoaded = true;
             }
             catch (Exception ex)
             {
