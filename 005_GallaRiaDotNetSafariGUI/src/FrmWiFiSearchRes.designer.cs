@@ -334,7 +334,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				dgResults.DataSource = objDV;
 				m_intColWidth = 0;
 				AutoSizeTable();
-				if( m_intColWidth < dgResults.ClientSize.Width - SystemInformation.VerticalScrollBarWidth-m_intColWidth )
+				if( dgResults.TableStyles[0].GridColumnStyles[dgResults.TableStyles[0].GridColumnStyles.Count-1].Width < dgResults.ClientSize.Width - SystemInformation.VerticalScrollBarWidth-m_intColWidth )
 					dgResults.TableStyles[0].GridColumnStyles[dgResults.TableStyles[0].GridColumnStyles.Count-1].Width = dgResults.ClientSize.Width - SystemInformation.VerticalScrollBarWidth-m_intColWidth;
 				dgResults.Refresh();
 			}
@@ -400,15 +400,24 @@ namespace GallaRia.DotNet.Safari.GUI
 			float widthStr = 0, widthHeader = 0;
 			int rows = ((DataView)dgResults.DataSource).Count;
 			Graphics g = Graphics.FromHwnd(dgResults.Handle);
-			StringFormat nativeFormat =  new StringFormat(StringFormat.GenericTypographic);
+			StringFormat nativeFormat = null;
 			SizeF sizeF;
-			for( int i = 0; i < rows ; i++ ){
-				sizeF = g.MeasureString(dgResults[i,col].ToString(), dgResults.Font,500, nativeFormat);
-				if( sizeF.Width > widthStr ) widthStr = sizeF.Width;
+			try
+			{
+				nativeFormat =  new StringFormat(StringFormat.GenericTypographic);
+				for( int i = 0; i < rows ; i++ ){
+					sizeF = g.MeasureString(dgResults[i,col].ToString(), dgResults.Font,500, nativeFormat);
+					if( sizeF.Width > widthStr ) widthStr = sizeF.Width;
+				}
+				widthHeader = g.MeasureString(dgResults.TableStyles[0].GridColumnStyles[col].HeaderText,
+					dgResults.Font, 500, nativeFormat).Width;
 			}
-			widthHeader = g.MeasureString(dgResults.TableStyles[0].GridColumnStyles[col].HeaderText,
-				dgResults.Font, 500, nativeFormat).Width;
-			g.Dispose();
+			finally
+			{
+				if ( nativeFormat != null )
+					nativeFormat.Dispose();
+				g.Dispose();
+			}
 			if(widthStr< (widthHeader+25)) widthStr = widthHeader + 25 ;
 			dgResults.TableStyles[0].GridColumnStyles[col].Width = (int)widthStr;
 			if( col < intTotCols - 1 )
