@@ -154,7 +154,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		
 		public void Add(int key, GUISessionLog objData)
 		{
-			if (Dictionary.Count == INT_MAXSESSIONS)
+			if (Dictionary.Count >= INT_MAXSESSIONS)
 			{
 				ArrayList arrLoggedKeys = new ArrayList();
 				foreach (DictionaryEntry objItem in Dictionary)
