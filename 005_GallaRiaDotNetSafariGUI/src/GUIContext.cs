@@ -113,11 +113,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			BugsHandler.LogEnabled = GUIContext.m_objTPrefs.EnableLog;
 			// The handler is fetched only after all of its static settings have been assigned.
 			GUIContext.m_objBugHandler = BugsHandler.getHandler();
-			// start other tasks
-			AsnycProcDelegate objDelegate = new AsnycProcDelegate(GUIContext.StartOtherTasks);
-			// No callback or EndInvoke is attached, so StartOtherTasks runs on a pool thread
-			// alongside the rest of this constructor.
-			objDelegate.BeginInvoke(null, null);
 			// start devs thread
 			GUIDevThread.StartDevsThread();
 			// Read the application data structure
@@ -131,6 +126,11 @@ namespace GallaRia.DotNet.Safari.GUI
 			// get the edition is being used currently
 			GUIContext.m_enEdition = (ZMEdition)Enum.Parse(typeof(ZMEdition), AppData.readKey("KeyZMEdition"));
 			GUIContext.m_enOEMCard = (OEMCard)Enum.Parse(typeof(OEMCard), AppData.readKey("KeyOEMCard"));
+			// start other tasks
+			AsnycProcDelegate objDelegate = new AsnycProcDelegate(GUIContext.StartOtherTasks);
+			// No callback or EndInvoke is attached, so StartOtherTasks runs on a pool thread
+			// alongside the rest of this constructor.
+			objDelegate.BeginInvoke(null, null);
 			GUIContext.m_objLangMgr = LanguageManager.getLanguageManager();
 			// Culture is applied after the language manager exists, because setUICulture writes
 			// its SelectedCulture.
@@ -393,7 +393,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				GUIContext.m_objBugHandler.Log("GUIContext StopService",
 					"Current status of " + strServName + " " + objSC.Status.ToString());
 				objSC.Start();
-				objSC.WaitForStatus(ServiceControllerStatus.Running, new TimeSpan(10000));
+				objSC.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromMilliseconds(10000));
 				}
 			catch (Exception objEx)
 				{
@@ -420,7 +420,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				GUIContext.m_objBugHandler.Log("GUIContext StopService",
 					"Current status of " + strServName + " " + objSC.Status.ToString());
 				objSC.Stop();
-				objSC.WaitForStatus(ServiceControllerStatus.Stopped, new TimeSpan(10000));
+				objSC.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromMilliseconds(10000));
 				}
 			catch (Exception objEx)
 				{
