@@ -31,7 +31,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		
 		/// <summary>
 		/// True from the start of DevProcess until its finally block, whether the thread ends
-		/// normally, by error or by abort.
+		/// normally or by abort, or until an error leads to the shutdown.
 		/// </summary>
 		private static bool m_blnRunning;
 
@@ -70,7 +70,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				// Both conditions must hold. ThreadState is Running only while the thread
 				// executes, not while it is blocked in Sleep, so this reads false during most of
 				// the detection wait.
-				return ((m_thrdDevs.ThreadState == System.Threading.ThreadState.Running) && (m_blnRunning == true));
+				return (((m_thrdDevs.ThreadState & ~System.Threading.ThreadState.Background) == System.Threading.ThreadState.Running) && (m_blnRunning == true));
 			}
 		}
 		
@@ -156,11 +156,16 @@ namespace GallaRia.DotNet.Safari.GUI
 					}
 				}
 			}
+			catch (ThreadAbortException)
+			{
+			}
 			catch (Exception ex)
 			{
 				// Any failure while starting services or detecting is logged, and then the
-				// application is shut down.
+				// application is shut down. The flag is cleared first, so terminateApp, running
+				// on this thread, does not abort it before the shutdown is done.
 				GUIContext.AppBugsHandler.Log(ex, false);
+				m_blnRunning = false;
 				GUIContext.terminateApp();
 			}			
 			finally
