@@ -97,7 +97,10 @@ namespace GallaRia.DotNet.Safari.GUI
                         {
                             // Each cell is written in its text form, so a row holding "a" and 3
                             // becomes a,3. DBNull cells come out empty.
-                            sw.Write(dr[i]);
+                            string strCell = dr[i].ToString();
+                            if (strCell.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                                strCell = "\"" + strCell.Replace("\"", "\"\"") + "\"";
+                            sw.Write(strCell);
                             if ((i + 1) < objDT.Columns.Count)
                                 sw.Write(",");
                         }
@@ -215,6 +218,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 objHD = (HardwareDevice)arrDevs[intDev];
                 if (objHD.Bearer == strBearer)
                     break;
+                objHD = null;
             }
 
             return objHD;
@@ -271,6 +275,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 objDev = (Device)GUIContext.AppConManager.DeviceWrappers[objKey];
                 if (objDev.isDetectedDevice(objDevice))
                     break;
+                objDev = null;
             }
 
             return objDev;
@@ -319,7 +324,7 @@ namespace GallaRia.DotNet.Safari.GUI
                         int intIdx = strPath.Substring(intIndex).IndexOf(" ");
                         if (intIdx > 0)
                         {
-                            strFileName = strPath.Substring(0, intIndex);
+                            strFileName = strPath.Substring(0, intIndex + intIdx);
                             strArgs = strPath.Substring(intIndex + intIdx);
                         }
                         else
@@ -721,7 +726,7 @@ namespace GallaRia.DotNet.Safari.GUI
         public static int findByValueInFlexCombo(FlexComboBox flCombo, string strValue,
             bool blnSelAlso)
         {
-            int intIndex = 0;
+            int intIndex = flCombo.Items.Count;
 
             // Scans the items in order and stops at the first FlexListItem whose ItemValue equals
             // strValue exactly. Every item must be a FlexListItem, or the cast throws.
