@@ -93,12 +93,14 @@ namespace GallaRia.DotNet.Safari.GUI
 			intMsgCount = objMessages.ShortMessages.Length;
 			while(intMsgCount > 0)
 			{
+				bool blProcessed = false;
 				if(objMessages != null)
 				{
 					foreach(ShortMessage objShortMessage in objMessages.ShortMessages)
 					{	// Put a condition that it should send only unsent messages
 						if(objShortMessage.MSGID.Trim() != "Failed")
 						{
+							blProcessed = true;
 							if(SendMessageToSIM(objShortMessage))
 							{						
 								objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
@@ -122,8 +124,12 @@ namespace GallaRia.DotNet.Safari.GUI
 				objSMSManager.MessagesFolder = SMSFolderType.OUTBOX;
 				objMessages = objSMSManager.GetMessages();
 
+				if(objMessages == null)
+					break;
+
 				intMsgCount = objMessages.ShortMessages.Length;
-				break;
+				if(!blProcessed)
+					break;
 			}
 			objMessages = null;
 			objSMSManager = null;
