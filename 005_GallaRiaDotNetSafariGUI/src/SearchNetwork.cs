@@ -43,6 +43,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				// Rethrown unchanged, so a missing or malformed file reaches the caller.
 				// GetNetworkName catches it and returns the raw code.
+				xmlDocNetwork = null;
 				throw;
 			}
 		}
