@@ -147,7 +147,14 @@ namespace GallaRia.DotNet.Safari.GUI
 				else if (m_objVPN == VPNConnectionType.ExternalVPN)
 				{
 					setConnectActivity(false);
-					m_objNewProcess.Kill();
+					try
+					{
+						m_objNewProcess.Kill();
+					}
+					catch (Exception objKillException)
+					{
+						GUIContext.AppBugsHandler.Log(objKillException, false);
+					}
 					OnDisconnect(null, EventArgs.Empty);
 				}
 			}
@@ -234,6 +241,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						
 						OnConnect(null, EventArgs.Empty);
 					}
+					else
+						setConnectActivity(false);
 				}
 				
 			}
