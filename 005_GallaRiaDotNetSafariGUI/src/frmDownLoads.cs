@@ -361,7 +361,7 @@ namespace GallaRia.DotNet.Safari.GUI
 				else if (((CheckBox)sender).Checked)
 					m_strSelectedUpdates = m_strSelectedUpdates + strTag.Substring(2) + "~";
 				else if (!((CheckBox)sender).Checked)
-					m_strSelectedUpdates = m_strSelectedUpdates.Replace(strTag.Substring(2) + "~","");
+					m_strSelectedUpdates = m_strSelectedUpdates.Replace("~" + strTag.Substring(2) + "~","~");
 
 				blnStart = true;
 			}
