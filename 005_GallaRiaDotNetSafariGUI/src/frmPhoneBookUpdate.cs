@@ -146,7 +146,10 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			// ShowDialog blocks until the status window closes, and this dialog stays open behind
 			// it.
+			Font importFont = FrmImport.Font;
 			FrmImport.ShowDialog();
+			FrmImport.Dispose();
+			importFont.Dispose();
 		}
 
 		private void StartSIMUpdate()
@@ -160,7 +163,10 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			FrmImport.Font = new Font("Verdana",8) ;
 
+			Font importFont = FrmImport.Font;
 			FrmImport.ShowDialog();
+			FrmImport.Dispose();
+			importFont.Dispose();
 		}
 		#endregion
 
