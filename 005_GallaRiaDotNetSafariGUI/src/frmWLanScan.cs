@@ -101,8 +101,8 @@ namespace GallaRia.DotNet.Safari.GUI
         private IWLANNetwork iwlNetwork = null;
         private BearerNetwork objBearerNetwork = null;
         /// <summary>
-        /// Kept between scans; the manager is only queried when this is null, and the empty-result
-        /// branch resets it to null.
+        /// Cleared at the start of each scan; the manager is only queried when this is still null
+        /// after the background-scan check, and the empty-result branch resets it to null.
         /// </summary>
         private BearerNetwork[] arrWLANNetworks = null;
         private int intSignalStrength = 0;
@@ -167,6 +167,11 @@ namespace GallaRia.DotNet.Safari.GUI
                 if (components != null)
                 {
                     components.Dispose();
+                }
+                if (timerSignalStrength != null)
+                {
+                    timerSignalStrength.Dispose();
+                    timerSignalStrength = null;
                 }
             }
             base.Dispose(disposing);
@@ -612,6 +617,7 @@ namespace GallaRia.DotNet.Safari.GUI
                     GUIContext.AppConStatus.DeviceWrapper = GUIContext.AppConManager.ActiveDevice;
 
                     objDevWraper = GUIFuncLib.getDevWrapper("WLAN");
+                    arrWLANNetworks = null;
                     // When the WLAN wrapper is already scanning in the background, this waits for
                     // it by polling every 500 ms while pumping messages, then takes that scan's
                     // cached result instead of starting another.
@@ -1181,6 +1187,11 @@ namespace GallaRia.DotNet.Safari.GUI
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new System.Threading.TimerCallback(this.DisplaySignalStrength), new object[] { state });
+                    return;
+                }
                 int iSignalStrength = GUIContext.SafariMainForm.FullSignalStrength;
                 // The reading is offset by 114 and scaled by 1.42; for example -60 gives 54 * 1.42
                 // = 76.68, shown as 77%. Math.Abs makes readings below -114 rise again, so -120
