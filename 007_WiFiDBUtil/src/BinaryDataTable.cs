@@ -90,22 +90,22 @@ namespace WiFiDBUtil
 			//AES
 			if(m_objEncoding == System.Text.Encoding.ASCII.GetType())
 			{
-				if(strInitVector.Length < 16)
+				if(strInitVector.Length != 16)
 					throw new System.ApplicationException("Invalid key size. Must be = 16 bytes.");
 			}
 			else if(m_objEncoding == System.Text.Encoding.Unicode.GetType())
 			{
-				if(strInitVector.Length < 8)
+				if(strInitVector.Length != 8)
 					throw new System.ApplicationException("Invalid key size. Must be = 8 bytes.");
 			}
 			else if(m_objEncoding == System.Text.Encoding.UTF8.GetType())
 			{
-				if(strInitVector.Length < 16)
+				if(System.Text.Encoding.UTF8.GetByteCount(strInitVector) != 16)
 					throw new System.ApplicationException("Invalid key size. Must be = 16 bytes.");
 			}
 			else
 			{
-				if(strInitVector.Length < 16)
+				if(strInitVector.Length != 16)
 					throw new System.ApplicationException("Invalid key size. Must be = 16 bytes.");
 			}
 
