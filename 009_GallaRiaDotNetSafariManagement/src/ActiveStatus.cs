@@ -312,8 +312,7 @@ namespace GallaRia.DotNet.Safari.Management
 
 		/// <summary>
 		/// Walks the values of ConMgr.DeviceWrappers and stops at the first whose Bearer equals
-		/// strBearer. The variable keeps the last value visited, so when nothing matches, a wrapper
-		/// with another bearer is returned; null comes back only when the dictionary is null or
+		/// strBearer. Null comes back when nothing matches or when the dictionary is null or
 		/// empty. Throws if ConMgr is unset.
 		/// </summary>
 		private Device getDevWrapper(string strBearer)
@@ -328,12 +327,19 @@ namespace GallaRia.DotNet.Safari.Management
 					objDevWrapper = (Device) objDevEnum.Value;
 					if (objDevWrapper.Bearer == strBearer)
 						break;
+					objDevWrapper = null;
 				}
 			}
 			else
 				m_objBugHandler.Log("ActiveStatus getDevWrapper", "No wrappers available.");
 
 			return objDevWrapper;
+		}
+
+		private void beginInvokeEach(ZafariEventHandler objHandler, ZafariEventArgs objArgs)
+		{
+			foreach (ZafariEventHandler objTarget in objHandler.GetInvocationList())
+				objTarget.BeginInvoke(null, objArgs, null, null);
 		}
 
 		/// <summary>
@@ -349,8 +355,8 @@ namespace GallaRia.DotNet.Safari.Management
 			// Signal figures from the GPRS wrapper when it is not the active one. If a read
 			// throws, the earlier object is kept and raised again.
 			ConnectionStats objPreviousStats = new ConnectionStats();
-			// One args object is reused for every event across passes, so a field set for one
-			// event stays set for the next unless overwritten.
+			// Each event that sets fields gets a fresh args object, so handlers running on pool
+			// threads never see their fields overwritten by later events.
 			ZafariEventArgs args = new ZafariEventArgs();
 			// Counts passes that had a DeviceWrapper, and the modulo tests below spread slower
 			// work over those passes. For example, at pass 20 the receipt step (20 % 5) and the
@@ -388,7 +394,7 @@ namespace GallaRia.DotNet.Safari.Management
 								// GPRS statistics are read only while attached to GPRS or UMTS, or
 								// when the selected device's description contains a fixed model
 								// string, in which case they are read regardless of attach state.
-								if (((IGPRSNetworkStats)m_objDevWrapper).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)m_objDevWrapper).GPRSStatus == GSM_GPRS_Status.UMTS_Attached || m_objDevWrapper.DetectedDevices[m_objDevWrapper.SelectedHDevIndex].DeviceDesc.IndexOf("Nokia D211") >= 0)
+								if (((IGPRSNetworkStats)m_objDevWrapper).GPRSStatus == GSM_GPRS_Status.GPRS_Attached || ((IGPRSNetworkStats)m_objDevWrapper).GPRSStatus == GSM_GPRS_Status.UMTS_Attached || (m_objDevWrapper.SelectedHDevIndex != -1 && m_objDevWrapper.DetectedDevices[m_objDevWrapper.SelectedHDevIndex].DeviceDesc.IndexOf("Nokia D211") >= 0))
 								{
 									try
 									{
@@ -473,8 +479,9 @@ namespace GallaRia.DotNet.Safari.Management
 										if (SignalStrengthChanged != null)
 										{
 											m_objBugHandler.TraceMessage("ActiveStatus Run", "Signal strength changed to " + objCurrentStats.SignalStrength);
+											args = new ZafariEventArgs();
 											args.SignalStrength = objCurrentStats.SignalStrength;
-											SignalStrengthChanged.BeginInvoke(null, args, null, null);
+											beginInvokeEach(SignalStrengthChanged, args);
 										}
 									}
 								}
@@ -484,9 +491,10 @@ namespace GallaRia.DotNet.Safari.Management
 									if (SignalStrengthChanged != null)
 									{
 										m_objBugHandler.TraceMessage("ActiveStatus Run", "Signal strength changed to " + objCurrentStats.SignalStrength);
+										args = new ZafariEventArgs();
 										args.SignalStrength = objCurrentStats.SignalStrength;
 										args.FullSignalStrength = objCurrentStats.FullSignalStrength;
-										SignalStrengthChanged.BeginInvoke(null, args, null, null);
+										beginInvokeEach(SignalStrengthChanged, args);
 									}
 								}
 								if (m_blnPoll == false)
@@ -500,6 +508,7 @@ namespace GallaRia.DotNet.Safari.Management
 								if (BytesTransferred != null)
 									if (m_objStats.BytesSent > 0 || m_objStats.BytesReceived > 0)
 									{
+										args = new ZafariEventArgs();
 										args.BytesRecd = objCurrentStats.BytesReceived;
 										args.BytesSent = objCurrentStats.BytesSent;
 										args.LinkSpeed = objCurrentStats.LinkSpeed;
@@ -577,6 +586,7 @@ namespace GallaRia.DotNet.Safari.Management
 											if (arrLastSM != null)
 											{
 												m_objBugHandler.Log("ActiveStatus", "Preparing to fire " + intSelectedMessage.ToString() + " SMS acknowledge arrived...");
+												args = new ZafariEventArgs();
 												args.objShortMessages = arrLastSM;
 												if (SMSArrived != null)
 												{
@@ -622,8 +632,7 @@ namespace GallaRia.DotNet.Safari.Management
 						{
 							// Every fourth pass, a ready GPRS wrapper has its service status, type
 							// and roaming values snapshotted, refreshed under lock and compared;
-							// nothing below runs unless one of them changed. The Bearer test
-							// catches getDevWrapper returning a wrapper of another bearer.
+							// nothing below runs unless one of them changed.
 							Device objConnDevWrapper = getDevWrapper("GPRS");
 							if (objConnDevWrapper != null && objConnDevWrapper.Bearer == "GPRS" && ((ISIM)objConnDevWrapper).DeviceFullyInitialized && (((ISIM)objConnDevWrapper).GetSIMStatus() == SIMStatus.SIM_OK) && objConnDevWrapper.IsDeviceEnabled)
 							{
@@ -768,7 +777,7 @@ namespace GallaRia.DotNet.Safari.Management
 											{
 												m_objBugHandler.Log("ActiveStatus Run", "Auto scanning for networks...");
 												((IAutoScanForNetworks)objWrapper).ScanForNetworks();
-												if (((IAutoScanForNetworks)objWrapper).GetNetworksFromCache() != null)
+												if (NetworksAutoScanned != null && ((IAutoScanForNetworks)objWrapper).GetNetworksFromCache() != null)
 													NetworksAutoScanned.BeginInvoke("WLAN", ((IAutoScanForNetworks)objWrapper).GetNetworksFromCache().Length, null, null);
 											}
 										}
@@ -828,12 +837,13 @@ namespace GallaRia.DotNet.Safari.Management
 											if (intAck == 0)
 												if (arrSM != null)
 												{
+													args = new ZafariEventArgs();
 													args.objShortMessages = arrSM;
 													if (SMSArrived != null)
 													{
 														// Raised synchronously, so the next step waits until
-														// all handlers return. args.objShortMessages keeps
-														// this array until a later byte event clears it.
+														// all handlers return. args keeps this array
+														// until a later event replaces args.
 														SMSArrived(this, args);
 														m_objBugHandler.Log("ActiveStatus", "Fired " + intSelectedMessage.ToString() + " SMS arrived...");
 													}
