@@ -17,8 +17,8 @@ namespace GallaRia.DotNet.Safari.Management.Ras
     public class RasConnectionNotify : Component
     {
         /// <summary>
-        /// When set and InvokeRequired is true, handlers run through its Invoke instead of on the
-        /// worker thread.
+        /// When set and InvokeRequired is true, handlers run through its BeginInvoke instead of on
+        /// the worker thread.
         /// </summary>
         private ISynchronizeInvoke _SynchronizingObject;
         /// <summary>
@@ -32,7 +32,7 @@ namespace GallaRia.DotNet.Safari.Management.Ras
         private AutoResetEvent _NotifyEvent = new AutoResetEvent(false);
         private Thread _NotifyThread;
         /// <summary>
-        /// Manual-reset, so it stays signalled until the next RunNotify resets it.
+        /// Manual-reset, so it stays signalled until the next StartNotify resets it.
         /// </summary>
         private ManualResetEvent _StopEvent = new ManualResetEvent(false);
         private bool _Enabled = false;
@@ -152,6 +152,9 @@ namespace GallaRia.DotNet.Safari.Management.Ras
         /// </summary>
         private void StartNotify() 
         {
+            // Clears a stop left signalled by an earlier run; otherwise the new loop would exit at
+            // once.
+            _StopEvent.Reset();
             _NotifyThread = new Thread(new ThreadStart(RunNotify));
             _NotifyThread.Start();
         }
@@ -167,9 +170,6 @@ namespace GallaRia.DotNet.Safari.Management.Ras
         }
         private void RunNotify() 
         {
-            // Clears a stop left signalled by an earlier run; otherwise the new loop would exit at
-            // once.
-            _StopEvent.Reset();
             // Stop is at index 0. WaitAny returns the lowest signalled index, so a pending stop
             // wins over a pending notify and ends the loop.
             WaitHandle[] wh = new WaitHandle[]{this._StopEvent, this._NotifyEvent};
@@ -200,8 +200,8 @@ namespace GallaRia.DotNet.Safari.Management.Ras
             }
         }
         /// <summary>
-        /// Runs on the worker thread while the lock is held. Invoke blocks until the target thread
-        /// has run the handler.
+        /// Runs on the worker thread while the lock is held. BeginInvoke queues the handler to the
+        /// target thread without waiting for it to run.
         /// </summary>
         private void OnNotify(RasNotifyEventArgs e) 
         {
@@ -214,7 +214,7 @@ namespace GallaRia.DotNet.Safari.Management.Ras
                 if (_SynchronizingObject != null && _SynchronizingObject.InvokeRequired) 
                 {
                 // Marshal to the correct thread
-                _SynchronizingObject.Invoke(handler,
+                _SynchronizingObject.BeginInvoke(handler,
                     new Object[]{this, e});
                 } 
                 else 
