@@ -5,6 +5,7 @@
  */
 using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
+using System.Text;
 
 using GallaRia.DotNet.Safari.Bugs;
 
@@ -31,8 +32,17 @@ namespace GallaRia.DotNet.Safari.Management
         [DllImport("Kernel32.dll")]
         public static extern bool SetEnvironmentVariable(string strName, string strValue);
 
-        [DllImport("WinInet.dll")]
-        public static extern int InternetGetConnectedStateEx(out int intFlags, out string strConName,
+        public static int InternetGetConnectedStateEx(out int intFlags, out string strConName,
+        int intConNameLen, int intReserved)
+        {
+            StringBuilder sbConName = new StringBuilder(intConNameLen);
+            int intResult = InternetGetConnectedStateExNative(out intFlags, sbConName, intConNameLen, intReserved);
+            strConName = sbConName.ToString();
+            return intResult;
+        }
+
+        [DllImport("WinInet.dll", EntryPoint = "InternetGetConnectedStateEx")]
+        private static extern int InternetGetConnectedStateExNative(out int intFlags, StringBuilder sbConName,
         int intConNameLen, int intReserved);
 
         [DllImport("Sensapi.dll")]
