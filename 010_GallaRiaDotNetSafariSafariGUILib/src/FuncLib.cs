@@ -239,6 +239,9 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 
 			// Only one range was set, so the result holds exactly one region.
 			Rectangle rctObject = Rectangle.Round(rgArray[0].GetBounds(grphObject));
+			foreach (Region rgObject in rgArray)
+				rgObject.Dispose();
+			sfObject.Dispose();
 			return new Size(rctObject.Width,rctObject.Height);
 
 		}
