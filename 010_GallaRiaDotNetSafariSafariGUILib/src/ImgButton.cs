@@ -163,6 +163,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
             
 			grphCtrl.DrawString(m_strCaption,Font,brObject,rctfObject,strformatObject);
 			brObject.Dispose();
+			strformatObject.Dispose();
 			// The focus rectangle is inset 4 pixels on each side.
 			if ((m_blnShowFocusRect)&&(Focused))
 				ControlPaint.DrawFocusRectangle(e.Graphics,new System.Drawing.Rectangle(ClientRectangle.Left+4,ClientRectangle.Top+4,ClientRectangle.Width-8,ClientRectangle.Height-8)); 
@@ -190,7 +191,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			m_imgOn = imgOn;
 			// Fields not set here keep their default false.
 			m_blnOnControl = false;
-			ResizeRedraw = false;
+			ResizeRedraw = true;
+			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.DoubleBuffer,true);
 		}
 		#endregion -Constructors-
 		#region -Servics:Dispose-
