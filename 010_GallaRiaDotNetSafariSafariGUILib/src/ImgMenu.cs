@@ -91,7 +91,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			else
 				brObject = new SolidBrush(SystemColors.GrayText);
 
-			grphCtrl.DrawString(m_strCaption,Font,brObject,rctfObject,new StringFormat(StringFormatFlags.FitBlackBox));
+			using (StringFormat sfObject = new StringFormat(StringFormatFlags.FitBlackBox))
+				grphCtrl.DrawString(m_strCaption,Font,brObject,rctfObject,sfObject);
 			brObject.Dispose();
 		}
 
@@ -148,12 +149,14 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		#region -Events:Mouse-
 		protected override void OnMouseEnter(EventArgs e)
 		{
+			base.OnMouseEnter(e);
 			m_enState = ImgMenuState.PreActive;
 			Invalidate();
 		}
 		
 		protected override void OnMouseLeave(EventArgs e)
 		{
+			base.OnMouseLeave(e);
 			// Leaving resets to Inactive even after a click made it Active.
 			m_enState = ImgMenuState.Inactive;
 			Invalidate();
@@ -161,6 +164,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		
 		protected override void OnClick(EventArgs e)
 		{
+			base.OnClick(e);
 			m_enState = ImgMenuState.Active;
 			Invalidate();
 			// ContextMenu.Show takes a position in ParentForm's coordinates. x adds this control's
