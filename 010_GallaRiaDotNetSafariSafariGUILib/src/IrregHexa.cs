@@ -79,6 +79,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			this.m_strFooter	= "";
 			this.m_tmrFooter = new System.Timers.Timer(this.m_dblInterval);
 			this.m_tmrFooter.Elapsed += new System.Timers.ElapsedEventHandler(this.Timer_Elapsed);
+			this.m_tmrFooter.SynchronizingObject = this;
 
 			this.m_lblFooter = new Label();
 			this.m_lblFooter.Text		= this.m_strFooter;
@@ -333,9 +334,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			}
 			set
 			{
-				// The footer timer takes its interval from this field only when the constructor
-				// creates it.
+				// The footer timer takes its interval from this field when the constructor
+				// creates it and whenever it is set here.
 				this.m_dblInterval = value;
+				this.m_tmrFooter.Interval = value;
 			}
 		}
 
@@ -453,7 +455,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				// pixels above its bottom. The vertical step is the inner height divided by
 				// MaximumBars: 56 / 15 = 3.
 				int intBarStartX = rctRegion.X + this.m_intBarWidth;
-				int intBarStep = rctRegion.Height / this.m_intMaxValue;
+				int intBarStep = this.m_intMaxValue > 0 ? rctRegion.Height / this.m_intMaxValue : 0;
 				int intBarStartY = rctRegion.Y + rctRegion.Height - 2;
 
 				pnBar.Dispose();
@@ -467,7 +469,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 					intBarStartX += (intLeaveLeft * this.m_intBarWidth * 2);
 				}
 
-				for(;intBarCount <= intMaxBars + 1; intBarStartX += (this.m_intBarWidth * 2), intBarCount++)
+				for(int intBarLast = intBarCount + intMaxBars; intBarCount < intBarLast; intBarStartX += (this.m_intBarWidth * 2), intBarCount++)
 				{
 					// The height term reduces to intBarCount × intBarStep, so each bar is one step
 					// taller than the one before, forming a staircase; with step 3 the fourth bar
