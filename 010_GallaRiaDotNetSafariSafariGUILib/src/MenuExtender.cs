@@ -340,17 +340,21 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			{
 				StringFormat sfrmtTmpFormat = new StringFormat();
 				sfrmtTmpFormat.HotkeyPrefix = HotkeyPrefix.Show;
-				// The vertical offset centres a line of the system menu font height: in a 23-pixel
+				// The vertical offset centres a line of the menu font height: in a 23-pixel
 				// item with a 15-pixel font, text starts 4 pixels down. HotkeyPrefix.Show
 				// underlines the mnemonic character.
-				gfx.DrawString(miItem.Text, this.m_fntMenu, brsMenu, rctBounds.Left, rctOrigBounds.Top + (rctOrigBounds.Height - SystemInformation.MenuFont.Height) / 2, sfrmtTmpFormat);
+				gfx.DrawString(miItem.Text, this.m_fntMenu, brsMenu, rctBounds.Left, rctOrigBounds.Top + (rctOrigBounds.Height - this.m_fntMenu.Height) / 2, sfrmtTmpFormat);
+				sfrmtTmpFormat.Dispose();
 			}
 			penMenu.Dispose();
 			brsMenu.Dispose();
 			
 			// subitem icon
 			if(miItem.IsParent && this.m_icnSubMenu != null)
-				gfx.DrawImage(this.m_icnSubMenu.ToBitmap(), rctOrigBounds.Left + rctOrigBounds.Width - 16, rctOrigBounds.Top + (rctOrigBounds.Height - 16) / 2, 16, 16);
+			{
+				using(Bitmap bmpSubMenu = this.m_icnSubMenu.ToBitmap())
+					gfx.DrawImage(bmpSubMenu, rctOrigBounds.Left + rctOrigBounds.Width - 16, rctOrigBounds.Top + (rctOrigBounds.Height - 16) / 2, 16, 16);
+			}
 					   
 			// item's and checkbox icon
 			rctOrigBounds.X += 1;
