@@ -332,12 +332,16 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 										m_intMinHeight - 6);
 			}
 
+			if (m_gpthForm != null) m_gpthForm.Dispose();
+			if (m_gpthInner != null) m_gpthInner.Dispose();
 			m_gpthForm = FuncLib.getRoundRectPath(rctOuter, INT_ROUND_RADIUS);
 			m_gpthInner = FuncLib.getRoundRectPath(rctInner, INT_ROUND_RADIUS);
 			
 			// Setting Region clips the window itself to the rounded outer path, so the square
 			// corners outside it are not part of the form.
+			Region regOld = this.Region;
 			this.Region	= new Region(m_gpthForm);
+			if (regOld != null) regOld.Dispose();
 
 			// Drawing through CreateGraphics is immediate only; paintFormRegion repeats the same
 			// border and fill on every paint so they survive redraws.
@@ -361,7 +365,9 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 
 				grxForm.FillRegion(brushFill, regInner);
 				brushFill.Dispose();
+				regInner.Dispose();
 			}
+			grxForm.Dispose();
 
 			// Buttons are placed after the shape is rebuilt, so a width change also moves them to
 			// the new right edge.
@@ -438,6 +444,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 
 				grx.FillRegion(brushFill, regFill);
 				brushFill.Dispose();
+				regFill.Dispose();
 			}
 
 			// Title bar
@@ -463,6 +470,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				strfrmt.Alignment = StringAlignment.Center;
 				strfrmt.LineAlignment = StringAlignment.Center;
 				grx.DrawString(this.Text, this.m_fntCaption, brush, new RectangleF(20f, FLT_BARTEXT_TOPMARGIN, szf.Width, 20f), strfrmt); 
+				strfrmt.Dispose();
 				grx.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SystemDefault;
 				brush.Dispose();
 			}
@@ -488,16 +496,20 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		}
 
 		/// <summary>
-		/// Each branch runs only when the requested state differs from the stored one, and then
-		/// calls the collapse button's handler, which toggles m_blnMin and raises
-		/// WindowStateChanged.
+		/// Each branch runs only when the requested state differs from the stored one. Normal
+		/// expands a collapsed form through the collapse button's handler, or else restores the
+		/// window; Minimized runs the minimise button's handler and SemiMinimized the collapse
+		/// button's, each of which raises WindowStateChanged.
 		/// </summary>
 		public void setFormState(RoundFormState enState)
 		{
 			if (enState == RoundFormState.Normal && m_enState != RoundFormState.Normal)
-				lblMax_Click(this.lblMax, EventArgs.Empty);
+			{
+				if (m_blnMin) lblMax_Click(this.lblMax, EventArgs.Empty);
+				else this.WindowState = FormWindowState.Normal;
+			}
 			else if (enState == RoundFormState.Minimized && m_enState != RoundFormState.Minimized)
-				lblMax_Click(this.lblMax, EventArgs.Empty);
+				lblMin_Click(this.lblMin, EventArgs.Empty);
 			else if (enState == RoundFormState.SemiMinimized && m_enState != RoundFormState.SemiMinimized)
 				lblMax_Click(this.lblMax, EventArgs.Empty);
 		}
@@ -895,10 +907,10 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			// Minimises the real window, unlike the collapse button, and reports Minimized to any
 			// listener.
 			this.WindowState = FormWindowState.Minimized;
+			m_enState = RoundFormState.Minimized;
 
 			if (this.WindowStateChanged != null)
 			{
-				m_enState = RoundFormState.Minimized;
 				this.WindowStateChanged(m_enState);
 			}
 		}
@@ -1018,6 +1030,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				this.Height = m_intHeight;
 				m_blnResize = false;
 			}
+			else ControlPaint.DrawReversibleFrame(m_rctResize, Color.Empty, FrameStyle.Dashed);
 		}
 
 		private void pctbxResize_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
