@@ -105,8 +105,15 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
             System.Xml.Serialization.XmlSerializer objConverter = new System.Xml.Serialization.XmlSerializer(typeof(SafariColors));
             // The root must be a Colors element. The object comes from the parameterless
             // constructor, then its array is replaced by what was read.
-            SafariColors sfsObj = (SafariColors)objConverter.Deserialize(objReader);
-            objReader.Close();
+            SafariColors sfsObj;
+            try
+            {
+                sfsObj = (SafariColors)objConverter.Deserialize(objReader);
+            }
+            finally
+            {
+                objReader.Close();
+            }
 
             return sfsObj;
 
