@@ -93,8 +93,15 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
                 // The root must be a Fonts element. The serializer creates the object through the
                 // parameterless constructor, then replaces its default array with the Font
                 // elements read.
-                SafariFonts sfsObj = (SafariFonts)objConverter.Deserialize(objReader);
-                objReader.Close();
+                SafariFonts sfsObj;
+                try
+                {
+                    sfsObj = (SafariFonts)objConverter.Deserialize(objReader);
+                }
+                finally
+                {
+                    objReader.Close();
+                }
 
                 return sfsObj;
            
