@@ -180,8 +180,15 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
             System.Xml.Serialization.XmlSerializer objConverter = new System.Xml.Serialization.XmlSerializer(typeof(SafariImages));
             // The root must be an Images element. Id and Src are taken from each element's
             // attributes, and an absent Src stays empty as the parameterless constructor set it.
-            SafariImages sfsObj = (SafariImages)objConverter.Deserialize(objReader);
-            objReader.Close();
+            SafariImages sfsObj;
+            try
+            {
+                sfsObj = (SafariImages)objConverter.Deserialize(objReader);
+            }
+            finally
+            {
+                objReader.Close();
+            }
 
             return sfsObj;
 
