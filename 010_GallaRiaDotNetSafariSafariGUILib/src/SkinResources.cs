@@ -74,7 +74,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 
 		/// <summary>
 		/// Private, so an instance is only created through readSkin. The three sections load
-		/// independently, so a failure in one does not stop the others. Any failure sets errorFlag,
+		/// independently, so a failure in one does not stop the others. A section that cannot be read sets errorFlag,
 		/// and then the folder is rewritten with whatever objects ended up in the fields.
 		/// </summary>
 		private SkinResources (string strSkinSource)
@@ -111,13 +111,13 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 
 			try
 			{
-				// The image list and the cached images share one try block, so a missing or
-				// unreadable image file counts as a failure of the whole image section.
+				// The image list and the cached images share one try block, but a missing or
+				// unreadable image file keeps the image list as it was read.
 				m_siImages = SafariImages.deserializeObject (m_strSkinSource);
 
 				// Cached entries are indices 0–8, 10–11 and 59–64. Index 9 is skipped here and
 				// read on each access by IMAGES_RESIZECONTROL. The list must therefore hold at
-				// least 65 entries, or indexing throws and the image section fails.
+				// least 65 entries, or indexing throws and the remaining images stay null.
 				m_imgBackTitleBar	= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [0].m_strSrc));
 				m_imgMinOff				= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [1].m_strSrc));
 				m_imgMinOn				= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [2].m_strSrc));
@@ -140,10 +140,13 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			}
 			catch (Exception)
 			{
-				// Only m_siImages is reset here. Image fields assigned before the throwing line
-				// keep their images, and those after it stay null.
-				errorFlag = true;
-				m_siImages = new SafariImages ();
+				// m_siImages is reset only when the list itself could not be read. Image fields
+				// assigned before the throwing line keep their images, and those after it stay null.
+				if (m_siImages == null)
+				{
+					errorFlag = true;
+					m_siImages = new SafariImages ();
+				}
 			}
 
 			// Runs only when at least one section failed. It serializes the current fonts, colours
@@ -193,25 +196,25 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				m_scColors.unloadColors	();
 				m_sfFonts.unloadFonts		();
 
-				// Each cached field is disposed with a direct call, so a field that was left null
-				// during loading throws here and the images after it are not disposed.
-				m_imgBackTitleBar.Dispose	();
-				m_imgButtonOff.Dispose		();
-				m_imgButtonOn.Dispose			();
-				m_imgCloseOff.Dispose			();
-				m_imgCloseOn.Dispose			();
-				m_imgMaxOff1.Dispose			();
-				m_imgMaxOn1.Dispose				();
-				m_imgMinOff.Dispose				();
-				m_imgMinOff2.Dispose			();
-				m_imgMinOn.Dispose				();
-				m_imgMinOn2.Dispose				();
-				m_imgZ0.Dispose						();
-				m_imgZ1.Dispose						();
-				m_imgZ2.Dispose						();
-				m_imgZ3.Dispose						();
-				m_imgZ4.Dispose						();
-				m_imgZ5.Dispose						();
+				// Each cached field is disposed only when set, so a field that was left null
+				// during loading is skipped and the images after it are still disposed.
+				if (m_imgBackTitleBar != null) m_imgBackTitleBar.Dispose	();
+				if (m_imgButtonOff != null) m_imgButtonOff.Dispose		();
+				if (m_imgButtonOn != null) m_imgButtonOn.Dispose			();
+				if (m_imgCloseOff != null) m_imgCloseOff.Dispose			();
+				if (m_imgCloseOn != null) m_imgCloseOn.Dispose			();
+				if (m_imgMaxOff1 != null) m_imgMaxOff1.Dispose			();
+				if (m_imgMaxOn1 != null) m_imgMaxOn1.Dispose				();
+				if (m_imgMinOff != null) m_imgMinOff.Dispose				();
+				if (m_imgMinOff2 != null) m_imgMinOff2.Dispose			();
+				if (m_imgMinOn != null) m_imgMinOn.Dispose				();
+				if (m_imgMinOn2 != null) m_imgMinOn2.Dispose				();
+				if (m_imgZ0 != null) m_imgZ0.Dispose						();
+				if (m_imgZ1 != null) m_imgZ1.Dispose						();
+				if (m_imgZ2 != null) m_imgZ2.Dispose						();
+				if (m_imgZ3 != null) m_imgZ3.Dispose						();
+				if (m_imgZ4 != null) m_imgZ4.Dispose						();
+				if (m_imgZ5 != null) m_imgZ5.Dispose						();
 			}
 			catch (Exception)
 			{
