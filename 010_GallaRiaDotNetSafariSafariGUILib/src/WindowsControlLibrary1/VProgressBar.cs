@@ -287,7 +287,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			i = 0;
 			if(m_intHeight > l)
 				i = 1;
-			else
+			else if(m_intHeight + m_intMargin != 0)
 				i = l/(m_intHeight + m_intMargin);
         
 			//计算新的上限
