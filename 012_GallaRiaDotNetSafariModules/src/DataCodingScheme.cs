@@ -40,7 +40,9 @@ namespace GallaRia.DotNet.Safari.Modules {
 			setDefaultValues();
 
 			string strBin = SMSUtil.ConvertToBinary(bytSource, 8);
-			CodingGroup = (CodeGroup) Enum.Parse(typeof(CodeGroup), Convert.ToInt32(strBin.Substring(0,4),2).ToString(), false);
+			int intGroup = Convert.ToInt32(strBin.Substring(0,4),2);
+			if (intGroup < 4) intGroup &= 0x01;
+			CodingGroup = (CodeGroup) Enum.Parse(typeof(CodeGroup), intGroup.ToString(), false);
 			if (CodingGroup == CodeGroup.GeneralCoding || CodingGroup == CodeGroup.GeneralCodingWithMsgClass ) {
 				TextIsCompressed = ((bytSource & 0x20) == 0x20) ? true : false;
 				MessageClassPresent = ((bytSource & 0x10) == 0x10) ? true : false;
