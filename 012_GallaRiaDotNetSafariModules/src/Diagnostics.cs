@@ -447,10 +447,10 @@ namespace GallaRia.DotNet.Safari.Modules
 		public static DiagnosticsInfo getDiagnostics(string strBearer)
 		{			
 			DiagnosticsInfo objDagInfo;
-			// This test is case-sensitive, while the later ones upper-case the bearer. So "lan"
-			// gets LAN device and service records inside a plain DiagnosticsInfo with no
+			// This test ignores case, like the later ones that upper-case the bearer. So "lan"
+			// gets LAN device and service records inside a TCPIPDiagnosticsInfo with its
 			// TCPIPSettings element.
-			if(strBearer == "LAN")
+			if(string.Compare(strBearer, "LAN", true) == 0)
 				objDagInfo = new TCPIPDiagnosticsInfo();
 			else
 				objDagInfo = new DiagnosticsInfo();
