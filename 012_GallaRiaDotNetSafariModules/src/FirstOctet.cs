@@ -42,7 +42,7 @@ namespace GallaRia.DotNet.Safari.Modules {
 			else ValidityPeriodFormat = VPFormat.VPNotPresent;
 			RejectDuplicates = ((bytSource & 0x04) == 0x04) ? true : false;
 			SMSSubmit = ((bytSource & 0x01) == 0x01) ? true : false;
-			SMSDeliver = true;
+			SMSDeliver = ((bytSource & 0x03) == 0x00) ? true : false;
 			SMSStatusReport = ((bytSource & 0x02) == 0x02) ? true : false;
 		}
 	}
