@@ -138,7 +138,7 @@ namespace GallaRia.DotNet.Safari.Modules
 			for(int i = 0; i < arrlstContacts.Count; i++)
 			{
 				Contact objContact = (Contact) arrlstContacts[i];
-				if(objContact.Phone_Number.ToString().Trim() == objFindContact.Phone_Number &&
+				if(objContact.Phone_Number.ToString().Trim() == objFindContact.Phone_Number.ToString().Trim() &&
 					objContact.Company_Name.ToString().Trim() == objFindContact.Company_Name.ToString().Trim() &&
 					objContact.Contact_Name.ToString().Trim() == objFindContact.Contact_Name.ToString().Trim() &&
 					objContact.ID.ToString().Trim() == objFindContact.ID.ToString().Trim() &&
