@@ -70,7 +70,7 @@ namespace GallaRia.DotNet.Safari.Modules
 		/// </summary>
 		public static Preferences loadPreferences(string strPath)
 		{
-			XmlTextReader objXmlTextReader;
+			XmlTextReader objXmlTextReader = null;
 			XmlSerializer objXmlSerializer;
 			Preferences objPreferences;
 			try
@@ -86,6 +86,10 @@ namespace GallaRia.DotNet.Safari.Modules
 			catch(Exception )
 			{
 				objPreferences = new Preferences();
+			}
+			finally
+			{
+				if(objXmlTextReader != null) objXmlTextReader.Close();
 			}
 			return objPreferences;
 		}
@@ -190,6 +194,10 @@ namespace GallaRia.DotNet.Safari.Modules
 			catch(Exception)
 			{
 				objPreferences = new ToolkitPreferences();
+			}
+			finally
+			{
+				if(objXmlTextReader != null) objXmlTextReader.Close();
 			}
 			return objPreferences;
 		}
