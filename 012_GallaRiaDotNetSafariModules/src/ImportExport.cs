@@ -149,8 +149,14 @@ namespace GallaRia.DotNet.Safari.Modules
 			{			
 				xmlsrlzContacts = new XmlSerializer(typeof(ContactsList));
 				System.Xml.XmlTextReader objXMLReader = new System.Xml.XmlTextReader(strContactsXMLFilePath);				
-				objContactsList = (ContactsList)xmlsrlzContacts.Deserialize(objXMLReader);				
-				objXMLReader.Close();
+				try
+				{
+					objContactsList = (ContactsList)xmlsrlzContacts.Deserialize(objXMLReader);
+				}
+				finally
+				{
+					objXMLReader.Close();
+				}
 				xmlsrlzContacts = null;
 			}
 			else
@@ -194,8 +200,14 @@ namespace GallaRia.DotNet.Safari.Modules
 			{
 				xmlsrlzContacts = new System.Xml.Serialization.XmlSerializer(typeof(ContactsList));
 				TextWriter objSW = new StreamWriter(strContactsXMLFilePath);
-				xmlsrlzContacts.Serialize(objSW,objContactsList);			
-				objSW.Close();			
+				try
+				{
+					xmlsrlzContacts.Serialize(objSW,objContactsList);
+				}
+				finally
+				{
+					objSW.Close();
+				}
 				xmlsrlzContacts = null;
 				return true;
 			}
