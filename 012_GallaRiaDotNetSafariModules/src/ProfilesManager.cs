@@ -139,8 +139,14 @@ namespace GallaRia.DotNet.Safari.Modules
                 // type to read it back.
                 XmlSerializer xsLocationXML = new XmlSerializer(objProfile.GetType());
                 
-                xsLocationXML.Serialize(xwriterStandardXml,objProfile);
-                xwriterStandardXml.Close();
+                try
+                {
+                    xsLocationXML.Serialize(xwriterStandardXml,objProfile);
+                }
+                finally
+                {
+                    xwriterStandardXml.Close();
+                }
             }
             catch (Exception)
             {
@@ -180,8 +186,14 @@ namespace GallaRia.DotNet.Safari.Modules
                  // objType must be SafariProfile or a subclass of it, otherwise the cast throws
                  // InvalidCastException; a root element that does not fit objType makes
                  // Deserialize throw InvalidOperationException.
-                 objProfile = (SafariProfile)xserLocation.Deserialize(xreaderStandardXml);
-                 xreaderStandardXml.Close();
+                 try
+                 {
+                     objProfile = (SafariProfile)xserLocation.Deserialize(xreaderStandardXml);
+                 }
+                 finally
+                 {
+                     xreaderStandardXml.Close();
+                 }
             }
             catch (Exception)
             {
@@ -380,6 +392,18 @@ namespace GallaRia.DotNet.Safari.Modules
             return check;
         }
 
+        /// <summary>
+        /// Builds an XPath string literal for the given text, including text with apostrophes.
+        /// </summary>
+        private static string toXPathLiteral(string strValue)
+        {
+            if (strValue == null || strValue.IndexOf('\'') < 0)
+                return "'" + strValue + "'";
+            if (strValue.IndexOf('"') < 0)
+                return "\"" + strValue + "\"";
+            return "concat('" + strValue.Replace("'", "',\"'\",'") + "')";
+        }
+
         //-----------------------------------------------------------------------------
         /// <summary>
         /// To update  the Existing profile file name./Delete file name of profilefrom location profile..
@@ -403,7 +427,7 @@ namespace GallaRia.DotNet.Safari.Modules
             // before slots are matched by exact Path text.
             loadLocationProfiles();
 
-            nodelist = m_xdocLocProfiles.SelectNodes("//Profile[@Path='" + strOldPath + "']");
+            nodelist = m_xdocLocProfiles.SelectNodes("//Profile[@Path=" + toXPathLiteral(strOldPath) + "]");
 
             // Edited repoints every slot that referenced the old path; Deleted blanks Bearer and
             // Path and clears IsDefault but keeps the Profile element and its PId, so the slot
@@ -905,9 +929,9 @@ namespace GallaRia.DotNet.Safari.Modules
 
 
         /// <summary>
-        /// Sets one slot's default flag and, when setting it, clears the flag on the first other
+        /// Sets one slot's default flag and, when setting it, clears the flag on every other
         /// slot of the same bearer in that location; the save after it always runs, even for an
-        /// unknown PId, and its default settling handles any further duplicates.
+        /// unknown PId, and its default settling handles any remaining duplicates.
         /// </summary>
         public void setDefaultLocationProfile(Locations enLocation, string strId, bool blnIsDefault)
         {
@@ -922,11 +946,11 @@ namespace GallaRia.DotNet.Safari.Modules
 
                 if (blnIsDefault == true)
                 {
-                    // The bearer in this query is read from the target slot before xn is
-                    // reassigned to the other slot.
-                    xn = xdoc.SelectSingleNode("//Location[@LocId='" + enLocation.ToString() + "']/Profile[@PId!='" + strId + "' and @Bearer='" + xn.Attributes["Bearer"].Value + "']");
-                    if (xn != null)
-                        xn.Attributes["IsDefault"].Value = Boolean.FalseString;
+                    // The bearer in this query is read from the target slot, and every other
+                    // slot of that bearer is cleared.
+                    XmlNodeList xnlOthers = xdoc.SelectNodes("//Location[@LocId='" + enLocation.ToString() + "']/Profile[@PId!='" + strId + "' and @Bearer='" + xn.Attributes["Bearer"].Value + "']");
+                    foreach (XmlNode xnOther in xnlOthers)
+                        xnOther.Attributes["IsDefault"].Value = Boolean.FalseString;
                 }
             }
             saveLocationProfiles();
