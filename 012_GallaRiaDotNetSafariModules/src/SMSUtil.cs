@@ -13,13 +13,13 @@ namespace GallaRia.DotNet.Safari.Modules {
 			// Note this is the case where strSemiOctetV is in non camel format
 			// we need this in the function code, which receives the SMS notification
 			return new DateTime(
-				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(0,2))),
+				2000 + int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(0,2))),
 				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(2,2))),
 				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(4,2))),
 				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(6,2))),
 				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(8,2))),
 				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(10,2))),
-				int.Parse(ConvertFromSemiOctet(strSemiOctetV.Substring(12,2)))
+				0
 			);
 		}
 		public static string ConvertToSemiOctet(string strV) {
