@@ -33,9 +33,11 @@ namespace GallaRia.DotNet.Safari.Bugs {
         /// m_blnInstance rather than a null check to tell whether it exists.
         /// </summary>
         public static BugsHandler getHandler() {
-            if (!m_blnInstance) {
-                m_objExc = new BugsHandler();
-                m_blnInstance = true;
+            lock (m_objInstanceLock) {
+                if (!m_blnInstance) {
+                    m_objExc = new BugsHandler();
+                    m_blnInstance = true;
+                }
             }
 
             return m_objExc;
@@ -45,6 +47,7 @@ namespace GallaRia.DotNet.Safari.Bugs {
 
         static bool m_blnInstance = false;
         static BugsHandler m_objExc;
+        static readonly object m_objInstanceLock = new object();
 
         #region Constants
 
