@@ -18,45 +18,50 @@ namespace GarveTra
 	{
 		private static XmlDocument m_xdocData = null; 
 		private static string m_strPath=null;
+		private static readonly object m_objLock = new object();
 
 		public static void openDataFile(String strPath)
 		{
 			bool booOverWrite = false;
-			m_strPath = strPath;
-			m_xdocData = new XmlDocument();
-			try
+			lock (m_objLock)
 			{
-				m_xdocData.Load(m_strPath);
-			}
-			catch(System.Exception)
-			{
-				booOverWrite = true;
+				m_strPath = strPath;
+				m_xdocData = new XmlDocument();
+				try
+				{
+					m_xdocData.Load(m_strPath);
+				}
+				catch(System.Exception)
+				{
+					booOverWrite = true;
+				}
 			}
 		}
 
 		public static void resetDataFile()
 		{
-			m_xdocData = new XmlDocument();
-			m_xdocData.Load(m_strPath);
+			lock (m_objLock)
+			{
+				m_xdocData = new XmlDocument();
+				m_xdocData.Load(m_strPath);
+			}
 		}
 
 		public static void closeDataFile()
 		{
-			try
+			lock (m_objLock)
 			{
 				saveDataFile();
-			}
-			catch(System.Exception)
-			{
-			}
-			finally
-			{
 				m_xdocData = null;
 			}
 		}
 
 		public static void saveDataFile()
 		{
+			lock (m_objLock)
+			{
+			if (m_xdocData == null)
+				return;
 			try
 			{
 				Trace.WriteLine("m_strPath", m_strPath);
@@ -78,6 +83,8 @@ namespace GarveTra
 			catch (Exception ex)
 			{
 				Trace.WriteLine("Error Occured : " + ex.StackTrace, "Error in Saving");
+				throw;
+			}
 			}
 		}
 
@@ -88,8 +95,11 @@ namespace GarveTra
 			{
 				// Any miss, such as no matching Key or a Key without a Value attribute, throws
 				// inside the try and leaves the result as an empty string.
-				if (m_xdocData!=null)
-					strValue = m_xdocData.SelectSingleNode("//Key[@Id='"+strKey+"']").Attributes["Value"].Value;
+				lock (m_objLock)
+				{
+					if (m_xdocData!=null)
+						strValue = m_xdocData.SelectSingleNode("//Key[@Id='"+strKey+"']").Attributes["Value"].Value;
+				}
 			}
 			catch (Exception ex) 
 			{
@@ -108,9 +118,9 @@ namespace GarveTra
 			{
 				try 
 				{
-					Monitor.Enter(m_xdocData);
+					Monitor.Enter(m_objLock);
 					// Updates the first Key whose Id matches, or else adds a new one. The lock is
-					// taken on the document object itself.
+					// taken on a private object shared by every access to the document.
 					XmlElement objXElement=(XmlElement) m_xdocData.SelectSingleNode("//Key[@Id='"+strKey+"']");
 					
 					if (objXElement!=null)
@@ -136,7 +146,7 @@ namespace GarveTra
 				}
 				finally
 				{
-					Monitor.Exit(m_xdocData);
+					Monitor.Exit(m_objLock);
 				}
 			}
 		}
