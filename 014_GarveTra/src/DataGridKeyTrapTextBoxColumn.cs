@@ -107,6 +107,8 @@ namespace GarveTra
 		{
 
 			//Mark that data is being edited (Hence changed) and call the according method
+			if (_keyTrapTextBox.ReadOnly)
+				return;
 
 			_isEditing = true;
 			// Tells the grid that the cell has changed, so the grid will later call Commit.
@@ -158,6 +160,7 @@ namespace GarveTra
 			_keyTrapTextBox.Location = this.TextBox.Location;
 			_keyTrapTextBox.Size = this.TextBox.Size;
 			_keyTrapTextBox.Text = this.TextBox.Text;
+			_keyTrapTextBox.ReadOnly = readOnly || this.TextBox.ReadOnly;
 			this.TextBox.Visible = false;
 			_keyTrapTextBox.Visible = true;
 			_keyTrapTextBox.BringToFront();
