@@ -1,7 +1,7 @@
 /*
  * A read-only grid column that shows each cell as a real LinkLabel control laid over the grid.
- * Paint creates one label per row the first time that row is painted and later only moves and
- * shows it; scrolling hides all labels until repainting brings the visible ones back. A click is
+ * Paint creates one label per row the first time that row is painted and later moves, shows and
+ * refreshes it; scrolling hides all labels until repainting brings the visible ones back. A click is
  * passed on through LinkClicked, and the clicked link carries a GridLinkData with the row, the
  * column number given at construction and the row's object from the data source.
  */
@@ -36,12 +36,13 @@ namespace GarveTra
 		public const int INT_HEIGHT_MARGIN = 2;
 		#endregion
 		/// <summary>
-		/// One LinkLabel per row number; entries are added but never removed, so the table holds a
-		/// label for every row ever painted.
+		/// One LinkLabel per row number; entries for rows beyond the source's row count are removed
+		/// when painting.
 		/// </summary>
 		private Hashtable m_htLinks;
 		private IFormatProvider m_objFormatProvider;
 		private int m_intCol;
+		private DataGrid m_objScrollGrid;
 
 		/// ReadOnly actually should return true
 		public override bool ReadOnly
@@ -194,12 +195,33 @@ namespace GarveTra
 			string strLinkText = (!(objColumnValue != null && objColumnValue != DBNull.Value)
 				? NullText : objColumnValue.ToString());
 
+			if (m_htLinks.Count > source.Count)
+			{
+				ArrayList alStale = new ArrayList();
+				foreach (int intKey in m_htLinks.Keys)
+					if (intKey >= source.Count)
+						alStale.Add(intKey);
+				foreach (int intKey in alStale)
+				{
+					LinkLabel llStale = (LinkLabel) m_htLinks[intKey];
+					m_htLinks.Remove(intKey);
+					llStale.Dispose();
+				}
+			}
+
 			// Do we already have this link for this row?  Then reposition it.
 			if (m_htLinks.Contains(rowNum)) 
 			{
 				LinkLabel linkLabel =(LinkLabel) m_htLinks[rowNum];
 				if (linkLabel.Bounds != bounds)
 					linkLabel.Bounds = bounds;
+				if (linkLabel.Text != strLinkText)
+				{
+					linkLabel.Text = strLinkText;
+					linkLabel.Links.Clear();
+					linkLabel.Links.Add(0, strLinkText.Length);
+				}
+				linkLabel.Links[0].LinkData = new GridLinkData(rowNum, m_intCol, source.List[rowNum]);
 				linkLabel.Visible = true;
 			} 
 			else //If new then add it
@@ -211,14 +233,25 @@ namespace GarveTra
 		{
 			// called on adding column style to grid table style
 			base.SetDataGrid(value);
-			value.Scroll += new EventHandler(DataGrid_Scroll);
+			HookScroll(value);
 		}   
+
+		private void HookScroll(DataGrid value)
+		{
+			if (m_objScrollGrid == value)
+				return;
+			if (m_objScrollGrid != null)
+				m_objScrollGrid.Scroll -= new EventHandler(DataGrid_Scroll);
+			m_objScrollGrid = value;
+			if (value != null)
+				value.Scroll += new EventHandler(DataGrid_Scroll);
+		}
 
 		protected override void SetDataGridInColumn(DataGrid value) 
 		{
 			// called on changing DataGrid, reconciling two styles/grids           
 			base.SetDataGridInColumn(value);
-			value.Scroll += new EventHandler(DataGrid_Scroll);
+			HookScroll(value);
 		}
 
 		private void DataGrid_Scroll(object sender, EventArgs e) 
