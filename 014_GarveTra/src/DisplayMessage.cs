@@ -97,7 +97,7 @@ namespace GarveTra
         private static LanguageManager objLanguageManager = null;
 
         /// <summary>
-        /// Set only by the timed Show overload, and stopped and disposed by its own callback.
+        /// Set only by the timed Show overload, and disposed by its own callback or when the box closes.
         /// </summary>
         private static System.Threading.Timer timerDisplay;
 
@@ -198,6 +198,7 @@ namespace GarveTra
             txtMessage.BorderStyle = BorderStyle.None;
             txtMessage.Size = new Size(MSG_WIDTH, MSG_HGT);
             txtMessage.Text = strPrompt;
+            txtMessage.ReadOnly = true;
 
             // Not allow the context menu for the Text
             txtMessage.KeyPress += new KeyPressEventHandler(onTextKeyPress);
@@ -250,7 +251,10 @@ namespace GarveTra
 
             // Blocks until a button, the close box or the timer ends the modal loop, then returns
             // the form's DialogResult.
-            return objRoundForm.ShowDialog();
+            RoundForm objForm = objRoundForm;
+            DialogResult objResult = objForm.ShowDialog();
+            objForm.Dispose();
+            return objResult;
         }
 
         /// <summary>
@@ -290,6 +294,7 @@ namespace GarveTra
             objImgButton.TabIndex = intTabIndex;
             // Every button, standard or custom, reports through ReturnHandle and becomes a child
             // of the current form.
+            objImgButton.Click -= new System.EventHandler(ReturnHandle);
             objImgButton.Click += new System.EventHandler(ReturnHandle);
 
             // Add it to the Continer
@@ -517,6 +522,7 @@ namespace GarveTra
             // Returns whatever the form holds when it closes, whether a button or the timer closed
             // it.
             DialogResult objResult = CallShow(strPrompt, strTitle, msgButtons, msgIcons);
+            timerDisplay.Dispose();
 
             return (objResult);
         }
@@ -534,8 +540,9 @@ namespace GarveTra
                 timerDisplay.Change(-1,-1);
 
                 // Trying to close the Message as auto Message
-                if (objRoundForm != null)
-                    objRoundForm.Close();
+                RoundForm objForm = objRoundForm;
+                if (objForm != null)
+                    objForm.BeginInvoke(new MethodInvoker(objForm.Close));
 
                 // Dipose off the Timer
                 timerDisplay.Dispose();
