@@ -242,6 +242,8 @@ namespace GarveTra
 			catch(Exception Ex)
 			{
 				Ex.ToString();
+				Show();
+				MessageBox.Show(this, Ex.Message);
 			}
 
 		}
@@ -260,11 +262,14 @@ namespace GarveTra
 				// reused.
 				FrmConfigDone ConfigDone=new FrmConfigDone();
 				ConfigDone.ShowDialog();
+				ConfigDone.Dispose();
 
 			}
 			catch(Exception Ex)
 			{
 				Ex.ToString();
+				Show();
+				MessageBox.Show(this, Ex.Message);
 			}
 		}
 
