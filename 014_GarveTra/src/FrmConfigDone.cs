@@ -317,7 +317,9 @@ namespace GarveTra
 			}
 			catch(Exception e1)
 			{
-				e1.ToString();
+				DisplayMessage.Show(e1.Message, GUIContext.objDefaultValues.InstallerVersionString,
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				this.Show();
 			}
 		}
 		/// <summary>
@@ -501,7 +503,8 @@ namespace GarveTra
 			}
 			catch(Exception e)
 			{
-				e.ToString();
+				DisplayMessage.Show(e.Message, GUIContext.objDefaultValues.InstallerVersionString,
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
