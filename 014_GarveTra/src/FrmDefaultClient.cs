@@ -60,6 +60,7 @@ namespace GarveTra
 			this.imgButtonBack.Caption=GUIContext.ActiveLang.getString(Common.Back);
 			GUIFuncLib.initImgButton(this.imgButtonNext);
 			this.imgButtonNext.Caption=GUIContext.ActiveLang.getString(Common.Next);
+			this.imgButtonNext.Enabled=this.rdbAgree.Checked;
 			GUIFuncLib.initImgButton(this.imgButtonHelp);
 			this.imgButtonHelp.Caption=GUIContext.ActiveLang.getString(Common.Help);
 
