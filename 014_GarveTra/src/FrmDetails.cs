@@ -548,7 +548,8 @@ namespace GarveTra
       }
       catch (Exception ex)
       {
-        ex.ToString();
+        DisplayMessage.Show(ex.Message, GUIContext.objDefaultValues.InstallerVersionString, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        this.Show();
       }
     }
 
@@ -619,9 +620,10 @@ namespace GarveTra
       this.flexComboBoxQ2.Enabled = GUIContext.objInstallerConfig[20].CanChange;
       this.txtA2.Text = GUIContext.objInstallerConfig[21].PropertyValue;
       this.txtA2.Enabled = GUIContext.objInstallerConfig[21].CanChange;
-      // Runs last, so the name box shows the current Windows user name in place of the slot 11
-      // value while keeping slot 11's Enabled state.
-      this.txtName.Text = Environment.UserName;
+      // Runs last, so an empty name box falls back to the current Windows user name while keeping
+      // slot 11's Enabled state.
+      if (this.txtName.Text.Length == 0)
+        this.txtName.Text = Environment.UserName;
     }
 
     private void txtK1_TextChanged(object sender, EventArgs e)
@@ -695,10 +697,12 @@ namespace GarveTra
     /// </summary>
     private void pictHelp_Click(object sender, EventArgs e)
     {
-      Process process = new Process();
-      process.StartInfo.FileName = "IExplore.exe";
-      process.StartInfo.Arguments = " https://www.registration.example/secure/registration/frmUser_Registration.aspx";
-      process.Start();
+      using (Process process = new Process())
+      {
+        process.StartInfo.FileName = "IExplore.exe";
+        process.StartInfo.Arguments = " https://www.registration.example/secure/registration/frmUser_Registration.aspx";
+        process.Start();
+      }
     }
   }
 }
