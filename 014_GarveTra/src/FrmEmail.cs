@@ -297,13 +297,18 @@ namespace GarveTra
 
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
 		{
-			// On No the user stays on this page with focus on the first option. On Yes this page
+			// On No the user stays on this page with focus on the checked option. On Yes this page
 			// hides and the completion page opens modally, so this handler returns only after that
 			// page closes.
 			DialogResult diaRet=DisplayMessage.Show(GUIContext.ActiveLang.getString(GallaRia.DotNet.Safari.Language.Common.AbortConfig), GUIContext.objDefaultValues.InstallerVersionString, MessageBoxButtons.YesNo, MessageBoxIcon.Stop);
 			if(diaRet==DialogResult.No)
 			{
-				this.rdbDefault.Focus();
+				if(rdbOther.Checked)
+					this.rdbOther.Focus();
+				else if(rdbWebmail.Checked)
+					this.rdbWebmail.Focus();
+				else
+					this.rdbDefault.Focus();
 			}
 			else
 			{
@@ -419,6 +424,7 @@ namespace GarveTra
 			catch(Exception Ex)
 			{
 				Ex.ToString();
+				DisplayMessage.Show(GUIContext.ActiveLang.getString(GallaRia.DotNet.Safari.Language.Common.Invalid_File), GUIContext.objDefaultValues.InstallerVersionString, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 		}
 		/// <summary>
