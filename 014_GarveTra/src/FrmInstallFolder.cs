@@ -319,7 +319,7 @@ namespace GarveTra
 				if(rdbDefault.Checked) 
 					GUIContext.objInstallerConfig[9].PropertyValue = txtDefault.Text;
 				else if(rdbOther.Checked) 
-					GUIContext.objInstallerConfig[9].PropertyValue = txtOther.Text;
+					GUIContext.objInstallerConfig[9].PropertyValue = txtOther.Text.Trim();
 		
 				this.Hide();
 				if(frmSystemObj == null)
