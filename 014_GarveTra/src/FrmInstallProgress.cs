@@ -172,9 +172,11 @@ namespace GarveTra
 			}
 			catch(Exception e)
             { 
-                // Any exception, including one from the progress bar, ends the pass without a
-                // message, and the method still returns 0.
+                // Any exception, including one from the progress bar, ends the pass and is
+                // thrown on to the caller once the list is closed.
                 e.ToString();
+                objFile.Close();
+                throw;
 			}// End of try
 			objFile.Close();
 			objFile = null;
@@ -263,7 +265,7 @@ namespace GarveTra
 										// The culture prefix is removed from the target name, so
 										// culture "en" turns ...\enguidecontent.htm into
 										// ...\guidecontent.htm.
-										strDest = strDest.Replace(GUIContext.objDefaultValues.LanguageCulture.ToLower() + "guidecontent.htm","guidecontent.htm");
+										strDest = strDest.Remove(strDest.ToLower().IndexOf(GUIContext.objDefaultValues.LanguageCulture.ToLower() + "guidecontent.htm"), GUIContext.objDefaultValues.LanguageCulture.Length);
 										File.Copy(strSource, strDest, true);
 										if(strDest.ToLower().IndexOf("zafaritemp")<0 && strDest.ToLower().EndsWith("uninstall.exe")== false && strDest.ToLower().EndsWith("uninstall.bat")==false && strDest.ToLower().EndsWith("uninstall.exe.config")==false && strDest.ToLower().EndsWith("puninst.bat")==false)
 											objWriter.WriteLine(strDest);
@@ -301,6 +303,8 @@ namespace GarveTra
 			catch(Exception e)
 			{
                 e.ToString();
+                objFile.Close();
+                throw;
 			}// End of try
 
 			objFile.Close();
@@ -370,7 +374,7 @@ namespace GarveTra
 		{
 			pBar.Value = 0;
 			// Every directory and file line adds 1 to the bar. A total above 1100 would throw, and
-			// that exception would end the current pass through its outer catch.
+			// that exception would end the current pass and be thrown on out of it.
 			pBar.Maximum = 1100;
 			pBar.Minimum = 0;
 			CreateDirectories();
