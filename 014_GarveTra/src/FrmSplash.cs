@@ -150,12 +150,15 @@ namespace GarveTra
 			// source and the destination paths.
 			strTemp = "C:\\";
 			strSkinXMLPath = strTemp + "ZafariTemp\\Skins\\default\\Colors.Xml";
-			// Each source file must be present in the temp folder and its target must not exist
-			// yet, otherwise File.Move throws and Close below is never reached.
+			// Each file is moved only when its source is present in the temp folder and its target
+			// does not exist yet, since File.Move would throw otherwise and Close would not be reached.
+			if(System.IO.File.Exists(strTemp + "ZafariTemp\\Colors.xml") && !System.IO.File.Exists(strSkinXMLPath))
 			System.IO.File.Move(strTemp + "ZafariTemp\\Colors.xml",strSkinXMLPath);			
 			strSkinXMLPath = strTemp + "ZafariTemp\\Skins\\default\\Fonts.Xml";
+			if(System.IO.File.Exists(strTemp + "ZafariTemp\\Fonts.xml") && !System.IO.File.Exists(strSkinXMLPath))
 			System.IO.File.Move(strTemp + "ZafariTemp\\Fonts.xml" ,strSkinXMLPath);			
 			strSkinXMLPath = strTemp + "ZafariTemp\\Skins\\default\\Images.Xml";
+			if(System.IO.File.Exists(strTemp + "ZafariTemp\\Images.xml") && !System.IO.File.Exists(strSkinXMLPath))
 			System.IO.File.Move(strTemp + "ZafariTemp\\Images.xml" ,strSkinXMLPath);			
 			Close();			
 		}
