@@ -548,9 +548,9 @@ namespace GarveTra
 					return;
 				}
 			}
-			else if(lblOK1.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK4.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK5.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK4.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK6.Text == GUIContext.ActiveLang.getString(Common.Failed))
+			if(lblOK1.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK4.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK5.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK4.Text == GUIContext.ActiveLang.getString(Common.Failed) || lblOK6.Text == GUIContext.ActiveLang.getString(Common.Failed))
 			{
-				// Reached only when resolution and colour both passed. Any failed critical item
+				// Also reached after a non-critical warning is accepted. Any failed critical item
 				// shows this message and then goes to the cancel prompt, and the method returns
 				// whether or not the user confirms.
 				DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.Critical_Issue),GUIContext.objDefaultValues.InstallerVersionString,MessageBoxButtons.OK,MessageBoxIcon.Hand);
