@@ -155,9 +155,9 @@ namespace GarveTra
 		/// <returns></returns>
 		public static int findByValueInFlexCombo(GallaRia.DotNet.Safari.SafariGUILib.FlexComboBox flCombo, string strValue, bool blnSelAlso)
 		{
-			// Starts at 0 and stays there when no ItemValue matches, so a miss returns 0 and, with
-			// blnSelAlso on a non-empty list, selects the first item.
-			int intSel = 0;
+			// Starts at Items.Count and stays there when no ItemValue matches, so a miss returns
+			// Items.Count and selects nothing.
+			int intSel = flCombo.Items.Count;
 
 			for(int intI = 0; intI < flCombo.Items.Count; intI++)
 			{
