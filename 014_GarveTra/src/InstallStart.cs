@@ -167,12 +167,20 @@ namespace GarveTra
 					return 0;		//Invalid registry
 				}
 				Microsoft.Win32.RegistryKey rkZafariVersions = rkZafari.OpenSubKey("Product");
-				if (rkZafariVersions != null)
-					strInstallPath = rkZafariVersions.GetValue("InstallPath").ToString();
+				try
+				{
+					if (rkZafariVersions != null)
+						strInstallPath = rkZafariVersions.GetValue("InstallPath").ToString();
 				
-				rkZafariVersions.Close();
-				rkZafari.Close();
-				rkLocalMachine.Close();
+					rkZafariVersions.Close();
+				}
+				finally
+				{
+					if (rkZafariVersions != null)
+						rkZafariVersions.Close();
+					rkZafari.Close();
+					rkLocalMachine.Close();
+				}
 				return -1;		//Everything OK
 			}
 			catch
