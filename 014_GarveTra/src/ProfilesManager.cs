@@ -65,8 +65,9 @@ namespace GarveTra
 		{
 			string strFilePath =  Path.Combine(m_strPath,"StdProfiles.xml");
 			// Replaces the cached document, so any unsaved change in memory is discarded.
-			m_xdocStdProfiles = new XmlDocument();
-			m_xdocStdProfiles.Load(strFilePath);
+			XmlDocument xdoc = new XmlDocument();
+			xdoc.Load(strFilePath);
+			m_xdocStdProfiles = xdoc;
 		}
 
 		public void saveStandardProfiles()
