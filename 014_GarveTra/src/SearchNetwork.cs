@@ -31,6 +31,7 @@ namespace GarveTra
 			}
 			catch(Exception)
 			{
+				xmlDocNetwork=null;
 				throw;
 			}
 		}
