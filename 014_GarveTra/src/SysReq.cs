@@ -30,6 +30,8 @@ namespace GarveTra
 		public extern static IntPtr GetWindowDC(IntPtr HWND);
 		[DllImport("user32.Dll")]
 		public extern static long GetDC();
+		[DllImport("user32.Dll")]
+		private extern static int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 		[DllImport("kernel32.dll")]
 		public static extern bool GetDiskFreeSpaceEx (string lpDirectoryName, ref long lpFreeBytesAvailable, ref long lpTotalNumberOfBytes, ref long lpTotalNumberOfFreeBytes);
 
@@ -106,12 +108,12 @@ namespace GarveTra
 		}
 		public static string GetProgramFiles ()
 		{
-			return Environment.SpecialFolder.ProgramFiles.ToString ();
+			return Environment.GetFolderPath (Environment.SpecialFolder.ProgramFiles);
 		}
 
 		public static string GetPrograms ()
 		{
-			return Environment.SpecialFolder.Programs.ToString ();
+			return Environment.GetFolderPath (Environment.SpecialFolder.Programs);
 		}
 		
 		/// <summary>
@@ -124,6 +126,7 @@ namespace GarveTra
 			int iBitsPerPixel = 0;
 			hdc = GetWindowDC (hWnd);
 			iBitsPerPixel = GetDeviceCaps (hdc, SysReq.BITSPIXEL);
+			ReleaseDC (hWnd, hdc);
 			
 			if (iBitsPerPixel < 8)
 				bCDSupported = false;
