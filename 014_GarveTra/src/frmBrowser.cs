@@ -308,6 +308,7 @@ namespace GarveTra
 			Hide();
 			FrmConfigDone ConfigDone=new FrmConfigDone();
 			ConfigDone.ShowDialog();
+			ConfigDone.Dispose();
 		}
 
 		/// <summary>
@@ -386,6 +387,7 @@ namespace GarveTra
 					// page opens.
 					GUIContext.objInstallerConfig[28].PropertyValue="true";
 					ConfigDone.ShowDialog();
+					ConfigDone.Dispose();
 				}
 
 			}
