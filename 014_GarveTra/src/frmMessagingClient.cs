@@ -348,8 +348,10 @@ namespace GarveTra
 					{
 						string fixedPath = objOpenFileDialog.FileName;
 						this.txtFile.Text = fixedPath;
+						myStream.Close();
 					}
 				}
+				objOpenFileDialog.Dispose();
 			}
 			catch(Exception ex)
 			{
