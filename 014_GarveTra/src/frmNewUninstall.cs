@@ -406,6 +406,7 @@ namespace GarveTra
 				}
 				string strUnistall=clsSubKey.GetValue("QuietUninstallString").ToString();
 				string strParams=strUnistall.Substring(strUnistall.IndexOf(@" ")+1);
+				clsSubKey.Close();
 
 				Process p=new System.Diagnostics.Process();
 				ProcessStartInfo pInfo=new ProcessStartInfo();
@@ -436,6 +437,7 @@ namespace GarveTra
 				}
 				strUnistall=clsSubKey.GetValue("QuietUninstallString").ToString();
 				strParams=strUnistall.Substring(strUnistall.IndexOf(@" ")+1);
+				clsSubKey.Close();
 
 				p=new System.Diagnostics.Process();
 				pInfo=new ProcessStartInfo();
@@ -552,7 +554,7 @@ namespace GarveTra
 						blnDel=true;
 						if(intDeleteSubType==1)
 						{
-							blnDel=(Directory.GetDirectories(strSplit.GetValue(j).ToString()).Length==0);
+							blnDel=Directory.Exists(strSplit.GetValue(j).ToString()) && (Directory.GetDirectories(strSplit.GetValue(j).ToString()).Length==0);
 							if(blnDel)
 								blnDel=(Directory.GetFiles(strSplit.GetValue(j).ToString()).Length==0);
 						}
@@ -680,10 +682,10 @@ namespace GarveTra
 
 			RemoveRegistryEntries();
 
-			// Removing the product folder name leaves the parent: C:\Apps\ followed by that name
-			// gives C:\Apps\, which is then quoted. Replace removes every occurrence, so the name
-			// is also stripped if it appears elsewhere in the path.
-			strTempInstalledPath=strTempInstalledPath.Replace("Zafari","");
+			// Removing the last folder of the path leaves the parent: C:\Apps\ followed by the
+			// product folder gives C:\Apps\, which is then quoted.
+			strTempInstalledPath=strTempInstalledPath.TrimEnd('\\','/');
+			strTempInstalledPath=strTempInstalledPath.Substring(0,strTempInstalledPath.LastIndexOfAny(new char[]{'\\','/'})+1);
  
 			strTempInstalledPath="\"" + strTempInstalledPath + "\"";
  
@@ -802,7 +804,14 @@ namespace GarveTra
 			// A non-recursive Directory.Delete succeeds only on an empty folder, which is why both
 			// shortcuts are deleted first.
 			if(Directory.Exists(strTemp))
-				Directory.Delete(strTemp); 
+			{
+				try
+				{
+					Directory.Delete(strTemp); 
+				}
+				catch(IOException)
+				{}
+			}
 
 								
 			System.Threading.Thread.Sleep(200);
