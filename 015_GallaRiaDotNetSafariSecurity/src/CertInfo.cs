@@ -43,6 +43,7 @@ namespace GallaRia.DotNet.Safari.Security
 	{
 		public CRYPT_ALGORITHM_IDENTIFIER Algorithm;
 		public CRYPTOAPI_BLOB PublicKey;
+		public Int32 PublicKeyUnusedBits;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
