@@ -288,11 +288,20 @@ namespace GallaRia.DotNet.Safari.Security
 
 		#region Distinguished Name functions
 
+		private static int findDNKey(string strDNSource, string strKey)
+		{
+			int intPos = strDNSource.IndexOf (strKey);
+			while(intPos > 0 && Char.IsLetter (strDNSource[intPos - 1]))
+				intPos = strDNSource.IndexOf (strKey, intPos + 1);
+			return intPos;
+		}
+
 		/// <summary>
 		/// Returns one attribute value from a distinguished-name string, or an empty string when
 		/// its key is absent. For each part it finds the first occurrence of the key and its equals
-		/// sign, takes everything after it up to the next comma, or to the end when no comma
-		/// follows, and then strips backslashes and double quotes.
+		/// sign (for the country, not the end of a longer key such as DC=), takes everything after
+		/// it up to the next comma (for a quoted organization, the next after its closing quote),
+		/// or to the end when no comma follows, and then strips backslashes and double quotes.
 		/// </summary>
 		public static string getDNPart(string strDNSource, DNPart enPart)
 		{
@@ -307,7 +316,7 @@ namespace GallaRia.DotNet.Safari.Security
 				{
 					// Example with "CN=Test User, O=Example Org, C=AU": the first "C=" is at index
 					// 29, no comma follows it, so the else branch returns the rest, "AU".
-					if((intPos = strDNSource.IndexOf ("C=")) >= 0)
+					if((intPos = findDNKey (strDNSource, "C=")) >= 0)
 					{
 						// IndexOf returns -1 when no comma follows, which fails the comparison and
 						// sends control to the else branch; a comma directly after the equals sign
@@ -364,7 +373,7 @@ namespace GallaRia.DotNet.Safari.Security
 					// Substring(16, 11), which is "Example Org".
 					if((intPos = strDNSource.IndexOf ("O=")) >= 0)
 					{
-						if((intEndPos = strDNSource.IndexOf (",", intPos)) >= intPos + 2)
+						if((intEndPos = strDNSource.IndexOf (",", (intPos + 2 < strDNSource.Length && strDNSource[intPos + 2] == '"') ? Math.Max (strDNSource.IndexOf ("\"", intPos + 3), intPos) : intPos)) >= intPos + 2)
 							strResult = strDNSource.Substring (intPos + 2, intEndPos - (intPos + 2));
 						else
 							strResult = strDNSource.Substring (intPos + 2);
@@ -522,9 +531,9 @@ namespace GallaRia.DotNet.Safari.Security
 							// its issuer, and the same issuer can appear more than once.
 							int intResult = Win32CryptoAPI.CertGetNameString (ptrCert, CertName.INT_CERT_NAME_SIMPLE_DISPLAY_TYPE, CertName.INT_CERT_NAME_ISSUER_FLAG, IntPtr.Zero, strIssuedTo, 128);
 
-							// The returned count includes the terminating null, so only a positive
-							// count is taken as a name.
-							if(intResult > 0)
+							// The returned count includes the terminating null, so only a count
+							// above one is taken as a name.
+							if(intResult > 1)
 								arrCAs.Add (strIssuedTo.ToString ());
 						}
 					}
