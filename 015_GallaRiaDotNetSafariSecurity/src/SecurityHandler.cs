@@ -308,21 +308,21 @@ namespace GallaRia.DotNet.Safari.Security
 				throw new ApplicationException("Encoding not specified.");
 			if(m_objEncoding==typeof(System.Text.ASCIIEncoding))
 			{
-				if(strInitVector.Length<16)
+				if(strInitVector.Length!=16)
 					throw new ApplicationException("Invalid key size. Must be = 16 bytes.");
 			}
 			else if(m_objEncoding==typeof(UnicodeEncoding))
 			{
-				if(strInitVector.Length<8)
+				if(strInitVector.Length!=8)
 					throw new ApplicationException("Invalid key size. Must be = 8 bytes.");
 			}
 			else if(m_objEncoding==typeof(UTF8Encoding))
 			{
-				if(strInitVector.Length<16)
+				if(Encoding.UTF8.GetByteCount(strInitVector)!=16)
 					throw new ApplicationException("Invalid key size. Must be = 16 bytes.");
 			}
 			else
-				if(strInitVector.Length<16)
+				if(strInitVector.Length!=16)
 					throw new ApplicationException("Invalid key size. Must be = 16 bytes.");
 			bytarrIV=strToByteArray(strInitVector);
 			byte[] bytarrSaltSource=strToByteArray(strSaltValue);
@@ -397,7 +397,10 @@ namespace GallaRia.DotNet.Safari.Security
 				objMemoryStream=new MemoryStream(bytarrSource);
 				objCryptoStream=new CryptoStream(objMemoryStream, objRijndael.CreateDecryptor(bytarrKey, bytarrIV), CryptoStreamMode.Read);
 				bytarrDest=new byte[bytarrSource.Length];
-				int intDecCount=objCryptoStream.Read(bytarrDest, 0, bytarrDest.Length);
+				int intDecCount=0;
+				int intRead;
+				while((intRead=objCryptoStream.Read(bytarrDest, intDecCount, bytarrDest.Length-intDecCount))>0)
+					intDecCount+=intRead;
 				strRetVal=byteArrayToString(bytarrDest, intDecCount);
 			}
 			catch (Exception)
