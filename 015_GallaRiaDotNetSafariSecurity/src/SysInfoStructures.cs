@@ -50,14 +50,14 @@ public struct SYSTEM_INFO
 {
 	internal _PROCESSOR_INFO_UNION uProcessorInfo;
 	public uint dwPageSize;
-	public uint lpMinimumApplicationAddress;
-	public uint lpMaximumApplicationAddress;
-	public uint dwActiveProcessorMask;
+	public UIntPtr lpMinimumApplicationAddress;
+	public UIntPtr lpMaximumApplicationAddress;
+	public UIntPtr dwActiveProcessorMask;
 	public uint dwNumberOfProcessors;
 	public uint dwProcessorType;
 	public uint dwAllocationGranularity;
-	public uint dwProcessorLevel;
-	public uint dwProcessorRevision;
+	public ushort dwProcessorLevel;
+	public ushort dwProcessorRevision;
 }
 #endregion
 #endregion
