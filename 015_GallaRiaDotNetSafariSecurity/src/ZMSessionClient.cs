@@ -143,20 +143,41 @@ namespace GallaRia.DotNet.Safari.Security
 
 		private void getBeginSessionLogResults(IAsyncResult objResult)
 		{
+			int intSessionId = 0;
+			Exception objError = null;
 			try
 			{
 				m_objExc = null;
-				int intSessionId;
 				SessionLogs objSessionLogs = (SessionLogs)objResult.AsyncState;
 				intSessionId = objSessionLogs.EndBeginSessionLog(objResult);
 				if (intSessionId==0)
 					throw new ApplicationException("Invalid session Id retrieved.");
-				OnSessionBeginningLogged(intSessionId, null);
 			}
 			catch(Exception objExc)
 			{
 				m_objExc = objExc;
-				OnSessionBeginningLogged(0, m_objExc);
+				objError = objExc;
+			}
+			try
+			{
+				OnSessionBeginningLogged(intSessionId, objError);
+			}
+			catch(Exception objExc)
+			{
+				m_objExc = objExc;
+			}
+		}
+
+		private void getEndSessionLogResults(IAsyncResult objResult)
+		{
+			try
+			{
+				SessionLogs objSessionLogs = (SessionLogs)objResult.AsyncState;
+				objSessionLogs.EndEndSessionLog(objResult);
+			}
+			catch(Exception objExc)
+			{
+				m_objExc = objExc;
 			}
 		}
 
@@ -187,7 +208,7 @@ namespace GallaRia.DotNet.Safari.Security
 					case TypeOfNetwork.Lan:
 					{
 						// Can do an asynchronous Update with a small delay to force the thread over to the callback.
-						objSessionLogs.BeginEndSessionLog(objData, null, null);
+						objSessionLogs.BeginEndSessionLog(objData, new AsyncCallback(getEndSessionLogResults), objSessionLogs);
 						Thread.Sleep(INT_DELIBERATE_DELAY);
 						break;
 					}
