@@ -198,7 +198,7 @@ namespace WLAN
 			}	
 
 			//trim off any empty chars from the right of the string
-			if ( strOut.Length > 0 )
+			if ( strOut.Length > 0 && strOut.IndexOf('\0') >= 0 )
 				strOut = strOut.Substring(0, strOut.IndexOf('\0'));
 		
 			return strOut;
@@ -214,7 +214,7 @@ namespace WLAN
 		/// <returns></returns>
 		public static string getASCIIString(IntPtr ptrSource, int intOffset, int intCharsToGet)
 		{
-			int intArrLen = intCharsToGet * 2;
+			int intArrLen = intCharsToGet;
 			byte[] arrTemp = new byte[intArrLen];
 			string strOut = "";
 
@@ -226,7 +226,7 @@ namespace WLAN
 			}	
 
 			//trim off any empty chars from the right of the string
-			if ( strOut.Length > 0 )
+			if ( strOut.Length > 0 && strOut.IndexOf('\0') >= 0 )
 				strOut = strOut.Substring(0, strOut.IndexOf('\0'));
 		
 			return strOut;
@@ -241,12 +241,11 @@ namespace WLAN
 		/// <returns></returns>
 		public static IntPtr getIntPtr(IntPtr ptrSource, int intOffset)
 		{
-			// Only base plus offset is computed; memory at that address is never read, and a zero
-			// base yields IntPtr.Zero.
+			// The pointer stored at base plus offset is read; a zero base yields IntPtr.Zero.
 			IntPtr ptrRtn = IntPtr.Zero;
 
 			if ( ptrSource != IntPtr.Zero )
-				ptrRtn = new IntPtr((int)ptrSource + intOffset);
+				ptrRtn = Marshal.ReadIntPtr(new IntPtr((int)ptrSource + intOffset));
 
 			return ptrRtn;
 		}
