@@ -157,8 +157,16 @@ namespace WLAN
 			#endregion
 
 			#region Function to Get RTS Threshold
+		public static WLAN_STATUS WLANGetRTSThreshold(ref ulong ptuintRTS_Thresh)
+		{
+			uint uintRTS_Thresh = (uint)ptuintRTS_Thresh;
+			WLAN_STATUS status = WLANGetRTSThresholdNative(ref uintRTS_Thresh);
+			ptuintRTS_Thresh = uintRTS_Thresh;
+			return status;
+		}
+
 		[DllImportAttribute(STR_NOKIA_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetRTSThreshold")]
-		public static extern WLAN_STATUS WLANGetRTSThreshold(ref ulong ptuintRTS_Thresh);
+		private static extern WLAN_STATUS WLANGetRTSThresholdNative(ref uint ptuintRTS_Thresh);
 
 			#endregion
 
