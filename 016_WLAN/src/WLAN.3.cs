@@ -148,7 +148,15 @@ namespace WLAN
 
 			#region Function to Get RTS Threshold
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetRTSThreshold")]
-		public static extern WLAN_STATUS WLANGetRTSThreshold(ref ulong ptuintRTS_Thresh);
+		private static extern WLAN_STATUS WLANGetRTSThreshold32(ref uint ptuintRTS_Thresh);
+
+		public static WLAN_STATUS WLANGetRTSThreshold(ref ulong ptuintRTS_Thresh)
+		{
+			uint uintRTS_Thresh = unchecked((uint)ptuintRTS_Thresh);
+			WLAN_STATUS status = WLANGetRTSThreshold32(ref uintRTS_Thresh);
+			ptuintRTS_Thresh = uintRTS_Thresh;
+			return status;
+		}
 
 			#endregion
 
