@@ -456,32 +456,37 @@ namespace GPRS
             // reassigned locally, so nothing the driver assigns to them reaches the caller's
             // variables. The other eight values are ref and come back from the driver.
             int res = 0;
+            uint uintMobCntryCode = 0, uintMobNetCode = 0, uintAreaCode = 0, uintCellID = 0;
             // Every branch forwards all ten arguments in the same order. A driver whose parameter
             // list was reordered would silently swap values, because the types repeat.
             if (DevManufacturer == "WCM")
                 res = OptionGlobetrotter.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
             else if (DevManufacturer == "Sierra Wireless Inc")
                 res = Sierra.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
             else if (DevManufacturer == "Nokia")
                 res = NokiaD211.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
             else if (DevManufacturer == "GPRS+Wireless_LAN")
                 res = LightSpeed.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
             else if (DevManufacturer == "Novatel Wireless Inc")
                 res = Novatel.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
             else
                 res = GC75.GetNetworkStatus(ref uintServiceStatus, ref uintServiceType,
                     ref uintRoamingType, ref uintNetSelMode, strCountry, strNetwork,
-                    ref ulngMobCntryCode, ref ulngMobNetCode, ref ulngAreaCode, ref ulngCellID);
+                    ref uintMobCntryCode, ref uintMobNetCode, ref uintAreaCode, ref uintCellID);
+            ulngMobCntryCode = uintMobCntryCode;
+            ulngMobNetCode = uintMobNetCode;
+            ulngAreaCode = uintAreaCode;
+            ulngCellID = uintCellID;
             // The driver's int is returned unchanged, alongside the eight ref values it filled.
             return res;
         }
@@ -498,21 +503,24 @@ namespace GPRS
             // res is declared with no starting value. This compiles because every path, ending
             // with the unconditional else, assigns it before the return.
             int res;
+            int intRssi = 0, intBer = 0;
             
             // lngRssi and lngBer are ref. Their units and ranges are whatever the chosen driver
             // reports, with no scaling or clamping in this layer.
             if (DevManufacturer == "WCM")
-                res = OptionGlobetrotter.GetRssi(ref lngRssi, ref lngBer);
+                res = OptionGlobetrotter.GetRssi(ref intRssi, ref intBer);
             else if (DevManufacturer == "Sierra Wireless Inc")
-                res = Sierra.GetRssi(ref lngRssi, ref lngBer);
+                res = Sierra.GetRssi(ref intRssi, ref intBer);
             else if (DevManufacturer == "Nokia")
-                res = NokiaD211.GetRssi(ref lngRssi, ref lngBer);
+                res = NokiaD211.GetRssi(ref intRssi, ref intBer);
             else if (DevManufacturer == "GPRS+Wireless_LAN")
-                res = LightSpeed.GetRssi(ref lngRssi, ref lngBer);
+                res = LightSpeed.GetRssi(ref intRssi, ref intBer);
             else if (DevManufacturer == "Novatel Wireless Inc")
-                res = Novatel.GetRssi(ref lngRssi, ref lngBer);
+                res = Novatel.GetRssi(ref intRssi, ref intBer);
             else
-                res = GC75.GetRssi(ref lngRssi, ref lngBer);
+                res = GC75.GetRssi(ref intRssi, ref intBer);
+            lngRssi = intRssi;
+            lngBer = intBer;
             // Whatever the driver returned is handed back as is.
             return res;
         }
@@ -599,26 +607,24 @@ namespace GPRS
         /// </summary>
         /// <param name="uintMode"></param>
         /// <returns></returns>
-        public static int GetOperatingMode(uint uintMode)
+        public static int GetOperatingMode(ref uint uintMode)
         {
-            // uintMode goes in by value here and to each driver. The only value returned to the
-            // caller is the int result.
+            // uintMode goes by ref to each driver, which fills it with the current mode.
             int res = 0;
             // Every maker has a branch, and the final else sends unknown or null names to GC75.
             if (DevManufacturer == "WCM")
-                res = OptionGlobetrotter.GetOperatingMode(uintMode);
+                res = OptionGlobetrotter.GetOperatingMode(ref uintMode);
             else if (DevManufacturer == "Sierra Wireless Inc")
-                res = Sierra.GetOperatingMode(uintMode);
+                res = Sierra.GetOperatingMode(ref uintMode);
             else if (DevManufacturer == "Nokia")
-                res = NokiaD211.GetOperatingMode(uintMode);
+                res = NokiaD211.GetOperatingMode(ref uintMode);
             else if (DevManufacturer == "GPRS+Wireless_LAN")
-                res = LightSpeed.GetOperatingMode(uintMode);
+                res = LightSpeed.GetOperatingMode(ref uintMode);
             else if (DevManufacturer == "Novatel Wireless Inc")
-                res = Novatel.GetOperatingMode(uintMode);
+                res = Novatel.GetOperatingMode(ref uintMode);
             else
-                res = GC75.GetOperatingMode(uintMode);
+                res = GC75.GetOperatingMode(ref uintMode);
 
-            // The returned code is the only output of this method.
             return res;
         }
 

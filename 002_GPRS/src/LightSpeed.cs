@@ -47,15 +47,15 @@ namespace GPRS
 		[DllImport("LightSpeed.dll")]
 		public static extern int GetNetSelMode(ref uint uintMode, ref string strOperator);
 		[DllImport("LightSpeed.dll")]
-		public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref ulong ulngMobCntryCode, ref ulong ulngMobNetCode, ref ulong ulngAreaCode, ref ulong ulngCellID);
+		public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref uint ulngMobCntryCode, ref uint ulngMobNetCode, ref uint ulngAreaCode, ref uint ulngCellID);
 		[DllImport("LightSpeed.dll")]
-		public static extern int GetOperatingMode(uint uintMode);
+		public static extern int GetOperatingMode(ref uint uintMode);
 		[DllImport("LightSpeed.dll")]
 		public static extern int GetRadioON(ref bool blnIsOn);
 		[DllImport("LightSpeed.dll")]
 		public static extern int GetRcptNo(ref uint uintRecpt, ref string strPhoneNo);
 		[DllImport("LightSpeed.dll")]
-		public static extern int GetRssi(ref long lngRssi, ref long lngBer);
+		public static extern int GetRssi(ref int lngRssi, ref int lngBer);
 		[DllImport("LightSpeed.dll")]
 		public static extern int GetServiceCentreNumber(ref string strSCNo);
 		[DllImport("LightSpeed.dll")]

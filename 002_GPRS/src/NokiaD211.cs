@@ -167,7 +167,7 @@ namespace GPRS
         /// <para>Return              : 0 = Success </para>
         ///</summary>
         [DllImport("ZM008.dll")]
-        public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref ulong ulngMobCntryCode, ref ulong ulngMobNetCode, ref ulong ulngAreaCode, ref ulong ulngCellID);
+        public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref uint ulngMobCntryCode, ref uint ulngMobNetCode, ref uint ulngAreaCode, ref uint ulngCellID);
         ///<summary>
         /// <para>Function            : GetRssi</para>
         /// <para>Prototype           : int GetRssi(int plngRssi, int plngBer) </para>
@@ -212,7 +212,7 @@ namespace GPRS
         [DllImport("ZM008.dll")]
         public static extern int SetProfile(ref InternalSafariProfile objProfile, uint uintPID);
         [DllImport("ZM008.dll")]
-        public static extern int GetOperatingMode(uint uintMode);
+        public static extern int GetOperatingMode(ref uint uintMode);
         [DllImport("ZM008.dll")]
         public static extern int SetOperatingMode(uint uintMode);
         [DllImport("ZM008.dll")]

@@ -43,13 +43,13 @@ namespace GPRS
 		[DllImport("Novatel.dll")]
 		public static extern int GetNetSelMode(ref uint uintMode, ref string strOperator);
 		[DllImport("Novatel.dll")]
-		public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref ulong ulngMobCntryCode, ref ulong ulngMobNetCode, ref ulong ulngAreaCode, ref ulong ulngCellID);
+		public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref uint ulngMobCntryCode, ref uint ulngMobNetCode, ref uint ulngAreaCode, ref uint ulngCellID);
 		[DllImport("Novatel.dll")]
-		public static extern int GetOperatingMode(uint uintMode);
+		public static extern int GetOperatingMode(ref uint uintMode);
 		[DllImport("Novatel.dll")]
 		public static extern int GetRcptNo(ref uint uintRecpt, ref string strPhoneNo);
 		[DllImport("Novatel.dll")]
-		public static extern int GetRssi(ref long lngRssi, ref long lngBer);
+		public static extern int GetRssi(ref int lngRssi, ref int lngBer);
 		[DllImport("Novatel.dll")]
 		public static extern int GetServiceCentreNumber(ref string strSCNo);
 		[DllImport("Novatel.dll")]

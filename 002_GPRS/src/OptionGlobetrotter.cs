@@ -171,7 +171,7 @@ namespace GPRS
         /// <para>Return              : 0 = Success </para>
         ///</summary>
         [DllImport("ZM004.dll")]
-        public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref ulong ulngMobCntryCode, ref ulong ulngMobNetCode, ref ulong ulngAreaCode, ref ulong ulngCellID);
+        public static extern int GetNetworkStatus(ref uint uintServiceStatus, ref uint uintServiceType, ref uint uintRoamingType, ref uint uintNetSelMode, string strCountry, string strNetwork, ref uint ulngMobCntryCode, ref uint ulngMobNetCode, ref uint ulngAreaCode, ref uint ulngCellID);
         ///<summary>
         /// <para>Function            : GetRssi</para>
         /// <para>Prototype           : int GetRssi(int plngRssi, int plngBer) </para>
@@ -181,7 +181,7 @@ namespace GPRS
         /// <para>Return              : 0 = Success </para>
         ///</summary>
         [DllImport("ZM004.dll")]
-        public static extern int GetRssi(ref long lngRssi, ref long lngBer);
+        public static extern int GetRssi(ref int lngRssi, ref int lngBer);
         ///<summary>
         /// <para>Function            : GetSessionStatus</para>
         /// <para>Prototype           : int GetSessionStatus (boolPisActive, boolPvalidQOS, int puintMeanThroughPut, int puintPeakThroughPut, int puintInactivityReason)                    </para>
@@ -216,7 +216,7 @@ namespace GPRS
         [DllImport("ZM004.dll")]
         public static extern int SetProfile(ref InternalSafariProfile objProfile, uint uintPID);
         [DllImport("ZM004.dll")]
-        public static extern int GetOperatingMode(uint uintMode);
+        public static extern int GetOperatingMode(ref uint uintMode);
         [DllImport("ZM004.dll")]
         public static extern int SetOperatingMode(uint uintMode);
         [DllImport("ZM004.dll")]

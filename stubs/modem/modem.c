@@ -785,7 +785,7 @@ int GetNetSelMode(unsigned *mode, char **oper)
 /* status 0 registered / 2 no service; type 2 GSM+GPRS, 1 GSM only (card without packet service);
  * roaming type 0 GPRS / 1 UMTS network. country and network come in by value and cannot be filled. */
 int GetNetworkStatus(unsigned *status, unsigned *type, unsigned *roaming, unsigned *selmode,
-	const char *country, const char *network, uint64_t *mcc, uint64_t *mnc, uint64_t *lac, uint64_t *cell)
+	const char *country, const char *network, uint32_t *mcc, uint32_t *mnc, uint32_t *lac, uint32_t *cell)
 {
 	char b[512], *f[6];
 	int r = need_sim();
@@ -821,7 +821,7 @@ int SwitchNetwork(int type)
 	return ok();
 }
 
-int GetRssi(int64_t *rssi, int64_t *ber)
+int GetRssi(int32_t *rssi, int32_t *ber)
 {
 	if (!present() || !g_init) return cme(100);
 	*rssi = (g_radio && registered()) ? st_int("rssi", 20) : 99;
@@ -843,7 +843,12 @@ int SetBand(unsigned band)
 	return ok();
 }
 
-int GetOperatingMode(unsigned mode) { return present() && g_init ? ok() : cme(100); }
+int GetOperatingMode(unsigned *mode)
+{
+	if (!present() || !g_init) return cme(100);
+	*mode = g_opmode;
+	return ok();
+}
 int SetOperatingMode(unsigned mode)
 {
 	if (!present() || !g_init) return cme(100);
