@@ -38,3 +38,13 @@ int SetForegroundWindow(void *hwnd)
 {
 	return hwnd != 0;
 }
+
+/*
+ * int ReleaseDC(HWND, HDC): the colour-depth check (014 SysReq) gives back the context that
+ * GetWindowDC handed out, which holds nothing here; it reports the context released.
+ */
+int ReleaseDC(void *hwnd, void *hdc)
+{
+	(void)hwnd; (void)hdc;
+	return 1;
+}
