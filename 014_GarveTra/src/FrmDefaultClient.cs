@@ -240,10 +240,10 @@ namespace GarveTra
 
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
 		{
-			// Answering No keeps the wizard open and moves focus to Agree. Only Yes closes the
-			// form, and it closes only this form.
+			// Answering No keeps the wizard open and moves focus to the checked option. Only Yes
+			// closes the form, and it closes only this form.
 			if(DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.Abort),GUIContext.objDefaultValues.InstallerVersionString,MessageBoxButtons.YesNo,MessageBoxIcon.Error)==DialogResult.No)
-			this.rdbAgree.Focus();//to prevent ok event called
+			(this.rdbAgree.Checked ? this.rdbAgree : this.rdbDisagree).Focus();//to prevent ok event called
 			else
 				this.Close();
 

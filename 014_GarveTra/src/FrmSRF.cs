@@ -251,12 +251,15 @@ namespace GarveTra
 
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
 		{
-			// A No answer keeps this page open and puts focus back on rdbYes. Any other result
+			// A No answer keeps this page open and focuses the checked option. Any other result
 			// hides the page and shows FrmConfigDone modally, so this handler returns only after
 			// that form closes.
 			if(DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.AbortConfig), GUIContext.objDefaultValues.InstallerVersionString,MessageBoxButtons.YesNo,MessageBoxIcon.Stop) == System.Windows.Forms.DialogResult.No)
 			{
-				rdbYes.Focus();
+				if(rdbNo.Checked)
+					rdbNo.Focus();
+				else
+					rdbYes.Focus();
 			}
 			else
 			{

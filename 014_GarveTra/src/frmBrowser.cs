@@ -296,12 +296,15 @@ namespace GarveTra
 		private void imgButtonCancel_Click(object sender, System.EventArgs e)
 		{
 			DialogResult dlgres = DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.AbortConfig),GUIContext.objDefaultValues.InstallerVersionString,MessageBoxButtons.YesNo,MessageBoxIcon.Error);
-			// Answering No keeps the wizard on this page with focus on the default option. Yes
+			// Answering No keeps the wizard on this page with focus on the checked option. Yes
 			// hides the page and shows the closing page modally, so this handler returns only
 			// after that page is closed.
 			if(dlgres==DialogResult.No)
 			{
-				rdbDefault.Focus();
+				if(rdbOther.Checked)
+					rdbOther.Focus();
+				else
+					rdbDefault.Focus();
 				return ;
 			}
 		

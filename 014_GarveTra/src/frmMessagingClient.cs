@@ -263,7 +263,10 @@ namespace GarveTra
 			// FrmConfigDone modally.
 			if(DisplayMessage.Show(GUIContext.ActiveLang.getString(Common.AbortConfig),GUIContext.objDefaultValues.InstallerVersionString,MessageBoxButtons.YesNo,MessageBoxIcon.Error) == DialogResult.No)
 			{
-				this.rdbDefault.Focus();
+				if(rdbOther.Checked)
+					this.rdbOther.Focus();
+				else
+					this.rdbDefault.Focus();
 				return;
 			}
 			this.Hide();
