@@ -114,6 +114,7 @@ namespace GarveTra
 			this.Hide();
 			FrmConfigDone objFrmConfigDone = new FrmConfigDone();
 			objFrmConfigDone.ShowDialog();
+			objFrmConfigDone.Dispose();
 		}
 
 		private void imgButtonHelp_Click(object sender, EventArgs e)

@@ -315,6 +315,7 @@ namespace GarveTra
 				this.Hide();
 				FrmConfigDone frmConfigDoneObj =new FrmConfigDone();
 				frmConfigDoneObj.ShowDialog();
+				frmConfigDoneObj.Dispose();
 			}
 		}
 

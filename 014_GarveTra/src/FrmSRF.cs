@@ -266,6 +266,7 @@ namespace GarveTra
 				Hide();
 				FrmConfigDone objFrmConfigDone = new FrmConfigDone();
 				objFrmConfigDone.ShowDialog();
+				objFrmConfigDone.Dispose();
 			}
 		}
 

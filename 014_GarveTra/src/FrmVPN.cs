@@ -131,6 +131,7 @@ namespace GarveTra
 			this.Hide();
 			FrmConfigDone objFrmConfigDone = new FrmConfigDone();
 			objFrmConfigDone.ShowDialog();
+			objFrmConfigDone.Dispose();
 		}
 
 		private void imgButtonBack_Click(object sender, EventArgs e)

@@ -272,6 +272,7 @@ namespace GarveTra
 			this.Hide();
 			FrmConfigDone objFrmConfigDone = new FrmConfigDone();
 			objFrmConfigDone.ShowDialog();
+			objFrmConfigDone.Dispose();
 		}
 		private void imgButtonBack_Click(object sender, System.EventArgs e)
 		{
@@ -321,6 +322,7 @@ namespace GarveTra
 					// Entry 28 is set only on this path, not when going on to FrmVPN.
 					GUIContext.objInstallerConfig[28].PropertyValue = "true";
 					objFrmConfigDone.ShowDialog();
+					objFrmConfigDone.Dispose();
 				}
 			}
 			catch(Exception ex)
