@@ -160,6 +160,36 @@ namespace Tests
 			Assert.False(File.Exists(Path.Combine(State, "services", "ZPopSrv")));
 		}
 
+		[Fact]
+		public void UninstallRunsItsScriptWhenTheInstallRootIsNamedLikeTheProduct()
+		{
+			string root = Path.Combine(NewRoot(), "Zafari");
+			string zafari = Install(root);
+			GUIContext.WriteRegEntries("Zafari Mobile", root, "Professional", "", 1);
+			List<string> seen;
+			try
+			{
+				seen = Drive(ShowFirstPage, (form, name) =>
+				{
+					switch (name)
+					{
+						case "FrmInstall": Press(form, "imgButtonInstall_Click"); break;
+						case "frmNewUninstall": Press(form, "imgButtonNext_Click"); break;
+						case "FrmMobileOperator": return false;
+						default: Answer(form, "Yes"); break;
+					}
+					return true;
+				});
+			}
+			finally
+			{
+				Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Zafari", false);
+			}
+			// frmNewUninstall: the script lies in the install folder's parent, here the root itself.
+			Assert.Equal(new[] { "FrmInstall", "Message: Uninstall confirm", "frmNewUninstall", "FrmMobileOperator" }, seen.ToArray());
+			Assert.False(Directory.Exists(zafari));
+		}
+
 		static string NewRoot()
 		{
 			string root = Path.Combine(State, Guid.NewGuid().ToString("N"));
