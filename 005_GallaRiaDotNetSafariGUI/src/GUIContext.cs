@@ -113,8 +113,6 @@ namespace GallaRia.DotNet.Safari.GUI
 			BugsHandler.LogEnabled = GUIContext.m_objTPrefs.EnableLog;
 			// The handler is fetched only after all of its static settings have been assigned.
 			GUIContext.m_objBugHandler = BugsHandler.getHandler();
-			// start devs thread
-			GUIDevThread.StartDevsThread();
 			// Read the application data structure
 			AppData.EncryptAppData = true;
             // AppData is a shared static store; every later readKey or writeKey in this class goes
@@ -126,6 +124,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			// get the edition is being used currently
 			GUIContext.m_enEdition = (ZMEdition)Enum.Parse(typeof(ZMEdition), AppData.readKey("KeyZMEdition"));
 			GUIContext.m_enOEMCard = (OEMCard)Enum.Parse(typeof(OEMCard), AppData.readKey("KeyOEMCard"));
+			// start devs thread
+			GUIDevThread.StartDevsThread();
 			// start other tasks
 			AsnycProcDelegate objDelegate = new AsnycProcDelegate(GUIContext.StartOtherTasks);
 			// No callback or EndInvoke is attached, so StartOtherTasks runs on a pool thread
