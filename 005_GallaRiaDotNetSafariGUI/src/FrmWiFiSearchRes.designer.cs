@@ -83,6 +83,12 @@ namespace GallaRia.DotNet.Safari.GUI
 				{
 					components.Dispose();
 				}
+				if(flexPanelContainer != null && flexPanelContainer.BackgroundImage != null)
+				{
+					Image imgBackground = flexPanelContainer.BackgroundImage;
+					flexPanelContainer.BackgroundImage = null;
+					imgBackground.Dispose();
+				}
 			}
 			base.Dispose( disposing );
 		}
