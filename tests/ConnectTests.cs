@@ -119,6 +119,7 @@ namespace Tests
                 ((Control)Zafari.Get(objForm, "txtUserName")).Text = "anna";
                 Zafari.Set(Zafari.Get(objForm, "flexVPNType"), "SelectedIndex", 1);
                 ((CheckBox)Zafari.Get(objForm, "chkMSVPNShortCut")).Checked = true;
+                ((CheckBox)Zafari.Get(objForm, "chkUseWindows")).Checked = true;
             });
             Zafari.Click(Zafari.Get(objForm, "imgSave"));
             Assert.True(Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objForm.Visible; }); }, 10), "VPN Manager still open");
@@ -126,6 +127,7 @@ namespace Tests
             objForm = VpnManager();
             Assert.Equal("vpn.localhost", (string)Zafari.Ui(delegate { return ((Control)Zafari.Get(objForm, "txtIPAddress")).Text; }));
             Assert.Equal(1, (int)Zafari.Ui(delegate { return Zafari.Get(Zafari.Get(objForm, "flexVPNType"), "SelectedIndex"); }));
+            Assert.True((bool)Zafari.Ui(delegate { return ((CheckBox)Zafari.Get(objForm, "chkUseWindows")).Checked; }), "Windows logon not kept");
             Zafari.Click(Zafari.Get(objForm, "imgClose"));
             Zafari.Until(delegate { return !(bool)Zafari.Ui(delegate { return objForm.Visible; }); }, 10);
 
