@@ -760,7 +760,7 @@ namespace GallaRia.DotNet.Safari.Modules
             {
                 // The path has to match the stored Path attribute exactly, including letter case
                 // and separators.
-                xn = xdoc.SelectSingleNode("//Location[@LocId='" + enLocation.ToString() + "']/Profile[@Path='" + strPath + "' and @IsDefault='True']");
+                xn = xdoc.SelectSingleNode("//Location[@LocId='" + enLocation.ToString() + "']/Profile[@Path=" + toXPathLiteral(strPath) + " and @IsDefault='True']");
                 if (xn != null)
                     blnIsDefault = true;
             }
