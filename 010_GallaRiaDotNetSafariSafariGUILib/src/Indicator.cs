@@ -201,6 +201,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				}
 			}
 			#endregion
+			sfrmtFormatter.Dispose();
+			imgAttributes.Dispose();
 		}
 		protected override void OnEnabledChanged(System.EventArgs e)
 		{

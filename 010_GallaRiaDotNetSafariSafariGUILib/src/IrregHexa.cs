@@ -407,6 +407,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			// for the border...
 			gpPath = FuncLib.getIrregHexagonPath(rctRegion, IrregHexa.INT_RADIUS, intCaptionHeight - 2);
 			gfx.DrawPath(pnBorder, gpPath);
+			gpPath.Dispose();
 
 			// for the caption...
 			sfCaption = gfx.MeasureString(this.m_strCaption, this.Font);
