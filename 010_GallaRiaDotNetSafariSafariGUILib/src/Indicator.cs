@@ -397,6 +397,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			set
 			{
 				this.m_lngInterval = value;
+				this.m_tmrFooter.Interval = value;
 			}
 		}
 		#endregion
