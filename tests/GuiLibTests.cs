@@ -82,6 +82,9 @@ namespace Tests
                 dialog.WindowStateChanged += s => reported = s;
                 Click(dialog.Controls["lblMin"]);
                 Assert.Equal(RoundFormState.Minimized, reported);
+                // Back to normal from minimised restores the window rather than collapsing it.
+                dialog.setFormState(RoundFormState.Normal);
+                Assert.Equal(200, dialog.Height);
                 dialog.WindowState = FormWindowState.Normal;
                 Pump();
 

@@ -135,6 +135,37 @@ namespace Tests
             }
         }
 
+        /// <summary>Office holds three GPRS slots, the last one default; Home and Roaming are empty.</summary>
+        static ProfilesManager OfficeWithThreeGprsSlots(string dir, string firstPath)
+        {
+            string empty = "<Profile PId='{0}1' Bearer='' Path='' IsDefault='False' />";
+            File.WriteAllText(Path.Combine(dir, "LocationProfiles.xml"), "<LocationProfiles>"
+                + "<Location LocId='Home'>" + string.Format(empty, "H") + "</Location>"
+                + "<Location LocId='Office'><Profile PId='O1' Bearer='GPRS' Path=\"" + firstPath + "\" IsDefault='False' />"
+                + "<Profile PId='O2' Bearer='GPRS' Path='b.xml' IsDefault='False' /><Profile PId='O3' Bearer='GPRS' Path='c.xml' IsDefault='True' /></Location>"
+                + "<Location LocId='Roaming'>" + string.Format(empty, "R") + "</Location></LocationProfiles>");
+            ProfilesManager.ProfilesRootPath = dir;
+            ProfilesManager pm = ProfilesManager.getProfilesManager();
+            pm.loadLocationProfiles();
+            return pm;
+        }
+
+        [Fact]
+        public void ChosenLocationDefaultStaysDefault()
+        {
+            ProfilesManager pm = OfficeWithThreeGprsSlots(NewTempDir(), "a.xml");
+            pm.setDefaultLocationProfile(Locations.Office, "O1", true);
+            Assert.Equal("a.xml", pm.getDefaultLocationProfilePath(Locations.Office));
+        }
+
+        [Fact]
+        public void DeletedProfileWithApostropheLeavesItsLocationSlot()
+        {
+            ProfilesManager pm = OfficeWithThreeGprsSlots(NewTempDir(), "Bob's GPRS.xml");
+            Assert.True(pm.updateLocProfiles("Bob's GPRS.xml", "", ProfileAction.Deleted));
+            Assert.Equal("", pm.getLocationProfile(Locations.Office, "O1"));
+        }
+
         [Fact]
         public void SavedEntryDialsToConnectedAndHangsUpToDisconnected()
         {
