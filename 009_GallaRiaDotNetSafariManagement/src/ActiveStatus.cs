@@ -515,7 +515,7 @@ namespace GallaRia.DotNet.Safari.Management
 										args.objShortMessages = null;
 										try
 										{
-											BytesTransferred.BeginInvoke(null, args, null, null);
+											beginInvokeEach(BytesTransferred, args);
 										}
 										catch (Exception e)
 										{
@@ -545,7 +545,7 @@ namespace GallaRia.DotNet.Safari.Management
 								{
 								}
 								if (SpecificSignalStrengthChanged != null)
-									SpecificSignalStrengthChanged.BeginInvoke("GPRS", objPreviousStats.SignalStrength, null, null);
+									foreach (ZafariSpecificSignalStrengthHandler objTarget in SpecificSignalStrengthChanged.GetInvocationList()) objTarget.BeginInvoke("GPRS", objPreviousStats.SignalStrength, null, null);
 							}
 
 						if (m_blnPoll == false)
@@ -617,7 +617,7 @@ namespace GallaRia.DotNet.Safari.Management
 								{
 									((ILANStats)m_objDevWrapper).getNetworkStats();
 									if(this.NetworkStateChanged != null)
-										NetworkStateChanged.BeginInvoke(((ILANStats)m_objDevWrapper).LanStatus, null, null);
+										foreach (ZafariNetworkStateChangedEventHandler objTarget in NetworkStateChanged.GetInvocationList()) objTarget.BeginInvoke(((ILANStats)m_objDevWrapper).LanStatus, null, null);
 								}
 							}
 							catch (Exception e)
@@ -672,7 +672,7 @@ namespace GallaRia.DotNet.Safari.Management
 
 										((IGPRSNetworkStats)objConnDevWrapper).GPRSStatus = GSM_GPRS_Status.GSM_Not_Available;
 										if(this.NetworkStateChanged != null)
-											NetworkStateChanged.BeginInvoke(((IGPRSNetworkStats)objConnDevWrapper).GPRSStatus, null, null);
+											foreach (ZafariNetworkStateChangedEventHandler objTarget in NetworkStateChanged.GetInvocationList()) objTarget.BeginInvoke(((IGPRSNetworkStats)objConnDevWrapper).GPRSStatus, null, null);
 									}
 									else if (((IGPRSNetworkStats)objConnDevWrapper).ServiceStatus == 0)
 									{
@@ -699,7 +699,7 @@ namespace GallaRia.DotNet.Safari.Management
 										// Raised after every status-0 change, carrying the
 										// GPRSStatus as it stands after the attach attempt.
 										if(this.NetworkStateChanged != null)
-											NetworkStateChanged.BeginInvoke(((IGPRSNetworkStats)objConnDevWrapper).GPRSStatus, null, null);
+											foreach (ZafariNetworkStateChangedEventHandler objTarget in NetworkStateChanged.GetInvocationList()) objTarget.BeginInvoke(((IGPRSNetworkStats)objConnDevWrapper).GPRSStatus, null, null);
 									}
 									else
 										// Phone Not Ready to be messed with.
@@ -752,7 +752,7 @@ namespace GallaRia.DotNet.Safari.Management
 												((ISIM)objWrapper).ConfigSMSPBook();
 												if (((ISIM)objWrapper).SMSConfigured)
 													if (SMSConfigured != null)
-														SMSConfigured.BeginInvoke(null, args, null, null);
+														beginInvokeEach(SMSConfigured, args);
 											}
 						}
 
@@ -778,7 +778,7 @@ namespace GallaRia.DotNet.Safari.Management
 												m_objBugHandler.Log("ActiveStatus Run", "Auto scanning for networks...");
 												((IAutoScanForNetworks)objWrapper).ScanForNetworks();
 												if (NetworksAutoScanned != null && ((IAutoScanForNetworks)objWrapper).GetNetworksFromCache() != null)
-													NetworksAutoScanned.BeginInvoke("WLAN", ((IAutoScanForNetworks)objWrapper).GetNetworksFromCache().Length, null, null);
+													foreach (ZafariNetworkAutoScanHandler objTarget in NetworksAutoScanned.GetInvocationList()) objTarget.BeginInvoke("WLAN", ((IAutoScanForNetworks)objWrapper).GetNetworksFromCache().Length, null, null);
 											}
 										}
 									}
