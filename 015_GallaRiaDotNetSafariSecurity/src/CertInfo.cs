@@ -66,7 +66,9 @@ namespace GallaRia.DotNet.Safari.Security
 		public CRYPTOAPI_BLOB Subject;
 		public CERT_PUBLIC_KEY_INFO SubjectPublicKeyInfo;
 		public CRYPTOAPI_BLOB IssuerUniqueId;
+		public Int32 IssuerUniqueIdUnusedBits;
 		public CRYPTOAPI_BLOB SubjectUniqueId;
+		public Int32 SubjectUniqueIdUnusedBits;
 		public Int32 cExtension;
 		public PCERT_EXTENSION rgExtension;
 	}
