@@ -2,7 +2,8 @@
  * Holds a list of add-on application entries (name, location, shortcut flag and mandatory flag)
  * and round-trips it through an XML file with XmlSerializer. saveBespokeConfig writes the whole
  * collection as UTF-8. loadBespokeConfig reads it back and returns null when the file cannot be
- * read or parsed. Both methods only print errors to debug output.
+ * read or parsed, printing the error to debug output. A failed save is printed there too and
+ * passed on to the caller.
  */
 using System;
 using System.Xml;
@@ -110,6 +111,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			catch (Exception exp)
 			{	 
 				System.Diagnostics.Debug.WriteLine(exp.StackTrace);         
+				throw;
 			}
 			finally
 			{
