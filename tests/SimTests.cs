@@ -134,6 +134,14 @@ namespace Tests
             Assert.True((bool)Zafari.Get(Zafari.Main, "m_blnAdminLoggedIn"));
             AdminPassword("adm1", "adm2");
             Assert.Equal("adm2", Key("KeyAdminPassword"));
+            // Unticking the protection without the old password leaves it on
+            objForm = Open("menuCommandAdminPassword", "FrmChAdminPwd");
+            Zafari.Ui(delegate { ((CheckBox)Zafari.Get(objForm, "chkEnablePwd")).Checked = false; });
+            Zafari.Click(Zafari.Get(objForm, "imgButtonOk"));
+            Answer("Invalid old pwd", "Ok");
+            Assert.Equal("True", Key("FlagsAdminPassword"));
+            Zafari.Ui(delegate { objForm.Close(); });
+            Closed(objForm);
 
             // The Help menu offers Upgrade Trial and Buy Now only when Main's expiry check, which
             // runs before the point where the jobs begin, found a trial: their handlers are called.

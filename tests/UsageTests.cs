@@ -54,7 +54,8 @@ namespace Tests
 
         /// <summary>
         /// Connects through the GPRS button, disconnects through the Disconnect button, then
-        /// opens View > Usage Data, Log Files and Diagnostics (GPRS and WLAN picked in its tree).
+        /// opens View > Usage Data, Log Files and Diagnostics (GPRS and WLAN picked in its tree, Save
+        /// cancelled).
         /// </summary>
         public static void ViewJob()
         {
@@ -109,6 +110,15 @@ namespace Tests
                         Console.WriteLine(strBearer + " " + objRow[2] + ": " + objRow[4]);
                 });
             }
+            // Save, then Cancel in its file dialog, leaves a file of the offered name as it was
+            string strSaved = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "WLAN_Diagnostics.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(strSaved));
+            File.WriteAllText(strSaved, "kept");
+            Zafari.Handler(objForm, "imgButtonSave_Click");
+            Assert.NotNull(Zafari.WaitForm("DialogForm", 20));
+            Zafari.Press("Cancel");
+            Assert.True(Zafari.Until(delegate { return Zafari.WaitForm("DialogForm", 0) == null; }, 10));
+            Assert.True(File.Exists(strSaved), "the offered file was deleted");
         }
 
         [Fact]
