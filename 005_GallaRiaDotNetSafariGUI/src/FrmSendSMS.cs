@@ -928,7 +928,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			string strPhone="";
 			TreeView objTre = (TreeView)sender;
-				if(objTre.SelectedNode.Tag != null)
+				if(objTre.SelectedNode != null && objTre.SelectedNode.Tag != null)
 				{
 					Contact objCont = (Contact) objTre.SelectedNode.Tag;
 					strPhone = FormatPhoneNumber(objCont.Phone_Number);
