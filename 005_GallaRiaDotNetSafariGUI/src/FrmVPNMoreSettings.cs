@@ -411,7 +411,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			chkolderMSCHAP.Enabled = optProtocolAllowed.Checked && chkMSCHAP.Checked;
 			chkPAP.Enabled = optProtocolAllowed.Checked;
 			chkSPAP.Enabled = optProtocolAllowed.Checked;
-			chkUserWindowsLogon.Enabled = optProtocolAllowed.Checked;
+			chkUserWindowsLogon.Enabled = optProtocolAllowed.Checked && (chkMSCHAP.Checked || chkMSCHAPV2.Checked);
 		}
 
 		/// <summary>
