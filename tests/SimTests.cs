@@ -79,6 +79,22 @@ namespace Tests
             Pin("menuCommandChangeSIMPIN", "1234", "5678", "SIM PIN CH suc");
             Assert.Equal("5678", Modem("pin"));
             Pin("menuCommandDisableSIMPIN", "5678", null, "SIM PIN ds suc");
+
+            // two wrong PINs in one dialog, while the SIM asks for none: it turns to PUK entry
+            Form objForm = Open("menuCommandEnableSIMPIN", "FrmSIMPin");
+            for (int i = 0; i < 2; i++)
+            {
+                Zafari.Ui(delegate
+                {
+                    ((CheckBox)Zafari.Get(objForm, "chkSIMPin")).Checked = true;
+                    ((TextBox)Zafari.Get(objForm, "txtSIMPin")).Text = ((TextBox)Zafari.Get(objForm, "txtSIMPinConf")).Text = "0000";
+                });
+                Zafari.Click(Zafari.Get(objForm, "imgButtonOption"));
+                Answer("SIM PIN en error", "Ok");
+            }
+            Assert.True(Zafari.Until(delegate { return Text(objForm) == "SIM pin Enter PUK"; }, 10), Text(objForm));
+            Zafari.Ui(delegate { objForm.Close(); });
+            Closed(objForm);
         }
 
         public static void NetworkAndRadioJob()
@@ -88,6 +104,8 @@ namespace Tests
             Zafari.Click(Zafari.Get(objForm, "imgButtonQuery"));
             DataTable dtNetworks = (DataTable)Zafari.Get(objForm, "m_dtSource");
             Assert.True(Zafari.Until(delegate { return (int)Zafari.Ui(delegate { return dtNetworks.Rows.Count; }) == 3 && Enabled(objForm, "imgButtonQuery"); }, 30));
+            // the grid sorted by name, Z to A, as a click on its header does
+            Zafari.Ui(delegate { dtNetworks.DefaultView.Sort = "[" + dtNetworks.Columns[0].ColumnName + "] DESC"; });
             Pick(objForm, "E-Plus");
             Zafari.Click(Zafari.Get(objForm, "imgButtonSelect"));
             Answer("NTS forbidden", "Ok");
@@ -231,9 +249,9 @@ namespace Tests
         {
             Zafari.Ui(delegate
             {
-                DataTable dtNetworks = (DataTable)Zafari.Get(objForm, "m_dtSource");
-                for (int i = 0; i < dtNetworks.Rows.Count; i++)
-                    if (dtNetworks.Rows[i][0].ToString() == strNetwork)
+                DataView dvNetworks = ((DataTable)Zafari.Get(objForm, "m_dtSource")).DefaultView;
+                for (int i = 0; i < dvNetworks.Count; i++)
+                    if (dvNetworks[i][0].ToString() == strNetwork)
                         ((DataGrid)Zafari.Get(objForm, "dgNetworks")).CurrentCell = new DataGridCell(i, 0);
             });
         }
