@@ -1,6 +1,6 @@
 /*
  * Shows the bundled HTML guide in an embedded browser that fills the window. The constructor fixes
- * the guide folder under the startup directory, every activation navigates to default.htm in that
+ * the guide folder under the startup directory, the first activation navigates to default.htm in that
  * folder, and every resize stretches the browser over the form.
  */
 using System.Drawing;
@@ -21,6 +21,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		private AxSHDocVw.AxWebBrowser axWebBrowserUser;
 		private string strHelpPath;
 		object objParam = null;
+		private bool blnDefaultShown = false;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -109,8 +110,13 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void FrmUserGuide_Activated(object sender, System.EventArgs e)
 		{
-			// Runs on every activation, so returning to the window reloads the start page.
-			ShowHelp("default.htm");
+			// Loads the start page on the first activation only, so returning to the window
+			// keeps whatever page was open.
+			if (!blnDefaultShown)
+			{
+				blnDefaultShown = true;
+				ShowHelp("default.htm");
+			}
 		}
 	}
 }
