@@ -660,13 +660,14 @@ namespace GallaRia.DotNet.Safari.GUI
                 uint MaxContactCount = uintSIMContactMaxNumber;
                 foreach (Contact objContactSel in objContactType.contacts)
                 {
-                    // The capacity check is given the count before the increment. Any exception,
-                    // such as a save failure, stops the loop and makes the whole export report
+                    // The capacity check is given the count before the increment. A save failure,
+                    // returned or thrown, stops the loop and makes the whole export report
                     // failure.
                     if (MakeContactError(objContactSel, MaxContactCount))
                     {
                         MaxContactCount += 1;
                         pSaveCInt = ((IContacts)pnwGSM).SaveContact(MaxContactCount, objContactSel.Phone_Number.Replace(" ", "").ToString(), objContactSel.Contact_Name);
+                        if (pSaveCInt != 0) return false;
                     }
                 }
             }
