@@ -126,6 +126,7 @@ namespace Tests
             Text(objDlg, "txtAPN", "internet.work");
             Check(objDlg, "chkSetAsDefault", true);
             Ok(objDlg, "imgButtonOk_Click");
+            Assert.True(Zafari.Until(delegate { return Node(tvw, "Profiles/User-Defined/GPRS/Work GPRS") != null; }, 10), "Work GPRS not listed");
             objDlg = OnNode(objProfiles, tvw, "Profiles/User-Defined/GPRS", "imgButtonNew_Click", "FrmGPRSProf");
             Text(objDlg, "txtProfName", "Work GPRS");
             Zafari.Handler(objDlg, "imgButtonOk_Click");
