@@ -1,5 +1,5 @@
 /*
- * The install wizard (014 GarveTra) under Xvfb, with the data files it ships beside it: its pages
+ * The install wizard (GarveTra) under Xvfb, with the data files it ships beside it: its pages
  * walked in order to the details page, where the product key is refused; behind that check, the
  * install progress page installing the setup source's listed files and the pages after it; and the
  * uninstall, reached from the first page with the product installed, removing what Uninstall.lst

@@ -10,9 +10,9 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The launcher ZmInit.exe (003) run as a user starts it, in a temporary copy of bin/, with a
+    /// The launcher ZmInit.exe run as a user starts it, in a temporary copy of bin/, with a
     /// "Zafari.exe" compiled here that notes its start and end in runs.txt; updates come from the
-    /// web-services stand-in through 008's AutoUpdateComponent, as the GUI downloads them.
+    /// web-services stand-in through Autoupdate's AutoUpdateComponent, as the GUI downloads them.
     /// </summary>
     public class LauncherTests : IDisposable
     {

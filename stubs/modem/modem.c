@@ -1,8 +1,8 @@
 /*
- * Stand-in for the GPRS/UMTS card drivers that 002_GPRS calls (ZM004.dll, ZM006.dll, ZM008.dll, the
+ * Stand-in for the GPRS/UMTS card drivers that GPRS calls (ZM004.dll, ZM006.dll, ZM008.dll, the
  * GC75, Novatel and LightSpeed driver DLLs) and for its port helpers (Poll.dll, DeviceDetection.dll).
  * GPRS.dll.config maps every one of those names to this library (libzmodem.so). It acts as one
- * modem with a SIM, written from the DllImport declarations in 002_GPRS/src: maker, model and ports;
+ * modem with a SIM, written from the DllImport declarations in GPRS/src: maker, model and ports;
  * PIN/PUK state and tries; SIM phone book; SMS store (list, read, send, delete, delivery reports);
  * operators and the selected one; band; signal; GPRS attach and connect.
  *

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Windows crypt32.dll certificate store functions that 015 CertStore.cs calls
+ * Stand-in for the Windows crypt32.dll certificate store functions that CertStore.cs calls
  * (ZMCryptoAPI.EnumerateCAs and EnumerateCustomCertificates), built into libzwin32.so.
  *
  * A system store is a folder of this machine: <folder>/<store name>, where <folder> is

@@ -279,7 +279,7 @@ int SetEnvironmentVariableA(const char *name, const char *value)
 }
 
 /*
- * System information for the install wizard's system check (014 SysReq), from this machine:
+ * System information for the install wizard's system check (SysReq), from this machine:
  * GetVersionEx gives the kernel's release (uname) as the version numbers, platform NT and no
  * service pack; GlobalMemoryStatus the physical memory and swap (sysinfo), with sizes over 4 GB
  * given as 0xFFFFFFFF as Windows does; GetDiskFreeSpaceEx the space of the file system holding the

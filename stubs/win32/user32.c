@@ -21,7 +21,7 @@ intptr_t SendMessage(intptr_t hwnd, int32_t msg, intptr_t wparam, intptr_t lpara
 }
 
 /*
- * GetWindowDC: the install wizard's colour-depth check (014 SysReq) asks GetDeviceCaps (gdi32.c)
+ * GetWindowDC: the install wizard's colour-depth check (SysReq) asks GetDeviceCaps (gdi32.c)
  * about the window's device context, which here is the X display the window is on; the window
  * handle serves as that context.
  */
@@ -40,7 +40,7 @@ int SetForegroundWindow(void *hwnd)
 }
 
 /*
- * int ReleaseDC(HWND, HDC): the colour-depth check (014 SysReq) gives back the context that
+ * int ReleaseDC(HWND, HDC): the colour-depth check (SysReq) gives back the context that
  * GetWindowDC handed out, which holds nothing here; it reports the context released.
  */
 int ReleaseDC(void *hwnd, void *hdc)

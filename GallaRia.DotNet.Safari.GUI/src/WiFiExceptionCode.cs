@@ -1,7 +1,7 @@
 /*
  * Error codes a WLAN device wrapper raises through its Error event when it cannot join an access
  * point; the main window shows the access-point message for these. The values are the codes the
- * WLAN plug-in (016 WLan.Connect) raises: 55 when the WEP key cannot be set, 11 when the card is
+ * WLAN plug-in (WLan.Connect) raises: 55 when the WEP key cannot be set, 11 when the card is
  * not associated after the SSID was set. No plug-in raises INVALID_WPA_KEY yet.
  */
 namespace GallaRia.DotNet.Safari.GUI
