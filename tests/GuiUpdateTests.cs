@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The main window's auto-update path (FrmMDI.12: check, download dialog, apply dialog, restart)
+    /// The main window's auto-update path (FrmMDI.UserActions.cs: check, download dialog, apply dialog, restart)
     /// against the web-services stand-in, in a temporary copy of bin/. Behind the licence check: the
     /// copy's AppData.xml says FlagActivated=True, as activation writes it (see Zafari for the start).
     /// </summary>

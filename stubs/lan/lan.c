@@ -1,5 +1,5 @@
 /*
- * Stand-in for the wired-card driver library that LAN calls through class LAN_API (LAN_API.dll,
+ * Stand-in for the wired-card driver library that the LAN plug-in calls through class LAN_API (LAN_API.dll,
  * mapped to this library, libzlan.so, by LAN.dll.config). It answers from this machine's real network
  * adapters (Linux sysfs): the wired card is the first interface that is not loopback and not wireless,
  * preferring one with a hardware device behind it; on Linux an adapter's description is its name.

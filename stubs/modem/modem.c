@@ -1,5 +1,5 @@
 /*
- * Stand-in for the GPRS/UMTS card drivers that GPRS calls (ZM004.dll, ZM006.dll, ZM008.dll, the
+ * Stand-in for the GPRS/UMTS card drivers that the GPRS plug-in calls (ZM004.dll, ZM006.dll, ZM008.dll, the
  * GC75, Novatel and LightSpeed driver DLLs) and for its port helpers (Poll.dll, DeviceDetection.dll).
  * GPRS.dll.config maps every one of those names to this library (libzmodem.so). It acts as one
  * modem with a SIM, written from the DllImport declarations in GPRS/src: maker, model and ports;

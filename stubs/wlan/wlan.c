@@ -1,7 +1,7 @@
 /*
- * Stand-in for the wireless card drivers that WLAN calls (ZM005.dll through class WLAN, ZM009.dll
+ * Stand-in for the wireless card drivers that the WLAN plug-in calls (ZM005.dll through class WLAN, ZM009.dll
  * through class NOKIA; WLAN.dll.config maps both names to this library, libzwlan.so). Written from
- * the DllImport declarations in WLAN/src/WLAN.2.cs and WLAN.3.cs: it acts as one wireless card
+ * the DllImport declarations in WLAN/src/NOKIA.cs and WLANBindings.cs: it acts as one wireless card
  * (WRAPI-style: NDIS device list, SSID, network mode, WEP keys and status, association) in reach of
  * the access points listed in a plain text file named by the environment variable ZWLAN_STATE (no
  * variable or no file: no card). The file is read at every call and written back after every
