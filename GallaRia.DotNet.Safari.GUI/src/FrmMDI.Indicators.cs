@@ -42,47 +42,47 @@ namespace GallaRia.DotNet.Safari.GUI
 				// implement, is logged and swallowed, so a refresh never throws into the caller.
 				try
 				{
-					// The numbered wrappers are 1 WLAN, 2 GPRS, 3 DIALUP and 4 LAN; the unnumbered
-					// one is fetched again later for the GPRS caption only.
+					// The WLAN, GPRS, dial-up and LAN wrappers are fetched once; objDeviceWrapper
+					// is fetched again later for the GPRS caption only.
 					Device objDeviceWrapper = null;
-					Device objDeviceWrapper1 = null;
-					Device objDeviceWrapper2 = null;
-					Device objDeviceWrapper3 = null;
-					Device objDeviceWrapper4 = null;
+					Device objWLANDevice = null;
+					Device objGPRSDevice = null;
+					Device objDialupDevice = null;
+					Device objLANDevice = null;
 					bool blnLANCheck = false;
 					string strActiveNetwork = "";
-					objDeviceWrapper1 = GUIFuncLib.getDevWrapper("WLAN");
-					objDeviceWrapper2 = GUIFuncLib.getDevWrapper("GPRS");
-					objDeviceWrapper3 = GUIFuncLib.getDevWrapper("DIALUP");
-					objDeviceWrapper4 = GUIFuncLib.getDevWrapper("LAN");
+					objWLANDevice = GUIFuncLib.getDevWrapper("WLAN");
+					objGPRSDevice = GUIFuncLib.getDevWrapper("GPRS");
+					objDialupDevice = GUIFuncLib.getDevWrapper("DIALUP");
+					objLANDevice = GUIFuncLib.getDevWrapper("LAN");
 					// This is false only for the OEM edition combined with the one OEM card value
 					// tested here; that combination never shows the dial-up or LAN indicator.
 					blnLANCheck = GUIContext.ZafariEdition != ZMEdition.OEM || GUIContext.ZafariOEMCard != OEMCard.LightSpeed;
 
 					// A missing wrapper is only logged; the visibility expressions below treat a
 					// null wrapper as an absent card, so the method carries on.
-					if (objDeviceWrapper1 == null)
+					if (objWLANDevice == null)
 					{
 						GUIContext.AppBugsHandler.Log("FrmMDI setIndicators", "WLAN Wrapper is not available.");
 					}
-					if (objDeviceWrapper2 == null)
+					if (objGPRSDevice == null)
 					{
 						GUIContext.AppBugsHandler.Log("FrmMDI setIndicators", "GPRS Wrapper is not available.");
 					}
-					if (objDeviceWrapper4 == null)
+					if (objLANDevice == null)
 					{
 						GUIContext.AppBugsHandler.Log("FrmMDI setIndicators", "LAN Wrapper is not available.");
 					}
-					if (objDeviceWrapper3 == null)
+					if (objDialupDevice == null)
 					{
 						GUIContext.AppBugsHandler.Log("FrmMDI setIndicators", "Dialup Wrapper is not available.");
 					}
 
 					// Read up front; it stays empty when there is no GPRS wrapper, and an empty
 					// value later leaves the GPRS caption untouched.
-					if (objDeviceWrapper2 != null)
+					if (objGPRSDevice != null)
 					{
-						strActiveNetwork = ((INetworkSelection)objDeviceWrapper2).ActiveNetwork;
+						strActiveNetwork = ((INetworkSelection)objGPRSDevice).ActiveNetwork;
 					}
 
 					// With no active device, every card whose wrapper exists and whose
@@ -90,17 +90,17 @@ namespace GallaRia.DotNet.Safari.GUI
 					// below matches no branch and leaves visibility as it was.
 					if (GUIContext.AppConManager.ActiveDevice == null)
 					{
-						indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+						indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 						if (blnLANCheck)
 						{
-							indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
-							indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+							indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
+							indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 						}
 						else
 						{
 							indicatorLAN.Visible = indicatorDialup.Visible = false;
 						}
-						indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+						indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 						setPosIndicators();
 					}
 					else if (GUIContext.AppConManager.ActiveDevice.Bearer == "GPRS")
@@ -109,7 +109,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						// other three are hidden.
 						if (GUIContext.AppConManager.IsNetworkConnected)
 						{
-							indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+							indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 							indicatorWLAN.Visible = indicatorDialup.Visible = indicatorLAN.Visible = false;
 							setPosIndicators();
 						}
@@ -118,17 +118,17 @@ namespace GallaRia.DotNet.Safari.GUI
 							// Not connected: the Dots of all four indicators go back to 0, and
 							// then every present card is shown exactly as in the no-device case.
 							indicatorWLAN.Dots = indicatorGPRS.Dots = indicatorDialup.Dots = indicatorLAN.Dots = 0;
-							indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+							indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 							if (blnLANCheck)
 							{
-								indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
-								indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+								indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
+								indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
 								indicatorLAN.Visible = indicatorDialup.Visible = false;
 							}
-							indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+							indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 							setPosIndicators();
 						}
 					}
@@ -137,7 +137,7 @@ namespace GallaRia.DotNet.Safari.GUI
 						// Connected on WLAN: only the WLAN indicator can stay visible.
 						if (GUIContext.AppConManager.IsNetworkConnected)
 						{
-							indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+							indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 							indicatorGPRS.Visible = indicatorDialup.Visible = indicatorLAN.Visible = false;
 							setPosIndicators();
 						}
@@ -145,17 +145,17 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							// Same reset as in the disconnected GPRS case.
 							indicatorWLAN.Dots = indicatorGPRS.Dots = indicatorDialup.Dots = indicatorLAN.Dots = 0;
-							indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+							indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 							if (blnLANCheck)
 							{
-								indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
-								indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+								indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
+								indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
 								indicatorLAN.Visible = indicatorDialup.Visible = false;
 							}
-							indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+							indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 							setPosIndicators();
 						}
 					}
@@ -167,7 +167,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							// when blnLANCheck is false.
 							if (blnLANCheck)
 							{
-								indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
+								indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
@@ -180,17 +180,17 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							// Same reset as in the disconnected GPRS case.
 							indicatorWLAN.Dots = indicatorGPRS.Dots = indicatorDialup.Dots = indicatorLAN.Dots = 0;
-							indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+							indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 							if (blnLANCheck)
 							{
-								indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
-								indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+								indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
+								indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
 								indicatorLAN.Visible = indicatorDialup.Visible = false;
 							}
-							indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+							indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 							setPosIndicators();
 						}
 					}
@@ -202,7 +202,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							// hidden when blnLANCheck is false.
 							if (blnLANCheck)
 							{
-								indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+								indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
@@ -215,17 +215,17 @@ namespace GallaRia.DotNet.Safari.GUI
 						{
 							// Same reset as in the disconnected GPRS case.
 							indicatorWLAN.Dots = indicatorGPRS.Dots = indicatorDialup.Dots = indicatorLAN.Dots = 0;
-							indicatorWLAN.Visible = objDeviceWrapper1 != null && objDeviceWrapper1.SelectedHDevIndex != -1;
+							indicatorWLAN.Visible = objWLANDevice != null && objWLANDevice.SelectedHDevIndex != -1;
 							if (blnLANCheck)
 							{
-								indicatorDialup.Visible = objDeviceWrapper3 != null && objDeviceWrapper3.SelectedHDevIndex != -1;
-								indicatorLAN.Visible = objDeviceWrapper4 != null && objDeviceWrapper4.SelectedHDevIndex != -1;
+								indicatorDialup.Visible = objDialupDevice != null && objDialupDevice.SelectedHDevIndex != -1;
+								indicatorLAN.Visible = objLANDevice != null && objLANDevice.SelectedHDevIndex != -1;
 							}
 							else
 							{
 								indicatorLAN.Visible = indicatorDialup.Visible = false;
 							}
-							indicatorGPRS.Visible = objDeviceWrapper2 != null && objDeviceWrapper2.SelectedHDevIndex != -1;
+							indicatorGPRS.Visible = objGPRSDevice != null && objGPRSDevice.SelectedHDevIndex != -1;
 							setPosIndicators();
 						}
 					}
