@@ -410,7 +410,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			this.Name = "FrmSendSMS";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "FrmSendSMS";
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmSendS_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.FrmSendSMS_Closing);
 			this.Closed += new System.EventHandler(this.FrmSendSMS_Closed);
 			this.Activated += new System.EventHandler(this.FrmSendSMS_Activated);
 			this.Paint += new System.Windows.Forms.PaintEventHandler(this.FrmSendSMS_Paint);
@@ -440,7 +440,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 		}
 
-		private void FrmSendS_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void FrmSendSMS_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 		}
 

@@ -63,14 +63,14 @@ namespace GallaRia.DotNet.Safari.GUI
             this.Name = "FrmWebInsideZM";
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "FrmActWeb";
-            this.Resize += new System.EventHandler(this.FrmSalesForm_Resize);
-            this.Activated += new System.EventHandler(this.FrmSalesForm_Activated);
+            this.Resize += new System.EventHandler(this.FrmWebInsideZM_Resize);
+            this.Activated += new System.EventHandler(this.FrmWebInsideZM_Activated);
             ((System.ComponentModel.ISupportInitialize)(this.axWebBrowserUser)).EndInit();
             this.ResumeLayout(false);
         }
         #region Miscellaneous Controls' Events
 
-        private void FrmSalesForm_Resize(object sender, System.EventArgs e)
+        private void FrmWebInsideZM_Resize(object sender, System.EventArgs e)
         {      
             axWebBrowserUser.Top=0;
             axWebBrowserUser.Left=0;
@@ -78,7 +78,7 @@ namespace GallaRia.DotNet.Safari.GUI
             axWebBrowserUser.Height=this.ClientSize.Height;
         }
 
-        private void FrmSalesForm_Activated(object sender, System.EventArgs e)
+        private void FrmWebInsideZM_Activated(object sender, System.EventArgs e)
         {
             try
             {

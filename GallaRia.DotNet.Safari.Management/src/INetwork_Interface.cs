@@ -53,12 +53,11 @@ namespace GallaRia.DotNet.Safari.Management
     public interface IBandSelection
     {
         /// <summary>
-        /// Bands come back in an untyped Hashtable, while getBand and setBand use an int, even
-        /// though the parameter is named strBand.
+        /// Bands come back in an untyped Hashtable, while getBand and setBand use an int.
         /// </summary>
         Hashtable getListOfBands();
         int getBand();
-        void setBand(int strBand);
+        void setBand(int intBand);
     }
     #endregion 
 

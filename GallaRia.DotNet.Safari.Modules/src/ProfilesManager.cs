@@ -219,7 +219,7 @@ namespace GallaRia.DotNet.Safari.Modules
         /// </returns>
         public string[] getBearerProfiles(string strBearer, bool blnIsUserDefined)
         {
-            string[] lblnArray = null;
+            string[] strarrProfileFiles = null;
             string strFolder;
 
             // Files are laid out as ProfilesRootPath, then UserDefined or PreDefined, then the
@@ -231,11 +231,11 @@ namespace GallaRia.DotNet.Safari.Modules
                 strFolder=Path.Combine(ProfilesRootPath, STR_PREDEF_FOLDER);
             
             if (Directory.Exists(Path.Combine(strFolder, strBearer)))
-                lblnArray = Directory.GetFiles(Path.Combine(strFolder, strBearer), "*.xml");
+                strarrProfileFiles = Directory.GetFiles(Path.Combine(strFolder, strBearer), "*.xml");
            
             // Returns null, not an empty array, when the bearer folder does not exist, so callers
             // check for null before iterating; the entries are full file paths.
-            return lblnArray;
+            return strarrProfileFiles;
         }
 
         //-----------------------------------------------------------------------------

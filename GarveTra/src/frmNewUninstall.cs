@@ -275,7 +275,7 @@ namespace GarveTra
 			this.Name = "frmNewUninstall";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "UNINSTALL ZAFARI";
-			this.Load += new System.EventHandler(this.frmUninstall_Load);
+			this.Load += new System.EventHandler(this.frmNewUninstall_Load);
 			this.Controls.SetChildIndex(this.optRemoveComplete, 0);
 			this.Controls.SetChildIndex(this.optProgramFiles, 0);
 			this.Controls.SetChildIndex(this.pBar, 0);
@@ -305,7 +305,7 @@ namespace GarveTra
 		/// <summary>
 		/// Centers the form when it loads.
 		/// </summary>
-		private void frmUninstall_Load(object sender, System.EventArgs e)
+		private void frmNewUninstall_Load(object sender, System.EventArgs e)
 		{
 			this.CenterToScreen();
 		}
