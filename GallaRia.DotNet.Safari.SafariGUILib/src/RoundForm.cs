@@ -729,16 +729,16 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				// Resize on left and right side
 				if ((e.X > 0 && e.X < INT_RESIZE_SENSITIVITY))
 				{
-					if ((e.Y > 0 && e.Y < INT_RESIZE_SENSITIVITY)) intDir = 13; // hit-test codes, see the mouse input documentation
-					else if ((e.Y > this.Height - INT_RESIZE_SENSITIVITY) && e.Y < this.Height) intDir = 16;
-					else intDir = 10;
+					if ((e.Y > 0 && e.Y < INT_RESIZE_SENSITIVITY)) intDir = Win32_API.INT_HITTEST_TOP_LEFT;
+					else if ((e.Y > this.Height - INT_RESIZE_SENSITIVITY) && e.Y < this.Height) intDir = Win32_API.INT_HITTEST_BOTTOM_LEFT;
+					else intDir = Win32_API.INT_HITTEST_LEFT;
 				}
 				
 				else if ((e.X > this.Width - INT_RESIZE_SENSITIVITY) && (e.X < this.Width))
 				{
-					if ((e.Y > 0 && e.Y < INT_RESIZE_SENSITIVITY)) intDir = 14;
-					else if ((e.Y > this.Height - INT_RESIZE_SENSITIVITY) && e.Y < this.Height) intDir = 17;
-					else intDir = 11;
+					if ((e.Y > 0 && e.Y < INT_RESIZE_SENSITIVITY)) intDir = Win32_API.INT_HITTEST_TOP_RIGHT;
+					else if ((e.Y > this.Height - INT_RESIZE_SENSITIVITY) && e.Y < this.Height) intDir = Win32_API.INT_HITTEST_BOTTOM_RIGHT;
+					else intDir = Win32_API.INT_HITTEST_RIGHT;
 				}
 
 				// Resize on top and bottom border
@@ -746,11 +746,11 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				{
 					if ((e.Y > 0 && e.Y < INT_RESIZE_SENSITIVITY))
 					{
-						intDir = 12;
+						intDir = Win32_API.INT_HITTEST_TOP;
 					}
 					else if ((e.Y > this.Height - INT_RESIZE_SENSITIVITY) && e.Y < this.Height)
 					{
-						intDir = 15;	
+						intDir = Win32_API.INT_HITTEST_BOTTOM;	
 					}
 				}
 		
@@ -759,7 +759,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 					// Mouse capture is released so the window itself can take over the press when
 					// it receives the chosen code through SendMessage.
 					Win32_API.ReleaseCapture();
-					Win32_API.SendMessage(this.Handle, 0xA1, intDir, IntPtr.Zero);
+					Win32_API.SendMessage(this.Handle, Win32_API.WM_NCLBUTTONDOWN, intDir, IntPtr.Zero);
 
 				} // -Resize---
 				else
@@ -780,8 +780,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 					{
 						m_blnDrag = true;
 						Win32_API.ReleaseCapture();
-						intDir = 0x02;
-						Win32_API.SendMessage(this.Handle, 0xA1, intDir, IntPtr.Zero);
+						intDir = Win32_API.INT_HITTEST_CAPTION;
+						Win32_API.SendMessage(this.Handle, Win32_API.WM_NCLBUTTONDOWN, intDir, IntPtr.Zero);
 					}
 
 					#endregion
@@ -804,8 +804,8 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 				{
 					m_blnDrag = true;
 					Win32_API.ReleaseCapture();
-					intDir = 0x02;
-					Win32_API.SendMessage(this.Handle, 0xA1, intDir, IntPtr.Zero);
+					intDir = Win32_API.INT_HITTEST_CAPTION;
+					Win32_API.SendMessage(this.Handle, Win32_API.WM_NCLBUTTONDOWN, intDir, IntPtr.Zero);
 				}
 
 				#endregion

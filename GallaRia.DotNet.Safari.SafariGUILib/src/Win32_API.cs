@@ -19,7 +19,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		public const int INT_HITTEST_TOP_LEFT = 13;
 		public const int INT_HITTEST_TOP_RIGHT = 14;
 		public const int INT_HITTEST_CAPTION = 2;
-		public const int WM_NCHITTEST = 161;
+		public const int WM_NCLBUTTONDOWN = 161;
 		public const int WM_ACTIVATE = 6;
 		public const int WA_INTACTIVE = 0;
 		public const int WA_ACTIVE = 1;
