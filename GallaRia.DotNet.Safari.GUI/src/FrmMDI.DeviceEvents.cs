@@ -73,8 +73,8 @@ namespace GallaRia.DotNet.Safari.GUI
                         // Multiplying by 8 and dividing by 1024 turns a byte count into kilobits
                         // with integer division, e.g. 2048 bytes becomes 16 and 100 bytes becomes
                         // 0.
-                        lngBytesSent = (e.BytesSent * 8) / 1024;
-                        lngBytesRecd = (e.BytesRecd * 8) / 1024;
+                        lngBytesSent = (e.BytesSent * 8) / INT_KB_DIV;
+                        lngBytesRecd = (e.BytesRecd * 8) / INT_KB_DIV;
 
                         // The previous totals are parsed back from the label text up to its first
                         // space, so the labels must already hold "number unit" text. Text with no

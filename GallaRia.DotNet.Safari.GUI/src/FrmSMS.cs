@@ -829,12 +829,12 @@ namespace GallaRia.DotNet.Safari.GUI
 					if(strPhNo.Trim() == "")
 					{
 						strPhNo = ((DataView)dgFolder.DataSource).Table.Rows[intSelectedRow_Data].ItemArray[1].ToString();
-						((Control)this.txtPhoneNos).Text = strPhNo;
+						this.txtPhoneNos.Text = strPhNo;
 					}
 					else
-						((Control)this.txtPhoneNos).Text = strPhNo;
+						this.txtPhoneNos.Text = strPhNo;
 					
-					((Control)this.txtPhoneNos).Text = ((Control)this.txtPhoneNos).Text + " [" + objImportExportWizard.GetContactName(strPhNo) + "]" ;
+					this.txtPhoneNos.Text = this.txtPhoneNos.Text + " [" + objImportExportWizard.GetContactName(strPhNo) + "]" ;
 					// Sets the buttons for the folder. Inbox shows all three. Drafts shows Delete
 					// and Forward captioned Send. Sent shows Delete and Forward with the label
 					// "To". Outbox shows only Delete. Deleted shows Delete and Forward captioned
@@ -845,7 +845,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,true);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							// Only the inbox marks a message as read when it is shown.
 							SetUnreadMailStatus(intSelectedRow_Data);
@@ -854,28 +854,28 @@ namespace GallaRia.DotNet.Safari.GUI
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Send);
 							break;
 						case SMSFolderType.SENTITEMS:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							break;
 						case SMSFolderType.OUTBOX:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,false);
 							EnableControl(imgButtonReply,false);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_To);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							break; 
 						case SMSFolderType.DELETEITEMS:
 							EnableControl(imgButtonDelete,true);
 							EnableControl(imgButtonForward,true);
 							EnableControl(imgButtonReply,false);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
 							// In the Deleted folder the Forward button acts as "delete all";
 							// imgButtonForward_Click branches on the folder for that.
 							this.imgButtonForward.Caption = GUIContext.ActiveLang.getString(Language.Common.SMS_Delete) + " &" + GUIContext.ActiveLang.getString(Language.Common.SMS_All);
@@ -884,7 +884,7 @@ namespace GallaRia.DotNet.Safari.GUI
 							EnableControl(imgButtonDelete,false);
 							EnableControl(imgButtonForward,false);
 							EnableControl(imgButtonReply,false);
-							((Control)this.lblFrom).Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
+							this.lblFrom.Text = GUIContext.ActiveLang.getString(Language.Common.SMS_From);
 							this.imgButtonForward.Caption = "&" + GUIContext.ActiveLang.getString(Language.Common.SMS_Forward);
 							break;
 					}
@@ -944,7 +944,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			// The data source becomes an empty view before the styles are cleared, so the old column
 			// styles are never applied to the new table (a null source makes Mono's OnLeave throw).
 			dgFolder.DataSource = new DataView(new DataTable());
-			((Control)this.dgFolder).Refresh();
+			this.dgFolder.Refresh();
 			if (dgFolder.TableStyles.Count > 0)
 				dgFolder.TableStyles.Clear();
 			

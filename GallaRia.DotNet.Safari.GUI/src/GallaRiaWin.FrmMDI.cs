@@ -80,8 +80,8 @@ namespace GallaRia.DotNet.Safari.GUI
                     case GUIConstants.PBT_APMOEMEVENT:
                         m_blnIsSystemSuspending = false;
                         GUIContext.AppBugsHandler.Log("FrmMDI WndProc", "Resuming system code: " + m.WParam.ToString() + "...");
-                        if ( ((IntPtr)m.WParam).ToInt32() == GUIConstants.PBT_APMRESUMESUSPEND ||
-                            ((IntPtr)m.WParam).ToInt32() == GUIConstants.PBT_APMRESUMEAUTOMATIC )
+                        if ( m.WParam.ToInt32() == GUIConstants.PBT_APMRESUMESUSPEND ||
+                            m.WParam.ToInt32() == GUIConstants.PBT_APMRESUMEAUTOMATIC )
                             HandleResumeNConnect();
                         break;
 				}

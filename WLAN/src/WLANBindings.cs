@@ -152,7 +152,7 @@ namespace WLAN
 
 		public static WLAN_STATUS WLANGetRTSThreshold(ref ulong ptuintRTS_Thresh)
 		{
-			uint uintRTS_Thresh = unchecked((uint)ptuintRTS_Thresh);
+			uint uintRTS_Thresh = (uint)ptuintRTS_Thresh;
 			WLAN_STATUS status = WLANGetRTSThreshold32(ref uintRTS_Thresh);
 			ptuintRTS_Thresh = uintRTS_Thresh;
 			return status;
