@@ -140,8 +140,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// The WLAN profile's TLS dialog (which its More button opens; the Profile Manager's tree is
-        /// another issue's): its issuer list, then its Select button's certificate list.
+        /// The WLAN profile's TLS dialog (which its More button opens): its issuer list, then its
+        /// Select button's certificate list.
         /// </summary>
         public static void CertificatesJob()
         {
