@@ -774,7 +774,7 @@ namespace GallaRia.DotNet.Safari.GUI
                 return;
             }
 
-            Device objGPRSDev1 = null;
+            Device objGPRSDev = null;
 
             // EndInvoke rethrows any exception from ProcessGPRS; such an exception is logged and
             // the load tasks still run.
@@ -792,10 +792,10 @@ namespace GallaRia.DotNet.Safari.GUI
 
             try
             {
-                objGPRSDev1 = GUIFuncLib.getDevWrapper("GPRS");
+                objGPRSDev = GUIFuncLib.getDevWrapper("GPRS");
                 // When the card reports an empty network name, the indicator falls back to the
                 // Common.GPRS label.
-                if (objGPRSDev1 != null && ((IGPRSNetworkStats)objGPRSDev1).Network == String.Empty)
+                if (objGPRSDev != null && ((IGPRSNetworkStats)objGPRSDev).Network == String.Empty)
                     indicatorGPRS.Caption = SearchNetwork.GetNetworkName(Common.GPRS, true);
             }
             catch (Exception ex)
