@@ -125,6 +125,24 @@ namespace WiFiDBUtil
 			return result;
 		}
 
+		/// <summary>
+		/// Lets Load make only the types that Save writes: the table, its lists, and the holder
+		/// that stands for a DBNull cell. Any other type in the file is refused.
+		/// </summary>
+		private sealed class TableBinder : SerializationBinder
+		{
+			public override Type BindToType(string strAssemblyName, string strTypeName)
+			{
+				if(strTypeName == typeof(BinaryDataTable).FullName)
+					return typeof(BinaryDataTable);
+				if(strTypeName == typeof(ArrayList).FullName)
+					return typeof(ArrayList);
+				if(strTypeName == "System.UnitySerializationHolder")
+					return typeof(object).Assembly.GetType(strTypeName);
+				throw new SerializationException("Unexpected type in data table file: " + strTypeName);
+			}
+		}
+
 		public BinaryDataTable() : base()
 		{}
 
@@ -235,6 +253,7 @@ namespace WiFiDBUtil
 			try
 			{
 				bf = new BinaryFormatter();
+				bf.Binder = new TableBinder();
 				sr = new StreamReader(strPath);
 
 				if(!blnDecrypt)
