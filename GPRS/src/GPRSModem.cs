@@ -3541,7 +3541,6 @@ namespace GPRS
 			try
 			{
 				intRetVal = GPRS_API.AttachGPRS();
-				intRetVal = 0;
 				if(intRetVal != 0)
 				{
 					strErrorMsg = "";
