@@ -1004,6 +1004,9 @@ namespace GPRS
 			}
 			else
 				objHDev = m_arrDevices[m_intSelDevIndex];
+			// With no device left, as after the last one is removed, there is nothing to initialize.
+			if(objHDev == null)
+				return false;
 			strPort = strPortOpened = "";
 
 			// The native wrapper is given the manufacturer before SetCommPort and InitializeModem
@@ -3821,13 +3824,11 @@ namespace GPRS
 
 			if(objHDev != null)
 			{
-				// Removing the selected device clears the selection, so the InitializeDevice call
-				// below picks the first remaining GPRS device.
-				if(m_intSelDevIndex > -1 && m_arrDevices[m_intSelDevIndex] == objHDev)
-					m_intSelDevIndex = -1;
 				int intIndex, intPosition;
-				// The new array is one entry shorter than the old one, and the removed entry is
-				// deinitialized as it is skipped.
+				// The new array is one entry shorter than the old one. Removing the selected
+				// device deinitializes it and clears the selection, so the InitializeDevice call
+				// below picks the first remaining GPRS device; removing one before it moves the
+				// selection down with it.
 				HardwareDevice[] arrTempDev = new HardwareDevice[m_arrDevices.Length - 1];
 				intIndex = 0;
 				intPosition = 0;
@@ -3840,10 +3841,13 @@ namespace GPRS
 							arrTempDev[intPosition] = m_arrDevices[intIndex];
 							intPosition ++;
 						}
-						else
+						else if(intIndex == m_intSelDevIndex)
 						{
 							DeInitializeDevice();
+							m_intSelDevIndex = -1;
 						}
+						else if(intIndex < m_intSelDevIndex)
+							m_intSelDevIndex --;
 					}
 					catch(Exception)
 					{
