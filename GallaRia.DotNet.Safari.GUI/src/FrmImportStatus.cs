@@ -253,9 +253,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				ChangeProcessingDescription(GUIContext.ActiveLang.getString(Common.ImportStatus_Importing));
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))
 				{
+					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 					if(GUIImportExport.ImportContactsThread != null)
 						GUIImportExport.ImportContactsThread.Abort();
-					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 				}
 			}
 		}
@@ -294,9 +294,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 				catch(Exception objException)
 				{
+					ImportFailed(objException.Message);
 					if(GUIImportExport.ImportContactsThread != null)
 						GUIImportExport.ImportContactsThread.Abort();
-					ImportFailed(objException.Message);
 					objImportExportWizard.DisplayImportContacts -= new System.EventHandler(this.DisplayImportStatus);
 					return ;
 				}
@@ -323,9 +323,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				ChangeProcessingDescription(GUIContext.ActiveLang.getString(Common.ImportStatus_Importing));
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))
 				{
+					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 					if(GUIImportExport.ImportContactsThread != null)
 						GUIImportExport.ImportContactsThread.Abort();
-					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 				}
 			}
 		}
@@ -349,9 +349,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				}
 				catch(Exception objException)
 				{
+					ImportFailed(objException.Message);
 					if(GUIImportExport.ImportContactsThread != null)
 						GUIImportExport.ImportContactsThread.Abort();
-					ImportFailed(objException.Message);
 					objImportExportWizard.DisplayImportContacts -= new System.EventHandler(this.DisplayImportStatus);
 					return ;
 				}
@@ -375,9 +375,9 @@ namespace GallaRia.DotNet.Safari.GUI
 				ChangeProcessingDescription(GUIContext.ActiveLang.getString(Common.ImportStatus_Importing));
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))
 				{
+					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 					if(GUIImportExport.ImportContactsThread != null)
 						GUIImportExport.ImportContactsThread.Abort();
-					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
 				}
 			}
 		}
@@ -392,9 +392,9 @@ namespace GallaRia.DotNet.Safari.GUI
 
 			if(GUIContext.AppConManager.ActiveDevice == null)
 			{
+				ImportFailed(GUIImportExport.IMPORTFAILED);
 				if(GUIImportExport.ImportContactsThread != null)
 					GUIImportExport.ImportContactsThread.Abort();
-				ImportFailed(GUIImportExport.IMPORTFAILED);
 			}
 			else if(objGPRsDevice != null)
 			{
@@ -412,6 +412,8 @@ namespace GallaRia.DotNet.Safari.GUI
 				if(!objImportExportWizard.IsImportSuccessfull(objContactsList))
 				{
 					ImportFailed(GUIImportExport.UNRECOGNIZEDFORMAT);
+					if(GUIImportExport.ImportContactsThread != null)
+						GUIImportExport.ImportContactsThread.Abort();
 				}
 			}
 			else
