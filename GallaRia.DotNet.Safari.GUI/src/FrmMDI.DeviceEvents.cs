@@ -373,14 +373,16 @@ namespace GallaRia.DotNet.Safari.GUI
                 }
                 else if (intLength == MAXSSIDSTORAGE)
                 {
+                    // The pointer wraps to the first entry once it passes the last, and the
+                    // stored pointer is the entry just written.
+                    if (intPointer == MAXSSIDSTORAGE)
+                        intPointer = 0;
                     for (int i = 0; i < intLength; i++)
                     {
                         if (intPointer == i)
                         {
                             strSSIDStore = strSSIDStore + m_strConAttr + SEPARATOR;
-                            if (intPointer == MAXSSIDSTORAGE)
-                                intPointer = 0;
-                            intModulusCalPlace = (intPointer + 1);
+                            intModulusCalPlace = intPointer;
                             AppData.writeKey("LastSSIDPointer", intModulusCalPlace.ToString());
                         }
                         else
