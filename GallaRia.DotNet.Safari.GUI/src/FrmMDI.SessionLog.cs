@@ -27,12 +27,13 @@ namespace GallaRia.DotNet.Safari.GUI
     {
         #region GUIRelated_Methods
         #region Logging
+        private bool m_blnRetryingUnsentLogs = false;
         /// <summary>
         /// Resends the begin and end records of every stored session except objCurrentSessionLog
         /// that is not yet marked Logged, across every device's bearer. A session whose SessionId
         /// is 0 first gets a begin record, and the returned id is stored on it. It then gets an end
         /// record and is marked Logged. The loop stops as soon as the network drops or a disconnect
-        /// starts. If any send fails while still connected, the whole pass runs again from the
+        /// starts. If any send fails while still connected, the whole pass runs once more from the
         /// finally block.
         /// </summary>
         private void checkForUnsentLogs(GUISessionLog objCurrentSessionLog)
@@ -169,12 +170,16 @@ namespace GallaRia.DotNet.Safari.GUI
             finally
             {
                 // Whatever was sent, the updated ids and Logged flags are saved, so a later pass
-                // does not send them again. The recursive retry runs only while the connection is
-                // still up and no disconnect is in progress.
+                // does not send them again. The recursive retry runs once, and only while the
+                // connection is still up and no disconnect is in progress.
                 saveSessions(false);
                 if (intSessionLoggingErrs > 0 && GUIContext.AppConManager.IsNetworkConnected == true
-                    && m_blnDisconnecting == false)
+                    && m_blnDisconnecting == false && m_blnRetryingUnsentLogs == false)
+                {
+                    m_blnRetryingUnsentLogs = true;
                     checkForUnsentLogs(objCurrentSessionLog);
+                    m_blnRetryingUnsentLogs = false;
+                }
             }
         }
 
