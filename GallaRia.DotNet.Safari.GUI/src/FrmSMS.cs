@@ -1309,15 +1309,15 @@ namespace GallaRia.DotNet.Safari.GUI
 			return bMessageFlag;
 		}
 		/// <summary>
-		/// Counts rows whose column 10 contains the ID anywhere in its text. Matching is by
-		/// substring, so ID "4" also counts a row holding "14|2".
+		/// Counts rows whose column 10 starts with the ID as its first "|" field, so ID "4" counts
+		/// a row holding "4|2" and not one holding "14|2".
 		/// </summary>
 		private int ConcatMessageIDCount(string strMsgID)
 		{
 			int iCount=0;
 			for(int intRow=0;intRow<=((DataView)dgFolder.DataSource).Table.Rows.Count-1;intRow++)
 			{
-				if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().IndexOf(strMsgID)>=0)
+				if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().Split('|')[0].Trim()==strMsgID.Trim())
 					iCount++;
 			}
 			return iCount;
@@ -1335,7 +1335,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				for(int intRow=0;intRow<=((DataView)dgFolder.DataSource).Table.Rows.Count-1;intRow++)
 				{
-					if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().IndexOf(strMsgID)>=0)
+					if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().Split('|')[0].Trim()==strMsgID.Trim())
 						strFullMessage = strFullMessage + ((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[4].ToString();
 				}
 				objSMSManager.MessagesFolder = objSMSType;
@@ -1360,7 +1360,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			{
 				for(int intRow=0;intRow<=((DataView)dgFolder.DataSource).Table.Rows.Count-1;intRow++)
 				{
-					if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().IndexOf(strMsgID)>=0)
+					if(((DataView)dgFolder.DataSource).Table.Rows[intRow].ItemArray[10].ToString().Split('|')[0].Trim()==strMsgID.Trim())
 					{
 						shmtMessage = MakeShortMessage(intRow);
 						if(shmtMessage != null)
@@ -1438,7 +1438,7 @@ namespace GallaRia.DotNet.Safari.GUI
 			if(CheckConcateMessage(intRow_Data)==true)
 			{
 				strConcTM = ((DataView)dgFolder.DataSource).Table.Rows[intRow_Data].ItemArray[10].ToString();
-				// Column 10 has the form "id|count". For "7|3", three rows containing "7" must
+				// Column 10 has the form "id|count". For "7|3", three rows with the id "7" must
 				// exist, or the delete is refused. A value without "|" makes index 1 throw.
 				strConTMID = strConcTM.Split('|');
 				if(strConTMID!=null)
