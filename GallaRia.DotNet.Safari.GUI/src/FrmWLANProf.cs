@@ -873,8 +873,9 @@ namespace GallaRia.DotNet.Safari.GUI
                         }
                     }
                     // Encryption level is enabled only for Open or Shared authentication with WEP
-                    // or WEP_Ctr data encryption, so the key index, key type and key text are
-                    // stored only in that case.
+                    // or WEP_Ctr data encryption, so the key index and key type are stored only in
+                    // that case. The key text is stored whenever its box is enabled, as it is for
+                    // a pre-shared key with TKIP or AES.
                     if (flexComboBoxEncLevel.Enabled && flexComboBoxEncLevel.SelectedItem != null)
                     {
                         objEncInfo.EncryptionBitSize = (WEPEncryptionLength)Enum.Parse(typeof(WEPEncryptionLength), ((FlexListItem)flexComboBoxEncLevel.SelectedItem).ItemValue, true);
@@ -882,8 +883,9 @@ namespace GallaRia.DotNet.Safari.GUI
                             objEncInfo.KeyIndex = (WEPKeyIndex)Enum.Parse(typeof(WEPKeyIndex), ((FlexListItem)flexComboBoxKeyIndex.SelectedItem).ItemValue, true);
                         if (flexComboBoxKeyType.Enabled && flexComboBoxKeyType.SelectedItem != null)
                             objEncInfo.KeyType = (WEPKeyType)Enum.Parse(typeof(WEPKeyType), ((FlexListItem)flexComboBoxKeyType.SelectedItem).ItemValue, true);
-                        objEncInfo.Key = txtEncKey.Text;
                     }
+                    if (txtEncKey.Enabled)
+                        objEncInfo.Key = txtEncKey.Text;
                 }
 
 				// Both objects are written back even when no network authentication is selected
