@@ -35,8 +35,8 @@ namespace GallaRia.DotNet.Safari.GUI
 		
 		/// <summary>
 		/// Failed PIN attempts. While it is below 3, clicks take the PIN path; at 3 or more they go
-		/// to the PUK branch. The Enter_PUK mode presets it to 3 so the first click already sends
-		/// the PUK.
+		/// to the PUK branch. The Enter_PUK mode, and the switch to it, set it to 3 so the next
+		/// click already sends the PUK.
 		/// </summary>
 		private int intPinCtr;
 		/// <summary>
@@ -547,9 +547,8 @@ namespace GallaRia.DotNet.Safari.GUI
 						}
 
 						// Trace from 0: two rejected PINs bring intPinCtr to 2, and this block
-						// relabels the form for PUK entry. The next click still takes the PIN path
-						// because 2 < 3. Only after that attempt fails, making it 3, does a click
-						// reach the PUK branch.
+						// relabels the form for PUK entry and sets it to 3, so the next click
+						// reaches the PUK branch.
 						if(intPinCtr == 2) //need to enter PUK.
 						{
 							lblSIMPin.Text = GUIContext.ActiveLang.getString(Common.SIM_En_PUK);
@@ -571,6 +570,7 @@ namespace GallaRia.DotNet.Safari.GUI
 											GUIContext.ActiveLang.getString(Common.Enter_PUK);
 
 							m_strOption = Common.Enter_PUK;
+							intPinCtr = 3;
 						}
 					}
 					else
