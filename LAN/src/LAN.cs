@@ -638,7 +638,7 @@ namespace LAN
                 string strPrimaryDNS = m_objProfile.DNSInformation.PrimaryDNS;
                 string strSecondaryDNS = m_objProfile.DNSInformation.SecondaryDNS;
 
-                if (m_arrDevices.Length > 0)
+                if (m_arrDevices != null && m_arrDevices.Length > 0)
                 {
                     if (LAN_API.EnableLANCard(m_arrDevices[0].HardwareId))
                     {
