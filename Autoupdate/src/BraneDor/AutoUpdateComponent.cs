@@ -613,10 +613,10 @@ namespace BraneDor
 
 			try
 			{
-				objXmlNodelst = ((XmlNode)objXmlDocParam).SelectNodes("/Updates/Update");					
 				//Creating XML doc objects
 				AvailableUpdates.Load(AppDomain.CurrentDomain.BaseDirectory + "Updates.Xml");
 				objXmlDocParam.Load(AppDomain.CurrentDomain.BaseDirectory + "UpdateArchive\\Temp\\Updates.Xml");                 
+				objXmlNodelst = ((XmlNode)objXmlDocParam).SelectNodes("/Updates/Update");					
                 
                 XmlDocument objXmlDoc=new XmlDocument();
                 objXmlDoc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,"UpdatesApplied.Xml"));
