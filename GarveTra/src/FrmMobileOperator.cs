@@ -409,8 +409,8 @@ namespace GarveTra
 
 				// This must run before the type is overwritten on the next line, because the
 				// config slot, 2 * type + 4, is computed from the current type. The value is
-				// written only when SelectedIndex is greater than 0.
-				if (this.flexComboBoxMobile.SelectedIndex > 0)
+				// written only when an operator is selected.
+				if (this.flexComboBoxMobile.SelectedIndex >= 0)
 					GUIContext.objInstallerConfig[m_intOperatorType+4+m_intOperatorType].PropertyValue = this.flexComboBoxMobile.Text;
 			
 				m_intOperatorType	= 3;
