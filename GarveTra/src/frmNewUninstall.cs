@@ -31,7 +31,7 @@ namespace GarveTra
 		#region DLL IMPORT
 		/// <summary>
 		/// Takes a hardware ID as an ANSI string and reports success as a bool;
-		/// StartNovaTelUnInstall repeats the call until it returns true.
+		/// StartNovaTelUnInstall calls it once.
 		/// </summary>
 		[DllImport("NwtSetup.dll", CharSet=CharSet.Auto)] 
 		public static extern bool NwtUninstallDriver([MarshalAs(UnmanagedType.LPStr)]string lpszHarwareID); 
@@ -817,16 +817,16 @@ namespace GarveTra
 			System.Threading.Thread.Sleep(200);
 		}
 		/// <summary>
-		/// Calls the native driver uninstall with a fixed hardware ID, repeating until it returns
-		/// true, and then returns 0; returns -1 if the call throws, for example when the DLL cannot
-		/// be loaded.
+		/// Calls the native driver uninstall once with a fixed hardware ID and returns 0 when it
+		/// returns true; returns -1 when it returns false or throws, for example when the DLL
+		/// cannot be loaded.
 		/// </summary>
 		public static int StartNovaTelUnInstall()
 		{
 			bool IsUninstalled=false;
 			try
 			{
-				while(!IsUninstalled)
+				if(!IsUninstalled)
 				{
 				IsUninstalled=NwtUninstallDriver("NOVATEL_WIRELESS-MERLIN_UMTS_MODEM");
 				}								
