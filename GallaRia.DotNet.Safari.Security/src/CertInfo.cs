@@ -70,7 +70,7 @@ namespace GallaRia.DotNet.Safari.Security
 		public CRYPTOAPI_BLOB SubjectUniqueId;
 		public Int32 SubjectUniqueIdUnusedBits;
 		public Int32 cExtension;
-		public PCERT_EXTENSION rgExtension;
+		public IntPtr rgExtension;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
