@@ -253,7 +253,7 @@ namespace WLAN
 
 			#region Function to Get Desired Rates
 		[DllImportAttribute(STR_WLAN_DLL_NAME, CharSet=CharSet.Auto,SetLastError=true, EntryPoint="WLANGetDesiredRates")]
-		public static extern WLAN_STATUS WLANGetDesiredRates([MarshalAs( UnmanagedType.AnsiBStr )]string strBitRates);
+		public static extern WLAN_STATUS WLANGetDesiredRates([MarshalAs( UnmanagedType.AnsiBStr )]ref string strBitRates);
 
 			#endregion
 
