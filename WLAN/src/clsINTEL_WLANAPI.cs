@@ -277,15 +277,15 @@ namespace WLAN
 
 	#region INTEL_ADAPTER_LIST_ENTRY structure
 	/// <summary>
-	/// Each string field occupies a fixed inline buffer of SizeConst characters; the trailing bool
-	/// is a 4-byte BOOL.
+	/// Each string field occupies a fixed inline buffer of SizeConst characters, and the MAC
+	/// address six raw bytes; the trailing bool is a 4-byte BOOL.
 	/// </summary>
 	internal struct INTEL_ADAPTER_LIST_ENTRY
 	{
 		public int hAdapter;
 
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=6)]
-		public string ucMacAddress;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst=6)]
+		public byte[] ucMacAddress;
 
 		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=64)]
 		public string szAdapterName;
