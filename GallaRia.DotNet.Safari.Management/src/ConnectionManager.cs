@@ -210,7 +210,7 @@ namespace GallaRia.DotNet.Safari.Management
                 pluginPath = value;
                 // Loading runs on every assignment and existing wrappers are kept, so reassigning
                 // a path re-adds names already in the table, which makes Hashtable.Add throw and
-                // ends that load.
+                // ends the load of that file.
                 LoadPlugins();
             }
         }
@@ -1170,14 +1170,14 @@ namespace GallaRia.DotNet.Safari.Management
             // try, so a missing directory throws out of the PluginPath setter.
             DirectoryInfo di = new DirectoryInfo(pluginPath);
             FileInfo[] files = di.GetFiles("*.dll");
-            // One try wraps the whole loop. The first failure, such as a duplicate device name or
-            // an unloadable assembly, is written to debug output and ends loading of the remaining
-            // files and types.
-            try
+            // Each file has its own try. A failure, such as a duplicate device name or an
+            // unloadable assembly, is written to debug output and ends loading of that file's
+            // remaining types only.
+            string depPath;
+            bool bRet;
+            foreach (FileInfo of in files)
             {
-                string depPath;
-                bool bRet;
-                foreach (FileInfo of in files)
+                try
                 {
                     // LoadFile loads the assembly by full path into the current application
                     // domain, where it stays for the life of the process.
@@ -1201,10 +1201,10 @@ namespace GallaRia.DotNet.Safari.Management
                         }
                     }
                 }
-            }
-            catch (Exception e)
-            {
-                System.Diagnostics.Debug.WriteLine(e.StackTrace);
+                catch (Exception e)
+                {
+                    System.Diagnostics.Debug.WriteLine(e.StackTrace);
+                }
             }
         }
         public void EnableDevice()
