@@ -38,7 +38,7 @@ namespace Tests
         {
             m_objZafari.Job("SimTests.SimPinJob");
             string strModem = File.ReadAllText(Path.Combine(m_objZafari.Dir, "modem.txt"));
-            Assert.Contains("pin 5678", strModem);
+            Assert.Contains("pin 4321", strModem);
             Assert.Contains("pin_enabled 0", strModem);
         }
 
@@ -80,7 +80,9 @@ namespace Tests
             Assert.Equal("5678", Modem("pin"));
             Pin("menuCommandDisableSIMPIN", "5678", null, "SIM PIN ds suc");
 
-            // two wrong PINs in one dialog, while the SIM asks for none: it turns to PUK entry
+            // a wrong PIN, then two more in one dialog: it turns to PUK entry as the SIM asks for
+            // the PUK, and one click with the PUK and a new PIN unblocks it
+            Pin("menuCommandEnableSIMPIN", "0000", null, "SIM PIN en error");
             Form objForm = Open("menuCommandEnableSIMPIN", "FrmSIMPin");
             for (int i = 0; i < 2; i++)
             {
@@ -93,8 +95,14 @@ namespace Tests
                 Answer("SIM PIN en error", "Ok");
             }
             Assert.True(Zafari.Until(delegate { return Text(objForm) == "SIM pin Enter PUK"; }, 10), Text(objForm));
-            Zafari.Ui(delegate { objForm.Close(); });
+            Zafari.Ui(delegate
+            {
+                ((TextBox)Zafari.Get(objForm, "txtSIMPinConf")).Text = "12345678";
+                ((TextBox)Zafari.Get(objForm, "txtSIMPin")).Text = "4321";
+            });
+            Zafari.Click(Zafari.Get(objForm, "imgButtonOption"));
             Closed(objForm);
+            Assert.Equal("4321", Modem("pin"));
         }
 
         public static void NetworkAndRadioJob()
