@@ -157,6 +157,43 @@ namespace Tests
         }
 
         [Fact]
+        public void DeletingAMultipartMessageMovesItsOwnPartsOnly()
+        {
+            // two sent messages in two parts each, the id of the first inside the id of the second
+            GallaRia.DotNet.Safari.Modules.SMSManager objStore = new GallaRia.DotNet.Safari.Modules.SMSManager();
+            objStore.SMSFolderPath = Path.Combine(m_objZafari.Root, "Messages");
+            objStore.MessagesFolder = GallaRia.DotNet.Safari.Modules.SMSFolderType.SENTITEMS;
+            foreach (string strPart in new[] { "7|2|1|Hel", "7|2|2|lo", "17|2|1|Good", "17|2|2|bye" })
+            {
+                string[] strarrPart = strPart.Split('|');
+                GallaRia.DotNet.Safari.Modules.ShortMessage objMessage = new GallaRia.DotNet.Safari.Modules.ShortMessage();
+                objMessage.To = "+491701234567";
+                objMessage.SMSMessage = strarrPart[3];
+                objMessage.CTID = strPart.Substring(0, strPart.LastIndexOf('|'));
+                objStore.SaveMessage(objMessage);
+            }
+            m_objZafari.Job("SmsTests.MultipartJob");
+        }
+
+        public static void MultipartJob()
+        {
+            Zafari.Handler(Zafari.Main, "imgButtonSMS_Click");
+            Form objSMS = Zafari.WaitForm("FrmSMS", 20);
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return Zafari.Get(objSMS, "blFormActivated"); }); }, 20));
+            Zafari.Handler(objSMS, "flexButtonSentItems_Click");
+            Thread.Sleep(1000);
+            Row(objSMS, "dgFolder", 0);
+            Zafari.Handler(objSMS, "imgButtonDelete_Click");
+            Answer("", "Yes");
+            Assert.True(Zafari.Until(delegate { return Messages("DeletedItems").Contains("<SMSMessage>lo<"); }, 10), Zafari.MessageText());
+            Assert.Contains("<SMSMessage>Hel<", Messages("DeletedItems"));
+            Assert.DoesNotContain("Good", Messages("DeletedItems"));
+            Assert.Contains("<SMSMessage>Good<", Messages("SentItems"));
+            Assert.Contains("<SMSMessage>bye<", Messages("SentItems"));
+            Assert.DoesNotContain("Hel", Messages("SentItems"));
+        }
+
+        [Fact]
         public void ContactsAreImportedKeptInThePhoneBookAndExported()
         {
             File.AppendAllLines(Path.Combine(m_objZafari.Dir, "modem.txt"), new[] {
