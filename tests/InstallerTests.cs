@@ -59,7 +59,7 @@ namespace Tests
 					case "FrmInstall": Press(form, "imgButtonInstall_Click"); break;
 					case "FrmMobileOperator":
 						var operators = Field<ComboBox>(form, "flexComboBoxMobile");
-						operators.SelectedIndex = operators.FindStringExact("Vodafone");
+						operators.SelectedIndex = operators.FindStringExact("Orange");		// the first in the sorted list
 						Press(form, "imgButtonNext_Click"); break;
 					case "FrmInstallFolder":
 						Field<RadioButton>(form, "rdbOther").Checked = true;
@@ -82,7 +82,7 @@ namespace Tests
 			});
 			Assert.Equal(new[] { "frmLanguageSelection", "FrmInstall", "FrmMobileOperator", "FrmInstallFolder", "FrmSystemCheck", "FrmDetails", "Message: Invalid key" },
 				seen.Where(s => !s.StartsWith("Message") || s.EndsWith("key")).ToArray());
-			Assert.Equal("Vodafone", GUIContext.objInstallerConfig[4].PropertyValue);
+			Assert.Equal("Orange", GUIContext.objInstallerConfig[4].PropertyValue);
 			Assert.Equal(root, GUIContext.objInstallerConfig[9].PropertyValue);
 			Assert.False(Directory.Exists(Path.Combine(root, "Zafari")));
 		}
