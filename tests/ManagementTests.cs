@@ -215,6 +215,19 @@ namespace Tests
         }
 
         [Fact]
+        public void PluginsLoadPastFilesThatAreNoAssemblies()
+        {
+            string dir = NewTempDir();
+            foreach (string strName in new[] { "Dialup", "LAN" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Bearers", strName + ".dll"), Path.Combine(dir, strName + ".dll"));
+            for (int i = 0; i < 8; i++)
+                File.WriteAllText(Path.Combine(dir, "native" + i + ".dll"), "MZ");
+            ConnectionManager cm = new ConnectionManager();
+            cm.PluginPath = dir;
+            Assert.Equal(2, cm.PluginNames.Length);
+        }
+
+        [Fact]
         public void ConnectionManagerWithEmptyPluginFolderReportsNoDevices()
         {
             ConnectionManager cm = new ConnectionManager();
