@@ -73,6 +73,15 @@ namespace Tests
             Assert.Equal("UK", ht["Kent"]);
         }
 
+        [Fact]
+        public void TableFileHoldingAnotherTypeIsRefused()
+        {
+            string path = Path.Combine(NewTempDir(), "ZM.WDB");
+            using (FileStream fs = File.Create(path))
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(fs, new Hashtable());
+            Assert.Throws<System.Runtime.Serialization.SerializationException>(() => BinaryDataTable.Load(path, false));
+        }
+
         /// <summary>Runs AutoUpdateComponent in an application domain whose base folder is a temp folder.</summary>
         public class UpdateRunner : MarshalByRefObject
         {
