@@ -189,6 +189,36 @@ namespace Tests
         }
 
         [Fact]
+        public void RemovingTheSelectedModemDeinitializesIt()
+        {
+            ConnectionManager cm = Manager();
+            cm.DetectDevices();
+            Device gprs = cm["GPRSModem"];
+            gprs.DeviceInitializing += delegate (DeviceInitStatus status, ref bool canContinue)
+            {
+                if (status == DeviceInitStatus.GPRS_SIM_PIN_REQD) canContinue = cm.EnterPin("1234", null) == 0;
+            };
+            Assert.True(cm.ActivateDevice("GPRSModem"));
+            Assert.True(gprs.DeviceInitialized);
+
+            Assert.True(((IRemovableDevice)gprs).RemoveDevice(gprs.DetectedDevices[gprs.SelectedHDevIndex]));
+            Assert.Empty(gprs.DetectedDevices);
+            Assert.Equal(-1, gprs.SelectedHDevIndex);
+            Assert.False(gprs.DeviceInitialized);
+        }
+
+        [Fact]
+        public void LanConnectWithNoAdapterFoundReportsError21()
+        {
+            Device lan = Manager()["LANModem"];     // not detected: no adapter found
+            lan.Profile = (SafariProfile)Activator.CreateInstance(lan.ProfileType);
+            int error = 0;
+            lan.Error += delegate (int code, string text) { error = code; };
+            ((IConnection)lan).Connect();
+            Assert.Equal(21, error);
+        }
+
+        [Fact]
         public void LanReportsTheWiredAdapter()
         {
             ConnectionManager cm = Manager();
