@@ -620,7 +620,7 @@ namespace LAN
         /// from the profile, enables the first card, then applies the values through
         /// SetNetworkSettings using the Loaders path. Connected is raised only when both calls
         /// return true; if either returns false, no event is raised. Error code 21 is raised only
-        /// when the device list is empty. Without a profile the method returns without raising any
+        /// when no device was detected. Without a profile the method returns without raising any
         /// event.
         /// </summary>
         public void Connect()
