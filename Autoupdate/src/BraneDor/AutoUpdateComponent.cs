@@ -769,6 +769,9 @@ namespace BraneDor
 				
 					if(File.Exists(strTargetPatch))File.Delete(strTargetPatch);
 					if(File.Exists(strSrcPath))File.Copy(strSrcPath,strTargetPatch,true );                  
+					// The backup is deleted only once it is copied back, so a failed delete or copy
+					// keeps it, and its folder with it.
+					if(File.Exists(strSrcPath))File.Delete(strSrcPath);
 				}
 				catch(Exception ex)
 				{
@@ -776,9 +779,8 @@ namespace BraneDor
 				}
 				finally
 				{
-					if(File.Exists(strSrcPath))File.Delete(strSrcPath);
 					strSrcPath= AppDomain.CurrentDomain.BaseDirectory + @"UpdateArchive\" + ((XmlNode)objXmlDocNodeList.Item(i).Attributes["Id"]).Value.Trim()  + @"\" + ((((XmlNode)objXmlDocNodeList.Item(i).Attributes["PerviousVersion"]).Value.Trim()).Length==0 ? "OriginalFiles": ((XmlNode)objXmlDocNodeList.Item(i).Attributes["PerviousVersion"]).Value.Trim() );
-					if(Directory.Exists(strSrcPath))Directory.Delete(strSrcPath);
+					if(Directory.Exists(strSrcPath) && Directory.GetFileSystemEntries(strSrcPath).Length==0)Directory.Delete(strSrcPath);
 					objXmlDoc.DocumentElement.RemoveChild(objXmlDocNodeList.Item(i));
 				}
 			}
