@@ -228,6 +228,20 @@ namespace Tests
         }
 
         [Fact]
+        public void SmsWithNoDeviceToSendItReportsItsLoggedError()
+        {
+            // the active LAN device has no SIM, and no GPRS plug-in is loaded to send through:
+            // the error is logged and passed on as an ApplicationException
+            string dir = NewTempDir();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "Bearers", "LAN.dll"), Path.Combine(dir, "LAN.dll"));
+            ConnectionManager cm = new ConnectionManager();
+            cm.PluginPath = dir;
+            Assert.True(cm.ActivateDeviceWithoutInit("LANModem"));
+            uint uintRefNo = 0;
+            Assert.Throws<ApplicationException>(() => cm.SendSMS("Hello", "+491701234567", ref uintRefNo));
+        }
+
+        [Fact]
         public void ConnectionManagerWithEmptyPluginFolderReportsNoDevices()
         {
             ConnectionManager cm = new ConnectionManager();

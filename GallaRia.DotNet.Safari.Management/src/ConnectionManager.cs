@@ -1007,8 +1007,9 @@ namespace GallaRia.DotNet.Safari.Management
             finally
             {
                 // Exit runs on the same dev that was entered, so the chosen device is released,
-                // not activeDevice.
-                Monitor.Exit(dev);
+                // not activeDevice; with no device found nothing was entered.
+                if (dev != null)
+                    Monitor.Exit(dev);
             }
             return iRet;
         }
