@@ -112,12 +112,12 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			try
 			{
 				// The image list and the cached images share one try block, but a missing or
-				// unreadable image file keeps the image list as it was read.
+				// unreadable image file keeps the image list as it was read and fails readSkin.
 				m_siImages = SafariImages.deserializeObject (m_strSkinSource);
 
 				// Cached entries are indices 0–8, 10–11 and 59–64. Index 9 is skipped here and
 				// read on each access by IMAGES_RESIZECONTROL. The list must therefore hold at
-				// least 65 entries, or indexing throws and the remaining images stay null.
+				// least 65 entries, or indexing throws and readSkin fails.
 				m_imgBackTitleBar	= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [0].m_strSrc));
 				m_imgMinOff				= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [1].m_strSrc));
 				m_imgMinOn				= Image.FromFile (Path.Combine (m_strSkinImageSource, m_siImages.m_simgArrImages [2].m_strSrc));
@@ -140,13 +140,15 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			}
 			catch (Exception)
 			{
-				// m_siImages is reset only when the list itself could not be read. Image fields
-				// assigned before the throwing line keep their images, and those after it stay null.
+				// m_siImages is reset only when the list itself could not be read. An image that
+				// cannot be loaded from a list that was read is passed on to readSkin's caller.
 				if (m_siImages == null)
 				{
 					errorFlag = true;
 					m_siImages = new SafariImages ();
 				}
+				else
+					throw;
 			}
 
 			// Runs only when at least one section failed. It serializes the current fonts, colours
