@@ -46,6 +46,7 @@ namespace Tests
 		{
 			string root = NewRoot();
 			Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Microsoft\Zafari", false);		// the product not installed
+			bool back = false;
 			var seen = Drive(() =>
 			{
 				new frmLanguageSelection().ShowDialog();
@@ -62,6 +63,16 @@ namespace Tests
 						operators.SelectedIndex = operators.FindStringExact("Orange");		// the first in the sorted list
 						Press(form, "imgButtonNext_Click"); break;
 					case "FrmInstallFolder":
+						if (!back)
+						{
+							// back to the operator page once, where another operator is chosen
+							back = true;
+							Press(form, "imgButtonBack_Click");
+							Form page = Application.OpenForms.Cast<Form>().First(f => f.GetType().Name == "FrmMobileOperator");
+							var again = Field<ComboBox>(page, "flexComboBoxMobile");
+							again.SelectedIndex = again.FindStringExact("T-Mobile");
+							Press(page, "imgButtonNext_Click"); break;
+						}
 						Field<RadioButton>(form, "rdbOther").Checked = true;
 						Field<TextBox>(form, "txtOther").Text = root;
 						Press(form, "imgButtonNext_Click"); break;
@@ -80,9 +91,9 @@ namespace Tests
 				}
 				return true;
 			});
-			Assert.Equal(new[] { "frmLanguageSelection", "FrmInstall", "FrmMobileOperator", "FrmInstallFolder", "FrmSystemCheck", "FrmDetails", "Message: Invalid key" },
+			Assert.Equal(new[] { "frmLanguageSelection", "FrmInstall", "FrmMobileOperator", "FrmInstallFolder", "FrmInstallFolder", "FrmSystemCheck", "FrmDetails", "Message: Invalid key" },
 				seen.Where(s => !s.StartsWith("Message") || s.EndsWith("key")).ToArray());
-			Assert.Equal("Orange", GUIContext.objInstallerConfig[4].PropertyValue);
+			Assert.Equal("T-Mobile", GUIContext.objInstallerConfig[4].PropertyValue);
 			Assert.Equal(root, GUIContext.objInstallerConfig[9].PropertyValue);
 			Assert.False(Directory.Exists(Path.Combine(root, "Zafari")));
 		}

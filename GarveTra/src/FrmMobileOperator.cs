@@ -407,21 +407,21 @@ namespace GarveTra
 			{
 				this.Hide();
 
-				// This must run before the type is overwritten on the next line, because the
-				// config slot, 2 * type + 4, is computed from the current type. The value is
-				// written only when an operator is selected.
+				// The config slot, 2 * type + 4, is computed from the type that ShowForm set, which
+				// stays as it is when the user comes back to this page. The value is written only
+				// when an operator is selected.
 				if (this.flexComboBoxMobile.SelectedIndex >= 0)
 					GUIContext.objInstallerConfig[m_intOperatorType+4+m_intOperatorType].PropertyValue = this.flexComboBoxMobile.Text;
 			
-				m_intOperatorType	= 3;
+				int intNextType	= 3;
 
-				if (m_intOperatorType <= 1)
+				if (intNextType <= 1)
 				{
 					if (frmMobileObj == null)
 						frmMobileObj			= new FrmMobileOperator();
 
 					frmMobileObj.SetPrevious(this);
-					frmMobileObj.ShowForm(m_intOperatorType+1);
+					frmMobileObj.ShowForm(intNextType+1);
 				}
 				else
 				{
