@@ -590,9 +590,9 @@ namespace GPRS
 		/// Validate AT command response and retrieve only numeric value
 		/// </summary>
 		/// <param name="strValue">AT command response</param>
-		/// <returns></returns>
+		/// <returns>The digits, or "0" for a response without any, which is no listed code.</returns>
 		private string stripControlChars(string strValue)
-		{ return System.Text.RegularExpressions.Regex.Replace(strValue, @"[^\d]", ""); }
+		{ string strDigits = System.Text.RegularExpressions.Regex.Replace(strValue, @"[^\d]", ""); return strDigits.Length == 0 ? "0" : strDigits; }
 
 		public override void SetSessionProfileDetails(SafariProfile objProfile)
 		{
@@ -1442,7 +1442,8 @@ namespace GPRS
 			m_objBugHandler.Log("GPRSModem InitializeDevice", "Checking SIM status [" + strData + "]...");
 
 			// Only the digits are kept before parsing, so text such as err 311 followed by a line
-			// break becomes 311. Empty text means no error, and the SIM is treated as ready.
+			// break becomes 311, and text without digits becomes 0, which no case lists. Empty
+			// text means no error, and the SIM is treated as ready.
 			if(strData != string.Empty)
 				intSIMStatus = int.Parse(stripControlChars(strData));
 
