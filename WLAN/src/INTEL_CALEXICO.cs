@@ -79,7 +79,7 @@ namespace WLAN
 		public static extern bool GetAdapterMode();
 
 		[DllImport(STR_WLAN_DLL_NAME, EntryPoint="GetAssociatedProfile", CharSet=CharSet.Auto, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-		public static extern  bool GetAssociatedProfile([MarshalAs(UnmanagedType.LPTStr)]string currentProfile);
+		public static extern  bool GetAssociatedProfile([MarshalAs(UnmanagedType.LPTStr)]System.Text.StringBuilder currentProfile);
 
 		[DllImport(STR_WLAN_DLL_NAME, EntryPoint="GetProfileInformation", CharSet=CharSet.Auto, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		public static extern string GetProfileInformation(string ProfileName);
