@@ -65,6 +65,24 @@ namespace Tests
         }
 
         [Fact]
+        public void WlanOpensTheScanWithTheStatusOnTheCard()
+        {
+            z.Job("ConnectTests.WlanJob");
+        }
+
+        public static void WlanJob()
+        {
+            // as administrator (the shipped settings) WLAN opens the scan, connecting nothing
+            Assert.True(Zafari.Until(delegate { return (bool)Zafari.Ui(delegate { return ((Control)Zafari.Get(Zafari.Main, "imgButtonWLAN")).Enabled; }); }, 30), "WLAN stays disabled");
+            Zafari.Click(Zafari.Get(Zafari.Main, "imgButtonConnect"));
+            System.Threading.Thread.Sleep(1000);
+            Zafari.Click(Zafari.Get(Zafari.Main, "imgButtonWLAN"));
+            Assert.True(Zafari.WaitForm("frmWLanScan", 20) != null, "no scan: " + Zafari.MessageText());
+            object objStatus = Zafari.Get(Zafari.Context, "AppConStatus");
+            Assert.Equal("WLAN", (string)Zafari.Ui(delegate { object o = Zafari.Get(objStatus, "DeviceWrapper"); return o == null ? null : Zafari.Get(o, "Bearer"); }));
+        }
+
+        [Fact]
         public void LanStaysUpUntilDisconnected()
         {
             z.Job("ConnectTests.LanJob");

@@ -635,8 +635,8 @@ namespace GallaRia.DotNet.Safari.GUI
 				// then obtain the default profile for that location
 				if (this.m_objProfForCon == null)
 				{
-					// An admin on WLAN activates without a profile and returns at once, which
-					// skips the status monitor binding and menu refresh at the end.
+					// An admin on WLAN activates without a profile, binds the status monitor,
+					// refreshes the menus and returns at once.
 					if (AppData.readKey("KeyLastBearer") != strBearer)
 					{
 						string strProfileName;
@@ -645,7 +645,10 @@ namespace GallaRia.DotNet.Safari.GUI
 							if (this.m_blnAdminLoggedIn == true)
 							{
                                 GUIContext.AppConManager.ActivateDevice(objWrapper.Name);
-
+                                GUIContext.AppConStatus.DeviceWrapper = GUIContext.AppConManager.ActiveDevice;
+                                GUIContext.AppConManager.StatusOfMonitor = GUIContext.AppConStatus;
+                                checkFileMenus();
+                                checkSettingsMenus();
 								return;
 							}
 
