@@ -165,6 +165,14 @@ namespace Tests
             Text(objDlg, "txtEncKey", "12345");
             Ok(objDlg, "imgButtonOk_Click");
             Assert.True(Zafari.Until(delegate { return File.Exists(Path.Combine(Application.StartupPath, "profiles", "UserDefined", "WLAN", "Cafe WLAN.xml")); }, 10), "Cafe WLAN not saved");
+            // viewed from its right-click menu, its choices show locked
+            TreeNode tnodeCafe = null;
+            Assert.True(Zafari.Until(delegate { return (tnodeCafe = Node(tvw, "Profiles/User-Defined/WLAN/Cafe WLAN")) != null; }, 10), "Cafe WLAN not listed");
+            Zafari.Ui(delegate { Zafari.Set(objProfiles, "m_tnodeLast", tnodeCafe); });
+            Zafari.Handler(objProfiles, "menuItemView_Click");
+            objDlg = Zafari.WaitForm("FrmWLANProf", 10);
+            Assert.Equal("WEP False False False", (string)Zafari.Ui(delegate { return Text(objDlg, "flexComboBoxEncryption") + " " + ((Control)Zafari.Get(objDlg, "flexComboBoxEncryption")).Enabled + " " + ((Control)Zafari.Get(objDlg, "chk8021x")).Enabled + " " + ((Control)Zafari.Get(objDlg, "flexComboBoxEncLevel")).Enabled; }));
+            Ok(objDlg, "imgButtonCancel_Click");
             Ok(objProfiles, "imgButtonOK_Click");
 
             // Office gets the LAN profile (a profile twice in one location is refused) and GPRS,

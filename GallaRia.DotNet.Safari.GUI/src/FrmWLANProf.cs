@@ -174,7 +174,8 @@ namespace GallaRia.DotNet.Safari.GUI
 			txtEncKey.Enabled = flexComboBoxKeyType.Enabled = flexComboBoxKeyIndex.Enabled = flexComboBoxEncLevel.Enabled = false;
 			radbtnAdHoc.Enabled = false;
 
-			// View mode makes the text boxes read-only and disables the combos and check boxes.
+			// View mode makes the text boxes read-only and disables the combos and check boxes;
+			// Load disables again those that loading the stored values enables.
 			if (m_enAction == UserAction.View)
 			{
 				txtEncKey.ReadOnly = this.txtProfName.ReadOnly = this.txtSSID.ReadOnly = true;
@@ -1136,6 +1137,10 @@ namespace GallaRia.DotNet.Safari.GUI
 			// The lists must be filled before GetObjectValues can select stored values in them.
 			fillCombos();
 			GetObjectValues();
+			// Selecting the stored values ran the handlers, which unlock controls; View locks
+			// them again.
+			if (m_enAction == UserAction.View)
+				chk8021x.Enabled = flexComboBoxAuthType.Enabled = flexComboBoxEncLevel.Enabled = this.flexComboBoxEncryption.Enabled = flexComboBoxKeyIndex.Enabled = flexComboBoxKeyType.Enabled = false;
 		}
 
 		#endregion
