@@ -364,8 +364,9 @@ namespace LAN
        
         /// <summary>
         /// Runs DetectDevices on a background thread and blocks until it finishes, so the call is
-        /// synchronous for its caller. m_arrDevices is cleared first, so after a detection that
-        /// finds no adapter the success event carries null. Abort, interrupt and other exceptions
+        /// synchronous for its caller. m_arrDevices and the selection are cleared first, so after
+        /// a detection that finds no adapter the success event carries null and no device is
+        /// selected. Abort, interrupt and other exceptions
         /// raised while starting or waiting for the thread are logged and reported through
         /// DeviceDetectError with a null list.
         /// </summary>
@@ -387,6 +388,7 @@ namespace LAN
                     objThread.IsBackground = true;
                     m_objBugHandler.Log("LAN GetHardwareDevices", "Detecting for devices...");
                     m_arrDevices = null;
+                    m_intSelDevIndex = -1;
                     objThread.Start();
 
                     // Join returns only after DetectDevices has written m_arrDevices, so the event
@@ -448,7 +450,7 @@ namespace LAN
         /// <summary>
         /// Asks LAN_API for one wired card; a non-empty hardware id counts as found. A find creates
         /// a one-element device list, caches the MAC address and selects index 0. When nothing is
-        /// found, m_arrDevices keeps the null that GetHardwareDevices left. In both cases
+        /// found, m_arrDevices and the selection keep the null and -1 that GetHardwareDevices left. In both cases
         /// DisableCard is called afterwards, so Connect or StartCards has to enable the card again.
         /// </summary>
         private void DetectDevices()
@@ -704,7 +706,7 @@ namespace LAN
         /// <summary>
         /// Returns the entry at m_intSelNetIndex from the list built by getListOfNetworks, or null
         /// while that index is negative; call getListOfNetworks first, because it sets the index to
-        /// 0.
+        /// 0 when it finds the adapter's network.
         /// </summary>
         public BearerNetwork getSelectedNetwork()
         {
@@ -723,7 +725,8 @@ namespace LAN
         /// contains the selected adapter's description and whose IP is enabled. From that instance
         /// it builds a one-element network list holding the first IP address, the first subnet
         /// mask, the first default gateway and the DHCP server text. When no such instance exists,
-        /// or any exception occurs, m_arrNetworks is set to null and returned.
+        /// or any exception occurs, m_arrNetworks is set to null and returned, and no network is
+        /// selected.
         /// </summary>
         public BearerNetwork[] getListOfNetworks()
         {
@@ -822,12 +825,16 @@ namespace LAN
                     m_arrNetworks[0].objTCPIPInfo = objTCPIPInfo;
                 }
                 else
+                {
                     m_arrNetworks = null;
+                    m_intSelNetIndex = -1;
+                }
             }
             catch(Exception ex)
             {
                 m_objBugHandler.Log("LAN getnetworks", ex.Message);
                 m_arrNetworks = null;
+                m_intSelNetIndex = -1;
             }
             return m_arrNetworks;
         }
