@@ -127,6 +127,30 @@ namespace Tests
         }
 
         [Fact]
+        public void IndicatorScrollsItsCaptionEvenFromAnEmptyOne()
+        {
+            using (var form = new Form())
+            {
+                var indicator = new Indicator { Size = new Size(100, 150), ScrollInterval = 20 };
+                form.Controls.Add(indicator);
+                form.Show();
+                indicator.beginScroll();        // the caption is still empty
+                Pump();
+                indicator.Caption = "GPRS";
+                var shown = new System.Collections.Generic.HashSet<string>();
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                    shown.Add(indicator.Caption);
+                }
+                Assert.True(shown.Count > 1, "the caption does not scroll");
+                indicator.endScroll();
+                Assert.Equal("GPRS", indicator.Caption);
+            }
+        }
+
+        [Fact]
         public void TabControlSwitchesPages()
         {
             using (var form = new Form())

@@ -50,8 +50,7 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 		private bool m_blnScrolling;
 		private Label lblFooter;
 		/// <summary>
-		/// The footer timer takes its interval from this field only when the constructor creates
-		/// it.
+		/// The footer timer's interval; the constructor and ScrollInterval set both.
 		/// </summary>
 		private long m_lngInterval;
 		private System.Timers.Timer m_tmrFooter;
@@ -418,8 +417,9 @@ namespace GallaRia.DotNet.Safari.SafariGUILib
 			this.lblFooter.Text = this.m_strCaption;
 			this.lblFooter.Update();
 			// Shows the current text, then moves its first character to the end: "Safari" is shown
-			// and becomes "afariS" for the next tick.
-			this.m_strCaption = this.m_strCaption.Substring(1) + this.m_strCaption.Substring(0, 1);
+			// and becomes "afariS" for the next tick. An empty caption has nothing to move.
+			if (this.m_strCaption.Length > 0)
+				this.m_strCaption = this.m_strCaption.Substring(1) + this.m_strCaption.Substring(0, 1);
 
 			this.m_tmrFooter.Enabled = true;
 		}
