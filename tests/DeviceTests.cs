@@ -90,6 +90,9 @@ namespace Tests
             Assert.Equal(SIMStatus.SIM_OK, cm.GetSIMStatus());
             Assert.True(cm.ActiveDevice.InitializeSIM());
             Assert.Equal("", cm.GetError());
+            string pinStatus = "";
+            Assert.Equal(0, cm.NeedSimPin(ref pinStatus));
+            Assert.Equal("READY", pinStatus);
 
             Assert.Equal(0, cm.GetListofContacts());
             Assert.Equal(new[] { "Anna +491701234567", "Ben +491607654321" },
@@ -128,6 +131,26 @@ namespace Tests
                 inbox.GetMessages().ShortMessages.Select(m => m.From + " " + m.SMSMessage + " " + m.Read).ToArray());
             Assert.Equal(new[] { "sms 2|read|+491607654321|26/12/17,18:02:11+04|See you tomorrow" },
                 File.ReadAllLines(state).Where(l => l.StartsWith("sms ")).ToArray());
+        }
+
+        [Fact]
+        public void ACardWithoutGprsIsNotInitializedAndANovatelCardReopens()
+        {
+            ConnectionManager cm = Manager();
+            File.WriteAllText(Environment.GetEnvironmentVariable("ZMODEM_STATE"), Modem.Replace("GC75 GPRS Modem", "Bluetooth Modem"));
+            cm.DetectDevices();
+            Assert.Equal("Unknown", cm["GPRSModem"].DetectedDevices.Single().Bearer);
+            Assert.False(cm.ActivateDevice("GPRSModem"));
+            Assert.Equal(-1, cm["GPRSModem"].SelectedHDevIndex);
+
+            cm = Manager();
+            File.WriteAllText(Environment.GetEnvironmentVariable("ZMODEM_STATE"), Modem.Replace("maker Sony Ericsson", "maker Novatel Wireless").Replace("pin_enabled 1", "pin_enabled 0"));
+            cm.DetectDevices();
+            Device gprs = cm["GPRSModem"];
+            Assert.True(cm.ActivateDevice("GPRSModem"));
+            gprs.DeInitializeDevice();
+            Assert.True(gprs.ReOpenDevice());
+            gprs.DeInitializeDevice();
         }
 
         [Fact]

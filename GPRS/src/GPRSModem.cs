@@ -1001,10 +1001,13 @@ namespace GPRS
 						break;
 					}
 				}
+				if(m_intSelDevIndex == -1)
+					objHDev = null;
 			}
 			else
 				objHDev = m_arrDevices[m_intSelDevIndex];
-			// With no device left, as after the last one is removed, there is nothing to initialize.
+			// With no device left, as after the last one is removed, or none with the GPRS bearer,
+			// there is nothing to initialize.
 			if(objHDev == null)
 				return false;
 			strPort = strPortOpened = "";
@@ -1281,6 +1284,9 @@ namespace GPRS
 					break;
 				}
 			}
+			// With no device of the GPRS bearer left, there is nothing to reopen.
+			if(objHDev == null || objHDev.Bearer != STR_BEARER)
+				return false;
 			strPort = strPortOpened = "";
 
 			GPRS_API.DevManufacturer = objHDev.Manufacturer;
@@ -1372,7 +1378,8 @@ namespace GPRS
 
 				strPort = "\\\\.\\" + strPortOpened;
 			}
-			else if(objHDev.Manufacturer == "Nokia" || objHDev.Manufacturer == "Sierra Wireless Inc" || objHDev.Manufacturer == "GPRS+Wireless_LAN")
+			else if(objHDev.Manufacturer == "Nokia" || objHDev.Manufacturer == "Sierra Wireless Inc" || objHDev.Manufacturer == "GPRS+Wireless_LAN" ||
+				objHDev.Manufacturer.IndexOf("Novatel Wireless") >= 0)
 				strPort = "\\\\.\\" + objHDev.Port;
 				
 			if(blnControlPortOpen)
@@ -2356,9 +2363,9 @@ namespace GPRS
 				Marshal.PtrToStructure(intPtrNetwork, arrNetSel[intIndex]);
 
 				m_arrNetworks[intIndex] = new GPRSNetwork();
-				// Blank long names fall back to the MCC as text, and blank or null short names
-				// fall back to the MNC.
-				if(arrNetSel[intIndex].strName != string.Empty)
+				// Blank or null long names fall back to the MCC as text, and blank or null short
+				// names fall back to the MNC.
+				if(arrNetSel[intIndex].strName != null)
 					if(arrNetSel[intIndex].strName.Length > 0)
 						m_arrNetworks[intIndex].LongName = arrNetSel[intIndex].strName;
 					else
@@ -2613,7 +2620,7 @@ namespace GPRS
 		/// </summary>
 		/// <param name="strPinStatus"></param>
 		/// <returns>0 - Success</returns>
-		public int NeedSimPin(string strPinStatus)
+		public int NeedSimPin(ref string strPinStatus)
 		{
 			int intRetVal = 0;
 			string strError = "";

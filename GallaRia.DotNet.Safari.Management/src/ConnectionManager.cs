@@ -704,12 +704,12 @@ namespace GallaRia.DotNet.Safari.Management
         /// <returns>returns if the sympin lock is enabled or not</returns>
         /// <remarks>when sim pin lock is enabled, the device method to do any other operations
         /// these operations include netwk region selection, messaging etc ..</remarks>
-        public int NeedSimPin(string strPinStatus)
+        public int NeedSimPin(ref string strPinStatus)
         {
             // The plain SIM and network calls cast directly, so a missing capability or a null
             // device raises an exception to the caller; the Has...Capability properties can be
             // checked first.
-            return ((ISIM)activeDevice).NeedSimPin(strPinStatus);
+            return ((ISIM)activeDevice).NeedSimPin(ref strPinStatus);
         }
         /// <summary>
         /// gets the Device network selection mode( Auto region seln.manual n etc vrs)

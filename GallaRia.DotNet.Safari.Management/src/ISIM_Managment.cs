@@ -28,7 +28,7 @@ namespace GallaRia.DotNet.Safari.Management
 
     public interface ISIM
     {
-        int NeedSimPin(string strPinStatus);
+        int NeedSimPin(ref string strPinStatus);
         int ChangePin(string strOldPin, string strNewPin);
         int EnableSimLock(bool bEnable, string strPinNum);
         int EnterPin(string strPinNum1, string strPinNum2);
