@@ -257,6 +257,9 @@ namespace Tests
         {
             string strDir = Path.GetDirectoryName(Application.StartupPath);
             Import("menuCommandImpFromSIM", null);
+            // the worker's message is shown on the window's own thread
+            Zafari.WaitMessage(20);
+            Assert.False((bool)Zafari.Ui(delegate { return Application.OpenForms.Cast<Form>().Last(f => f.Visible).InvokeRequired; }));
             Answer("2", "Ok");
             Import("menuCommandImpFromFile", Path.Combine(strDir, "bad.csv"));
             Answer("failed", "Ok");

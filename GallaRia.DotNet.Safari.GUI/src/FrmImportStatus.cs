@@ -48,6 +48,11 @@ namespace GallaRia.DotNet.Safari.GUI
 		/// thread and the constructor does not wait for it.
 		/// </summary>
 		private delegate void ThreadSuspend();
+		/// <summary>
+		/// Used with Invoke, so that the worker's label text and messages are set on the form's
+		/// own thread.
+		/// </summary>
+		private delegate void ShowText(string strText);
 
 		public FrmImportStatus()
 		{
@@ -263,13 +268,24 @@ namespace GallaRia.DotNet.Safari.GUI
 		private void DisplayImportStatus(Object sender, System.EventArgs e)
 		{
 			// Raised by the wizard once per contact read, and only subscribed during the Outlook
-			// import; this count becomes the "of" total in the compare progress.
+			// import; this count becomes the "of" total in the compare progress. Raised on the
+			// worker, it runs again on the form's thread.
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new EventHandler(DisplayImportStatus), new object[] {sender, e});
+				return;
+			}
 			intContactsImportStatus++;
 			lblMessage.Text = GUIContext.ActiveLang.getString(Common.ImportStatus_Procesing) + " : " + intContactsImportStatus.ToString();
 		}
 
 		private void CompareImportStatus(Object sender, System.EventArgs e)
 		{
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new EventHandler(CompareImportStatus), new object[] {sender, e});
+				return;
+			}
 			intContactsCompareStatus++;
 			// For example, after 120 contacts read and 5 compared, the label reads the localized
 			// Comparing text followed by " : (5 of 120)".
@@ -280,7 +296,11 @@ namespace GallaRia.DotNet.Safari.GUI
 			ImportExportWizard objImportExportWizard = new ImportExportWizard(GUIImportExport.PhoneBookPath);
 			IOutlookExpress objIOutlookExpress = objImportExportWizard;
 			if(!objIOutlookExpress.CanImport())
+			{
 				ImportFailed(GUIImportExport.IMPORTFAILED);
+				if(GUIImportExport.ImportContactsThread != null)
+					GUIImportExport.ImportContactsThread.Abort();
+			}
 			else
 			{
 				ContactType objContactTypes = null;
@@ -334,7 +354,11 @@ namespace GallaRia.DotNet.Safari.GUI
 			ImportExportWizard objImportExportWizard = new ImportExportWizard(GUIImportExport.PhoneBookPath);
 			IOutlook objIOutlook = objImportExportWizard;
 			if(!objIOutlook.CanImport())
+			{
 				ImportFailed(GUIImportExport.IMPORTFAILED);
+				if(GUIImportExport.ImportContactsThread != null)
+					GUIImportExport.ImportContactsThread.Abort();
+			}
 			else
 			{
 				// Subscribed before GetData so that each contact read updates the label; it is
@@ -429,6 +453,12 @@ namespace GallaRia.DotNet.Safari.GUI
 
 		private void ImportFailed(string strMessage)
 		{
+			// Called from the worker, it runs on the form's thread, and the worker waits for it.
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new ShowText(ImportFailed), new object[] {strMessage});
+				return;
+			}
 			// Close fires Closed, which resumes AppConStatus.
 			DisplayMessage.Show(strMessage, GUIImportExport.IMPORTEXPORTITLE, MessageBoxButtons.OK, MessageBoxIcon.Question);
 			this.Close();
@@ -438,12 +468,20 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			// With 12 added, the text is CONTACTSSAVED followed directly by 12; no separator is
 			// inserted here.
+			if(this.InvokeRequired)
+			{
+				this.Invoke(new MethodInvoker(ShowSuccessMessage));
+				return;
+			}
 			DisplayMessage.Show(GUIImportExport.CONTACTSSAVED + intContactsAdded.ToString(), GUIImportExport.IMPORTEXPORTITLE, MessageBoxButtons.OK, MessageBoxIcon.Question);
 			this.Close();
 		}
 		private void ChangeProcessingDescription(string strDescription)
 		{
-			lblMessage.Text = strDescription;
+			if(this.InvokeRequired)
+				this.Invoke(new ShowText(ChangeProcessingDescription), new object[] {strDescription});
+			else
+				lblMessage.Text = strDescription;
 		}
 	}
 }
