@@ -46,6 +46,8 @@ namespace Tests
             Assert.Contains("<HomeNetwork>T-Mobile D</HomeNetwork>", strarrLines[0]);
             Assert.Contains("<SessionId>1</SessionId>", strarrLines[1]);
             Assert.Matches("Last session\\s+Time connected: 00:0\\d:\\d\\d", strOut);
+            Assert.Contains("PreviousMonth " + DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(-1).ToString("yyyy-MM-dd") + " 1.0", strOut);
+            Assert.Contains("CurrentMonth " + DateTime.Today.AddDays(1 - DateTime.Today.Day).ToString("yyyy-MM-dd") + " 0.0", strOut);
             Assert.Contains("log: D1_2_2026", strOut);
             Assert.Contains("log: D" + DateTime.Now.ToShortDateString().Replace("/", "_"), strOut);
             Assert.Contains("GPRS IMEINo: 351234567890123", strOut);
@@ -53,9 +55,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Connects through the GPRS button, disconnects through the Disconnect button, then
-        /// opens View > Usage Data, Log Files and Diagnostics (GPRS and WLAN picked in its tree, Save
-        /// cancelled).
+        /// Connects through the GPRS button, disconnects through the Disconnect button (last month's
+        /// totals move to the previous month), then opens View > Usage Data, Log Files and
+        /// Diagnostics (GPRS and WLAN picked in its tree, Save cancelled).
         /// </summary>
         public static void ViewJob()
         {
@@ -66,6 +68,15 @@ namespace Tests
             // the unactivated copy's "activation pending" note, which closes by itself after 2 s
             Zafari.WaitMessage(10);
             Zafari.Until(delegate { return Zafari.MessageText() == null; }, 10);
+            // the month's totals as they stand from last month: this disconnect moves them to the previous month
+            DateTime dtLastMonth = DateTime.Today.AddDays(1 - DateTime.Today.Day).AddMonths(-1);
+            Zafari.Ui(delegate
+            {
+                object objMonth = Zafari.Get(Zafari.Call(Zafari.Main, "getCurrentSessionData"), "CurrentMonth");
+                Zafari.Set(objMonth, "BeganOn", dtLastMonth);
+                Zafari.Set(objMonth, "EndOn", dtLastMonth.AddHours(1));
+                Zafari.Call(Zafari.Main, "saveSessions", false);
+            });
             Zafari.Click(Zafari.Get(Zafari.Main, "imgButtonConnect"));
             Assert.True(Zafari.Until(delegate
             {
@@ -73,6 +84,16 @@ namespace Tests
                 return !(bool)Zafari.Get(objManager, "IsNetworkConnected");
             }, 30), "not disconnected");
             System.Threading.Thread.Sleep(2000);
+            Zafari.Ui(delegate
+            {
+                object objData = Zafari.Call(Zafari.Main, "getCurrentSessionData");
+                foreach (string strMonth in new[] { "PreviousMonth", "CurrentMonth" })
+                {
+                    object objMonth = Zafari.Get(objData, strMonth);
+                    Console.WriteLine(strMonth + " " + ((DateTime)Zafari.Get(objMonth, "BeganOn")).ToString("yyyy-MM-dd") + " "
+                        + ((DateTime)Zafari.Get(objMonth, "EndOn") - (DateTime)Zafari.Get(objMonth, "BeganOn")).TotalHours.ToString("0.0"));
+                }
+            });
 
             Zafari.Handler(Zafari.Main, "menuCommandUsageData_Click");
             Form objForm = Zafari.WaitForm("FrmSessionsData", 20);

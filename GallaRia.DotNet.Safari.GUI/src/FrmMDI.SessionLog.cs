@@ -273,12 +273,20 @@ namespace GallaRia.DotNet.Safari.GUI
                     if (objGUISessionLog.Logged == false)
                     {
                         objGUISessionLog.EndOn = DateTime.Now;
-                        // Month rollover: on the 1st, if it has not yet happened, the current
-                        // month's volumes and dates move into PreviousMonth, and the current month
-                        // is zeroed and reset. Logged then marks the rollover as done, so later
-                        // disconnects on the 1st do not clear the new month again.
+                        // Month rollover: CurrentMonth.BeganOn holds the 1st of its month. At the
+                        // first disconnect in a later month, the current month's volumes and dates
+                        // move into PreviousMonth, and the current month is zeroed and begins on
+                        // the 1st of this month. A month with no start yet (new or reset) is given
+                        // this month's start and keeps its totals. EndOn moves with BeganOn, so
+                        // EndOn minus BeganOn still gives the connected time.
+                        DateTime dtMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                         if (objNetSessions.CurrentMonth != null)
-                            if (DateTime.Today.Day == 1 && objNetSessions.CurrentMonth.Logged == false)
+                            if (objNetSessions.CurrentMonth.BeganOn == DateTime.MinValue)
+                            {
+                                objNetSessions.CurrentMonth.EndOn = dtMonth.AddTicks(objNetSessions.CurrentMonth.EndOn.Ticks);
+                                objNetSessions.CurrentMonth.BeganOn = dtMonth;
+                            }
+                            else if (objNetSessions.CurrentMonth.BeganOn < dtMonth)
                             {
                                 if (objNetSessions.PreviousMonth == null)
                                     objNetSessions.PreviousMonth = new GUISessionLog();
@@ -288,10 +296,8 @@ namespace GallaRia.DotNet.Safari.GUI
                                 objNetSessions.PreviousMonth.EndOn = objNetSessions.CurrentMonth.EndOn;
                                 objNetSessions.CurrentMonth.VolumeRecd = objNetSessions.CurrentMonth.VolumeSent = 0;
                                 objNetSessions.CurrentMonth.Reset();
-                                objNetSessions.CurrentMonth.Logged = true;
+                                objNetSessions.CurrentMonth.BeganOn = objNetSessions.CurrentMonth.EndOn = dtMonth;
                             }
-                            else if (DateTime.Today.Day == 2)
-                                objNetSessions.CurrentMonth.Logged = false;
                         // CurrentMonth is created if it is missing, so the additions below always
                         // have a target.
                         if (objNetSessions.CurrentMonth == null)
