@@ -89,6 +89,11 @@ namespace Tests
             {
                 new AutoUpdateComponent().ApplyChanges();
             }
+
+            public void Remind()
+            {
+                new AutoUpdateComponent(new System.ComponentModel.Container()).ReminderOfApplyChanges(42, true);
+            }
         }
 
         [Fact]
@@ -110,7 +115,9 @@ namespace Tests
             AppDomain domain = AppDomain.CreateDomain("update", null, new AppDomainSetup { ApplicationBase = dir + "/" });
             try
             {
-                ((UpdateRunner)domain.CreateInstanceFromAndUnwrap(typeof(UpdateRunner).Assembly.Location, typeof(UpdateRunner).FullName)).Apply();
+                UpdateRunner runner = (UpdateRunner)domain.CreateInstanceFromAndUnwrap(typeof(UpdateRunner).Assembly.Location, typeof(UpdateRunner).FullName);
+                runner.Apply();
+                runner.Remind();
             }
             finally { AppDomain.Unload(domain); }
 
@@ -118,6 +125,7 @@ namespace Tests
             Assert.Equal("old", File.ReadAllText(Path.Combine(dir, "UpdateArchive/7/OriginalFiles/Skin.txt")));
             Assert.Contains("Id=\"7\"", File.ReadAllText(Path.Combine(dir, "Updates.Xml")));
             Assert.Contains("Pending=\"False\"", File.ReadAllText(Path.Combine(dir, "AutoUpdateConfig.Xml")));
+            Assert.Contains("ApplyUpdate=\"42\"", File.ReadAllText(Path.Combine(dir, "AutoUpdateConfig.Xml")));
         }
     }
 }

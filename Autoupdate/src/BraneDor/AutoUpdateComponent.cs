@@ -57,14 +57,9 @@ namespace BraneDor
 		private static bool m_blnErrorOccured=false;
 		//methods of this component
 
-		//passed container added to the container 
-		public AutoUpdateComponent(System.ComponentModel.IContainer container)
+		//the container is not used: the config is read as by the default constructor
+		public AutoUpdateComponent(System.ComponentModel.IContainer container) : this()
 		{
-			//
-			// Required for designer support
-			//
-			InitializeComponent();
-          
 		}
 		#region Events
 		
