@@ -496,14 +496,16 @@ namespace GallaRia.DotNet.Safari.GUI
                     sbPath.Append(strSeparator + "bcc=" + strBCC);
                     strSeparator = "&";
                 }
+                // The subject and body are escaped, so that a space, &, ? or line break in them
+                // stays in the text.
                 if (strSubject != string.Empty)
                 {
-                    sbPath.Append(strSeparator + "subject=" + strSubject);
+                    sbPath.Append(strSeparator + "subject=" + Uri.EscapeDataString(strSubject));
                     strSeparator = "&";
                 }
                 if (strBody != string.Empty)
                 {
-                    sbPath.Append(strSeparator + "body=" + strBody);
+                    sbPath.Append(strSeparator + "body=" + Uri.EscapeDataString(strBody));
                     strSeparator = "&";
                 }
                 if (strAttachmentPath != string.Empty)
