@@ -269,7 +269,7 @@ namespace GallaRia.DotNet.Safari.GUI
 		{
 			// Raised by the wizard once per contact read, and only subscribed during the Outlook
 			// import; this count becomes the "of" total in the compare progress. Raised on the
-			// worker, it runs again on the form's thread.
+			// worker, it is passed to the form's thread, as is the compare count below.
 			if(this.InvokeRequired)
 			{
 				this.Invoke(new EventHandler(DisplayImportStatus), new object[] {sender, e});
